@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Security.Cryptography;
+
+namespace BrameRia.Connection
+{
+	public class StringCipher
+	{	
+		//Basisklasse mit en-/decryption-Routinen zum Verschlüsseln empfindlicher Daten (Passwörter, Versionsinformationen etc.) mit einem Passwort
+		public static string Encrypt(string plainString, string password)			
+		{			
+			if (plainString.Length < 1)
+				return "";
+
+			RijndaelManaged aes = new RijndaelManaged();																		
+
+			//aus dem Passwort einen PasswordDeriveBytes erstellen
+			byte[] plainText = Encoding.Unicode.GetBytes(plainString);
+			byte[] salt = Encoding.ASCII.GetBytes(password.Length.ToString());
+			PasswordDeriveBytes secretKey = new PasswordDeriveBytes(password, salt);
+						
+			//Rijndael-Schlüssel erstellen (Schlüssel 256 Bit, IV 128 Bit)
+			ICryptoTransform encryptor = aes.CreateEncryptor(secretKey.GetBytes(32), secretKey.GetBytes(16));
+			MemoryStream memoryStream = new MemoryStream();
+			CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
+			cryptoStream.Write(plainText, 0, plainText.Length);
+			cryptoStream.FlushFinalBlock();
+			byte[] cipherBytes = memoryStream.ToArray();
+			memoryStream.Close();
+			cryptoStream.Close();
+					
+			//in einen string konvertieren und zurückgeben
+			string cipherText = Convert.ToBase64String(cipherBytes);
+			return cipherText;							
+		}
+
+		
+		//Decryptfunktion analog zur Encrypt-Funktion
+		public static string Decrypt(string cipherString, string password)
+		{
+			RijndaelManaged aes = new RijndaelManaged();
+
+			try
+			{
+				byte[] encryptedData = Convert.FromBase64String(cipherString);
+				byte[] salt1 = Encoding.ASCII.GetBytes(password.Length.ToString());
+				PasswordDeriveBytes secretKey1 = new PasswordDeriveBytes(password, salt1);
+
+				ICryptoTransform decryptor = aes.CreateDecryptor(secretKey1.GetBytes(32), secretKey1.GetBytes(16));
+				MemoryStream memoryStream1 = new MemoryStream(encryptedData);
+				CryptoStream cryptoStream1 = new CryptoStream(memoryStream1, decryptor, CryptoStreamMode.Read);
+				byte[] plainText1 = new byte[encryptedData.Length];
+				int decryptedCount = cryptoStream1.Read(plainText1, 0, plainText1.Length);
+				memoryStream1.Close();
+				cryptoStream1.Close();
+
+				string DecryptString = Encoding.Unicode.GetString(plainText1, 0, decryptedCount);
+				return DecryptString;							
+			}
+			catch (Exception)
+			{
+				return "";
+			}
+		}			
+	}
+}
