@@ -332,63 +332,48 @@ namespace PowerPoint {
         void PresentationPrint([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
     }
     
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_NewPresentationEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_PresentationCloseEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_PresentationNewSlideEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Slide Sld);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_PresentationOpenEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_PresentationPrintEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_PresentationSaveEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_SlideShowBeginEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.SlideShowWindow Wn);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_SlideShowEndEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_SlideShowNextBuildEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.SlideShowWindow Wn);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_SlideShowNextSlideEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.SlideShowWindow Wn);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_WindowActivateEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.DocumentWindow Wn);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_WindowBeforeDoubleClickEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Selection Sel, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.OutAttribute()] ref bool Cancel);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_WindowBeforeRightClickEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Selection Sel, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.OutAttribute()] ref bool Cancel);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_WindowDeactivateEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Presentation Pres, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.DocumentWindow Wn);
 
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void EApplication_WindowSelectionChangeEventHandler([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] PowerPoint.Selection Sel);
 }

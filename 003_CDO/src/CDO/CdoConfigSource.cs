@@ -1,0 +1,6 @@
+namespace CDO
+{
+    public enum CdoConfigSource
+    {
+    }
+}

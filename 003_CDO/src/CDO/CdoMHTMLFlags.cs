@@ -1,0 +1,7 @@
+namespace CDO
+{
+    public enum CdoMHTMLFlags
+    {
+        cdoSuppressNone = 0
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+namespace CDO
+{
+    [ComImport, Guid("CD000020-8B95-11D1-82DB-00C04FB1625D")]
+    public interface Message : IMessage
+    {
+    }
+}
