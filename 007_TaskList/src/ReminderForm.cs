@@ -393,7 +393,7 @@ namespace BrameRia.TaskList {
 			}
 			L=L+this._resources.GetString("frmTaskList.Start")+"                   : "+_task.StartDate.ToShortDateString()+" - ";
 			for (i=0; i<_task.Times.Count; i++) {
-				L=L+_task.Times.GetTime(i).ToShortTimeString()+"; ";
+				L=L+_task.Times.GetAt(i).ToShortTimeString()+"; ";
 			}
 			L=L+"\n";
             this.lbTaskInfo.Text=L;

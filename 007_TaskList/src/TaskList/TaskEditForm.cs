@@ -574,7 +574,7 @@ namespace BrameRia.TaskList
                     this._task.Times.Add(startTime);
                 }
                 this._task.LastUpdate = this._task.StartDate;
-                this._task.LastUpdate = this._task.Times.GetTimeAt(0);
+                this._task.LastUpdate = this._task.Times.GetAt(0);
                 if (this._openFormType == OPEN_FORM_TYPE.OPEN_NEW_TEASK)
                 {
                     this._task.GroupID = this._groupId;
@@ -705,7 +705,7 @@ namespace BrameRia.TaskList
                 this.cbReminder.Top = this.txtLastUpdate.Top + 0x19;
                 if (this._task.Times.Count > 0)
                 {
-                    this.dtpStartTime.Value = this._task.Times.GetTimeAt(0);
+                    this.dtpStartTime.Value = this._task.Times.GetAt(0);
                 }
             }
             else
@@ -743,7 +743,7 @@ namespace BrameRia.TaskList
                     this.listTimes.Items.Clear();
                     for (int i = 0; i < this._task.Times.Count; i++)
                     {
-                        this.listTimes.Items.Add(this._task.Times.GetTimeAt(i).ToShortTimeString());
+                        this.listTimes.Items.Add(this._task.Times.GetAt(i).ToShortTimeString());
                     }
                 }
                 else
@@ -764,7 +764,7 @@ namespace BrameRia.TaskList
                     this.listTimes.Items.Clear();
                     for (int j = 0; j < this._task.Times.Count; j++)
                     {
-                        this.listTimes.Items.Add(this._task.Times.GetTimeAt(j).ToShortTimeString());
+                        this.listTimes.Items.Add(this._task.Times.GetAt(j).ToShortTimeString());
                     }
                 }
             }
@@ -779,7 +779,7 @@ namespace BrameRia.TaskList
             this.dtpStartDate.Value = this._task.StartDate;
             if (this._task.Times.Count > 0)
             {
-                this.dtpStartTime.Value = this._task.Times.GetTimeAt(0);
+                this.dtpStartTime.Value = this._task.Times.GetAt(0);
             }
             if (this._task.Status)
             {
@@ -821,17 +821,17 @@ namespace BrameRia.TaskList
             if (this.listTimes.SelectedItem != null)
             {
                 int selectedIndex = this.listTimes.SelectedIndex;
-                DateTime time2 = this._task.Times.GetTimeAt(selectedIndex);
+                DateTime time2 = this._task.Times.GetAt(selectedIndex);
                 Form form2 = new AddTimeForm(this._task.Days.GetDayLabel(this._task.StartDate), time2, false, this._language, this._titleIcon, this._runAsPartOf);
                 form2.ShowDialog();
                 if (form2.Tag != null)
                 {
                     DateTime newTime = Convert.ToDateTime(form2.Tag);
-                    this._task.Times.ReplaceAt(selectedIndex, newTime);
+                    this._task.Times.Replace(selectedIndex, newTime);
                     this.listTimes.Items.Clear();
                     for (int i = 0; i < this._task.Times.Count; i++)
                     {
-                        this.listTimes.Items.Add(this._task.Times.GetTimeAt(i).ToShortTimeString());
+                        this.listTimes.Items.Add(this._task.Times.GetAt(i).ToShortTimeString());
                     }
                 }
             }
