@@ -337,7 +337,7 @@ namespace BrameRia.Lizenzen
 						//Wenn Programm abgebrochen wird, Programm wird beendet.
 						if(AbbortProgramm==true)
 							return false;
-						return true;
+						return ChkLizenz(ProduktKey,out ProduktVersion,out DemoDays,out LizenzKey,Produktname,Language);
 					}
 					else return false;
 				}

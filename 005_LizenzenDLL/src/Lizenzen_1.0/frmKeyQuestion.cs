@@ -230,7 +230,7 @@ namespace BrameRia.Lizenzen
 				int demoDays=Lizenzen.GetProduktDemoDays(key,licenceResult);
 				if(demoDays>-1)
 				{
-					bool written=registry.Write(productName+"Demotage",key,productName);
+					bool written=registry.Write(productName+"Licence",key,productName);
 					if(!written)
 					{
 						MessageBox.Show(msgRegisterFailed);
@@ -255,7 +255,7 @@ namespace BrameRia.Lizenzen
 				Close();
 				return;
 			}
-			bool saved=registry.Write(productName+"schluessel",key,productName);
+			bool saved=registry.Write(productName+"Licence",key,productName);
 			if(!saved)
 			{
 				MessageBox.Show(msgRegisterFailed);
