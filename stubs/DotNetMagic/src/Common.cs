@@ -7,7 +7,7 @@ namespace Crownwood.DotNetMagic.Common
 	public enum VisualStyle { Office2003, Plain }
 	public enum ButtonStyle { PushButton, ToggleButton }
 	public enum LayoutDirection { Horizontal, Vertical }
-	public enum TextEdge { Top, Bottom, Left, Right }
+	public enum TextEdge { Right, Bottom }
 
 	// Theme colours; the system colours stand in for the Office theme.
 	public class ThemeColorHelper
