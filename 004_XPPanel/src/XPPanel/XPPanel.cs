@@ -18,7 +18,7 @@ namespace XPPanel
         /// <summary>
         /// Color-class for accessing DotNetMagic-color-informations
         /// </summary>
-        static ThemeColorHelper ThemeColors = new ThemeColorHelper();
+        public static ThemeColorHelper ThemeColors = new ThemeColorHelper();
         #endregion
 
         #region Constructor

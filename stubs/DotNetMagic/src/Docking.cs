@@ -50,7 +50,7 @@ namespace Crownwood.DotNetMagic.Docking
 		internal ArrayList contents = new ArrayList();
 		Content front;
 		Label caption = new Label();
-		Button close = new Button();
+		Label close = new Label();
 
 		internal WindowContent(DockingManager manager)
 		{
@@ -61,7 +61,7 @@ namespace Crownwood.DotNetMagic.Docking
 			caption.ForeColor = SystemColors.ActiveCaptionText;
 			caption.MouseUp += delegate(object s, MouseEventArgs e) { if (e.Button == MouseButtons.Right) manager.RaiseContextMenu(); };
 			close.Text = "x";
-			close.FlatStyle = FlatStyle.Flat;
+			close.TextAlign = ContentAlignment.MiddleCenter;
 			close.Dock = DockStyle.Right;
 			close.Width = 20;
 			close.Click += delegate { if (front != null) manager.HideContent(front); };
