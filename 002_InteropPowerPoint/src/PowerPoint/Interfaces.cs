@@ -9,9 +9,20 @@ namespace PowerPoint
     }
 
     public interface _Presentation { }
-    public interface Presentation { }
+    public interface Presentation
+    {
+        Slides Slides { get; }
+        void SaveAs(string FileName, PpSaveAsFileType FileFormat, Office.MsoTriState EmbedTrueTypeFonts);
+        void Close();
+    }
     public interface PresEvents_Event { }
-    public interface Application { }
+    public interface Application
+    {
+        Presentations Presentations { get; }
+        Office.MsoTriState Visible { get; set; }
+        PpWindowState WindowState { get; set; }
+        void Quit();
+    }
     public interface ActionSettings { }
     public interface Adjustments { }
     public interface AnimationSettings { }
@@ -27,7 +38,10 @@ namespace PowerPoint
     public interface LinkFormat { }
     public interface Master { }
     public interface NamedSlideShows { }
-    public interface OLEFormat { }
+    public interface OLEFormat
+    {
+        string ProgID { get; }
+    }
     public interface Pane { }
     public interface Panes { }
     public interface PictureFormat { }
@@ -36,12 +50,34 @@ namespace PowerPoint
     public interface Selection { }
     public interface ShadowFormat { }
     public interface ShapeRange { }
-    public interface Shapes { }
-    public interface Slide { }
+    public interface Shapes
+    {
+        int Count { get; }
+        Shape Item(object index);
+    }
+    public interface Slide
+    {
+        string Name { get; }
+        Shapes Shapes { get; }
+    }
+
+    public interface Slides
+    {
+        int Count { get; }
+        Slide Item(object index);
+    }
     public interface SlideShowWindow { }
     public interface SoundEffect { }
     public interface SoundFormat { }
-    public interface TextFrame { }
+    public interface TextFrame
+    {
+        TextRange TextRange { get; }
+    }
+
+    public interface TextRange
+    {
+        string Text { get; }
+    }
     public interface ThreeDFormat { }
     public interface View { }
 }

@@ -13,7 +13,8 @@ namespace PowerPoint
     public enum PpSaveAsFileType
     {
         ppSaveAsPresentation = 1,
-        ppSaveAsDefault = 11
+        ppSaveAsDefault = 11,
+        ppSaveAsHTML = 12
     }
 
     public enum PpDirection { }
@@ -31,5 +32,8 @@ namespace PowerPoint
     public enum PpTabStopType { }
     public enum PpTransitionSpeed { }
     public enum PpViewType { }
-    public enum PpWindowState { }
+    public enum PpWindowState
+    {
+        ppWindowMinimized = 2
+    }
 }

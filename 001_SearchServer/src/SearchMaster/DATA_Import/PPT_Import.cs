@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Excel = Microsoft.Office.Interop.Excel;
 namespace DalbeLia.Importer
 {
@@ -25,7 +24,7 @@ namespace DalbeLia.Importer
         public static int FailedRecordCount = 0;
 		public static int RecordCount = 0;
 		public static bool TableToLineMode = true;
-        Microsoft.Office.Interop.PowerPoint.ApplicationClass pp = new Microsoft.Office.Interop.PowerPoint.ApplicationClass();
+        PowerPoint.ApplicationClass pp = new PowerPoint.ApplicationClass();
 
         private System.Windows.Forms.OpenFileDialog exportFileDialog;
 		private System.Windows.Forms.CheckBox chkExport;
@@ -398,13 +397,13 @@ namespace DalbeLia.Importer
                 try
                 {
                     #region open PowerPoint for analyzing
-                    Microsoft.Office.Core.MsoTriState fileopen = Microsoft.Office.Core.MsoTriState.msoFalse;
+                    Office.MsoTriState fileopen = Office.MsoTriState.msoFalse;
                     var falseValue = System.Reflection.Missing.Value;
-                    Microsoft.Office.Core.MsoTriState readonlystatus = Microsoft.Office.Core.MsoTriState.msoFalse;
-                    Microsoft.Office.Core.MsoTriState opensilent = Microsoft.Office.Core.MsoTriState.msoTrue;
+                    Office.MsoTriState readonlystatus = Office.MsoTriState.msoFalse;
+                    Office.MsoTriState opensilent = Office.MsoTriState.msoTrue;
 
 
-                    pp.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                    pp.Visible = Office.MsoTriState.msoTrue;
                     pp.WindowState = PowerPoint.PpWindowState.ppWindowMinimized;
                     PowerPoint.Presentation presentation = pp.Presentations.Open(fileName, fileopen, readonlystatus, opensilent);
 
@@ -728,13 +727,13 @@ namespace DalbeLia.Importer
 				try
 				{
 					#region open PowerPoint for analyzing
-					Microsoft.Office.Core.MsoTriState fileopen=Microsoft.Office.Core.MsoTriState.msoFalse;
+					Office.MsoTriState fileopen=Office.MsoTriState.msoFalse;
 					var falseValue = System.Reflection.Missing.Value;
-					Microsoft.Office.Core.MsoTriState readonlystatus=Microsoft.Office.Core.MsoTriState.msoFalse;
-                    Microsoft.Office.Core.MsoTriState opensilent = Microsoft.Office.Core.MsoTriState.msoTrue;
+					Office.MsoTriState readonlystatus=Office.MsoTriState.msoFalse;
+                    Office.MsoTriState opensilent = Office.MsoTriState.msoTrue;
 
 
-                    pp.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                    pp.Visible = Office.MsoTriState.msoTrue;
 					PowerPoint.Presentation pre=pp.Presentations.Open(fileName, fileopen, readonlystatus, opensilent);
 
 					int i=fileName.LastIndexOf(@"\");

@@ -62,6 +62,12 @@ namespace PowerPoint {
         [DispId(2039)]
         public virtual extern void Close();
         
+        public virtual extern Slides Slides {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+        
         [MethodImpl(MethodImplOptions.InternalCall)]
         [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         [DispId(2040)]
