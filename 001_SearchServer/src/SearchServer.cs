@@ -20,6 +20,8 @@ namespace DalbeLia.SearchServer
         public static AuxiliaryStore AuxiliaryData;
         public static SearchIndex SearchIndexer;
         public static ConnectionState ConnectionStatus;
+        public static DataCodec DataCodec = new DataCodec();
+        public static ResultFilter ResultFilter = new ResultFilter();
 
         public static void ResetFlags()
         {
@@ -93,7 +95,7 @@ namespace DalbeLia.SearchServer
                 res += " Wordlist saved!\n";
                 WordlistStore.glb_WordlistHasToBeSaved = false;
                 //Wordlist save also saves Soundlist
-                WordlistStore.Sound.SaveEventList(DataFolder, SavePath);
+                WordlistStore.Sound.SaveSoundList(DataFolder, SavePath);
                 res += " Soundlist saved!\n";
                 IsSoundlistDirty = false;
             }
@@ -104,7 +106,7 @@ namespace DalbeLia.SearchServer
             }
             else
             {
-                WordlistStore.Sound.SaveEventList(DataFolder, SavePath);
+                WordlistStore.Sound.SaveSoundList(DataFolder, SavePath);
                 res += " Soundlist saved!\n";
                 IsSoundlistDirty = false;
             }

@@ -67,7 +67,7 @@ namespace DalbeLia.SearchServer
                     Instance.solution = "";
                     break;
                 case 25: //Internal Server Error
-                    Instance.description = BrameRia.Connection.LocalizedText.cc381ffa3ede662f("", 1503650944);
+                    Instance.description = "Internal Server Error.";
                     Instance.solution = "Please try it again.";
                     break;
                 case 41: //Structure not known

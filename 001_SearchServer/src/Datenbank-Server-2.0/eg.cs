@@ -570,27 +570,27 @@ namespace DalbeLia.SearchServer
 
 			Neuronen.OpenStorage(Settings.DataFolder, s, this.chkNeuroSwap.Checked);
 			c.Stop();
-			Settings.TargetPath = Settings.TargetPath + "  Loading Neuro:" + string.Format("{0:F4}", c.Duration) + " sec.\n";
+			Settings.TargetPath = Settings.TargetPath + "  Loading Neuro:" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec.\n";
 			Settings.TargetPath = Settings.TargetPath + "          Neuros :" + Neuronen.NeuroCounter + " in the system.\n";
 
 			c.Start();
 			int InWords = Settings.WordlistStore.LoadWordlist(Settings.DataFolder, s, this.chkWordSwapMode.Checked);
 			c.Stop();
-			Settings.TargetPath = Settings.TargetPath + "  Loading Wordlist:" + string.Format("{0:F4}", c.Duration) + " sec.\n";
+			Settings.TargetPath = Settings.TargetPath + "  Loading Wordlist:" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec.\n";
 			Settings.TargetPath = Settings.TargetPath + "          Words loaded: " + (InWords) + "\n";
 			
 			c.Start();
 			StructNodes.LoadStructBinary(Settings.DataFolder, s);
 			DalbeLia.SearchServer.StructNodes.LoadHashBinary(Settings.DataFolder, s);
 			c.Stop();
-			Settings.TargetPath = Settings.TargetPath + "  Loading Struct:" + string.Format("{0:F4}", c.Duration) + " sec.\n";
+			Settings.TargetPath = Settings.TargetPath + "  Loading Struct:" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec.\n";
 
 			if (Settings.IsSplitMode)
 			{
 				c.Start();
 				Neuronen.LoadFatherEntries();
 				c.Stop();
-				Settings.TargetPath = Settings.TargetPath + "  Loading NeuroIndex (NFA):" + string.Format("{0:F4}", c.Duration) + " sec. \n";
+				Settings.TargetPath = Settings.TargetPath + "  Loading NeuroIndex (NFA):" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec. \n";
 				Settings.TargetPath = Settings.TargetPath + "          NeuroIndex loaded: " + Neuronen.AllNFAs.Count + "\n";
 			}
 			else
@@ -603,13 +603,13 @@ namespace DalbeLia.SearchServer
 				c.Start();
 				Archiv.LoadArchivIndex(Settings.DataFolder, s);
 				c.Stop();
-				Settings.TargetPath = Settings.TargetPath + "  Loading Archiv Index:" + string.Format("{0:F4}", c.Duration) + " sec.\n";
+				Settings.TargetPath = Settings.TargetPath + "  Loading Archiv Index:" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec.\n";
 				Settings.TargetPath = Settings.TargetPath + "          Files in Archiv: " + Archiv.ArchivList.Count + "\n";
 			}
 			c.Start();
 			Settings.WordlistStore.LoadStoplist(Settings.DataFolder, s, ".sls", false);
 			c.Stop();
-			Settings.TargetPath = Settings.TargetPath + "  Loading StopList:" + string.Format("{0:F4}", c.Duration) + " sec.\n";
+			Settings.TargetPath = Settings.TargetPath + "  Loading StopList:" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec.\n";
 			Settings.TargetPath = Settings.TargetPath + "          Stopwords loaded: " + Settings.WordlistStore.Stoplist.Count + "\n";
 
 			c.Start();
@@ -617,12 +617,12 @@ namespace DalbeLia.SearchServer
 			String slSound = " No Soundlist calculated!\n";
 			if (Settings.IsPreloadEnabled)
 			{
-				Settings.WordlistStore.Sound.LoadSoundlist(Settings.DataFolder, s);
+				Settings.WordlistStore.Sound.LoadSoundList(Settings.DataFolder, s);
 				slSound = " " + Settings.WordlistStore.Sound.arrSoundList.Count + " Sounds loaded";
 			}
 			
 			c.Stop();
-			Settings.TargetPath = Settings.TargetPath + "  Loading Soundlist:" + string.Format("{0:F4}", c.Duration) + " sec.\n" + slSound;
+			Settings.TargetPath = Settings.TargetPath + "  Loading Soundlist:" + string.Format("{0:F4}", c.ElapsedSeconds) + " sec.\n" + slSound;
 			
 			Settings.SavePath = s.ToLower();
 			
@@ -631,7 +631,7 @@ namespace DalbeLia.SearchServer
 			//	Ausgabe des Zeitverbrauches
 			//	dump the time we have used
 			cTot.Stop();
-			Settings.TargetPath = Settings.TargetPath + "  Needed Time for all:" + string.Format("{0:F4}", cTot.Duration) + "\n";
+			Settings.TargetPath = Settings.TargetPath + "  Needed Time for all:" + string.Format("{0:F4}", cTot.ElapsedSeconds) + "\n";
 			
 			
 			//	Memory ausgeben

@@ -624,7 +624,7 @@ namespace  DalbeLia.SearchServer
 							break ;
 						case "=~" :
 							ruleValue = rule.Substring(2);
-							string[] soundWords = Settings.WordlistStore.Sound.ad5cdedb72cb2600(ruleValue).Split(';');
+							string[] soundWords = Settings.WordlistStore.Sound.GetSoundForWord(ruleValue).Split(';');
 
 							bool soundFound  = false ;
 							for ( int k = 0 ; k < soundWords.Length ; k++)
@@ -1106,7 +1106,7 @@ namespace  DalbeLia.SearchServer
 				hasFields = false ;
 				searchValue = expression;
 				op = "=";
-				words = Settings.WordlistStore.f70354cac68cf0e0(searchValue, op);
+				words = Settings.WordlistStore.Lookup(searchValue, op);
 
 				if (searchValue.Substring(0,1) == "'" && searchValue.Substring(searchValue.Length-1,1) == "'")
 				{
@@ -1208,7 +1208,7 @@ namespace  DalbeLia.SearchServer
 					{
 						case 0 :
 							searchValue = compare.Substring(1);
-							words = Settings.WordlistStore.f70354cac68cf0e0(searchValue, op);
+							words = Settings.WordlistStore.Lookup(searchValue, op);
 							if (searchValue.Substring(0,1) == "'" && searchValue.Substring(searchValue.Length-1,1) == "'")
 							{
 								exactPhrase = true ;
@@ -1218,7 +1218,7 @@ namespace  DalbeLia.SearchServer
 							break ;
 						case 1 :
 							searchValue = compare.Substring(2);
-							string[] soundWords = Settings.WordlistStore.Sound.ad5cdedb72cb2600(searchValue).Split(';');
+							string[] soundWords = Settings.WordlistStore.Sound.GetSoundForWord(searchValue).Split(';');
 							for (int i = 0 ; i < soundWords.Length ; i++)
 							{
 								words.Add(soundWords[i]);
@@ -1226,7 +1226,7 @@ namespace  DalbeLia.SearchServer
 							break;
 						case 2 :
 							searchValue = compare.Substring(2);
-							partWords	= Settings.WordlistStore.f70354cac68cf0e0(searchValue, op);
+							partWords	= Settings.WordlistStore.Lookup(searchValue, op);
 							for (int i = 0 ; i < partWords.Count ; i++)
 							{
 								words.Add(partWords[i]);
@@ -1234,7 +1234,7 @@ namespace  DalbeLia.SearchServer
 							break;
 						case 3 :
 							searchValue = compare.Substring(2);
-							partWords	= Settings.WordlistStore.f70354cac68cf0e0(searchValue, op);
+							partWords	= Settings.WordlistStore.Lookup(searchValue, op);
 							for (int i = 0 ; i < partWords.Count ; i++)
 							{
 								words.Add(partWords[i]);
@@ -1262,7 +1262,7 @@ namespace  DalbeLia.SearchServer
 
 							for (int i = start; i <= end; i++)
 							{
-								partWords = Settings.WordlistStore.f70354cac68cf0e0(i.ToString(), op);
+								partWords = Settings.WordlistStore.Lookup(i.ToString(), op);
 								for (int i2 = 0; i2 < partWords.Count; i2++)
 								{
 									words.Add(partWords[i2].ToString());
@@ -1275,7 +1275,7 @@ namespace  DalbeLia.SearchServer
 							string[] inValues = searchValue.Split(new char[] {',' });
 							for (int i = 0; i < inValues.Length; i++)
 							{
-								partWords = Settings.WordlistStore.f70354cac68cf0e0(inValues[i], op);
+								partWords = Settings.WordlistStore.Lookup(inValues[i], op);
 								for (int i2 = 0; i2 < partWords.Count; i2++)
 								{
 									words.Add(partWords[i2].ToString());
@@ -1287,7 +1287,7 @@ namespace  DalbeLia.SearchServer
 							string[] outValues = searchValue.Split(new char[] {',' });
 							for (int i = 0; i < outValues.Length; i++)
 							{
-								partWords = Settings.WordlistStore.f70354cac68cf0e0(outValues[i], op);
+								partWords = Settings.WordlistStore.Lookup(outValues[i], op);
 								for (int i2 = 0; i2 < partWords.Count; i2++)
 								{
 									words.Add(partWords[i2].ToString());
@@ -1317,7 +1317,7 @@ namespace  DalbeLia.SearchServer
 
 			for ( int h1 = 0 ; h1 < words.Count ; h1 ++ )
 			{
-				string wordLinks = Settings.WordlistStore.crt(words[h1].ToString());
+				string wordLinks = Settings.WordlistStore.GetContent(words[h1].ToString());
 				
 				string[] arrNe = wordLinks.Split(';');
 

@@ -90,7 +90,7 @@ namespace DalbeLia.SearchServer
             double tp, ant, score;
             int ri;
             string item;
-            if (!ServerError.Settings.UseLastTermsOnly) {
+            if (!ServerError.Instance.AllowRetry) {
                 deb = 0;
             } else {
                 thestr = thestr.Replace(" and ", "#");
@@ -118,7 +118,7 @@ namespace DalbeLia.SearchServer
                     QueryTerms.Add(singlestr[pos].ToString(), null);
                 }
             }
-            if (((singlestr.Length == 1) && Settings.WordlistStore.IsStopWord(singlestr[0].ToString())))
+            if (((singlestr.Length == 1) && Settings.WordlistStore.IsStopword(singlestr[0].ToString())))
             {
                 ServerError.SetError(301, "");
                 x.Append("");
@@ -142,7 +142,7 @@ namespace DalbeLia.SearchServer
                 t1split = t1.Split(delimiterChars);
                 for (tx = 0; tx <= (t1split.Length - 1); tx++)
                 {
-                    item = Settings.WordlistStore.NormalizeTerm(t1split[tx]);
+                    item = Settings.WordlistStore.Normalize(t1split[tx]);
                     doc = doc + 1;
                     if (IsIndexableTerm(item))
                     {
@@ -234,7 +234,7 @@ namespace DalbeLia.SearchServer
                             tl = (TermPosting)DocumentPositions.GetByIndex(tx);
                             where = tl.Where;
                             single2 = where.Split(delimiterChars);
-                            hithelp = Settings.WordlistStore.GetHitCount(DocumentPositions.GetKey(tx).ToString());
+                            hithelp = Settings.WordlistStore.GetCounter(DocumentPositions.GetKey(tx).ToString());
                             for (tx2 = 0; tx2 < (single2.Length - 1); tx2++)
                             {
                                 x1 = double.Parse(single2[tx2].ToString());
@@ -268,7 +268,7 @@ namespace DalbeLia.SearchServer
             {
                 return true;
             }
-            if (Settings.WordlistStore.IsStopWord(wordcheck))
+            if (Settings.WordlistStore.IsStopword(wordcheck))
             {
                 return false;
             }

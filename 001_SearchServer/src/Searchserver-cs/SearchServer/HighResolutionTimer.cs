@@ -12,11 +12,9 @@ namespace DalbeLia.SearchServer
         private long stopCount;
         private readonly long frequency;
 
-        // P/Invoke declarations
-        [System.Runtime.InteropServices.DllImport("Kernel32.dll")]
-        private static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
-        [System.Runtime.InteropServices.DllImport("Kernel32.dll")]
-        private static extern bool QueryPerformanceFrequency(out long lpFrequency);
+        // Stopwatch in place of the Kernel32 counter (not there under Mono)
+        private static bool QueryPerformanceCounter(out long lpPerformanceCount) { lpPerformanceCount = System.Diagnostics.Stopwatch.GetTimestamp(); return true; }
+        private static bool QueryPerformanceFrequency(out long lpFrequency) { lpFrequency = System.Diagnostics.Stopwatch.Frequency; return true; }
 
         public HighResolutionTimer() 
         {

@@ -1,4 +1,3 @@
-using DalbeLia.Services;
 using System;
 using System.Text;
 

@@ -311,18 +311,18 @@ namespace DalbeLia.SearchServer {
             int iCountPara = 1;
 
             string para_root = "root";
-            if((i = HttpGetArguments.IndexOfKey("_evvarel_root")) > -1) {
+            if((i = HttpGetArguments.IndexOfKey("_g10_root")) > -1) {
                 para_root = HttpGetArguments.GetByIndex(i).ToString();
             }
 
-			header = "<_evvarel_header>\n"; 
-			header_post = "</_evvarel_header>\n";
-			body = "<_evvarel_body>\n"; 
-			body_post = "</_evvarel_body>\n";
+			header = "<_g10_header>\n"; 
+			header_post = "</_g10_header>\n";
+			body = "<_g10_body>\n"; 
+			body_post = "</_g10_body>\n";
 			result_pre = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>\n<" + para_root + ">\n" ;
 			result_post = "</" + para_root + ">\n";
 
-			if((i = HttpGetArguments.IndexOfKey("_evvarel_omode")) > -1) {
+			if((i = HttpGetArguments.IndexOfKey("_g10_omode")) > -1) {
 				iCountPara = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 			} else {
 				iCountPara = 1;			
@@ -334,27 +334,27 @@ namespace DalbeLia.SearchServer {
 					//  fetch     
 					bool OBZwS;
 					OBZwS = ServerError.Instance.IsRecording; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_showwholestruct")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_showwholestruct")) > -1) {
 						ServerError.Instance.IsRecording = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					bool OBSP;
 					OBSP = Settings.IsPdfMode; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_showproperty")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_showProperty")) > -1) {
                         Settings.IsPdfMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					bool OBSS;
 					OBSS = Settings.IsDebugMode; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_swapstruct")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_swapstruct")) > -1) {
 						Settings.IsDebugMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					bool ODM;
 					ODM = Settings.IsLanguageSwitched; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_doublemode")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_doublemode")) > -1) {
 						Settings.IsLanguageSwitched = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					bool OMDM;
 					OMDM = Settings.IsUnicodeText; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_masterdoublemode")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_masterdoublemode")) > -1) {
 						Settings.IsUnicodeText = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					sb = CommandDispatcher.ExecuteCommand("fetch " + args, iCountPara, GlobalSessionID);
@@ -369,7 +369,7 @@ namespace DalbeLia.SearchServer {
 				case 1:
 					//  fetchteaser
 					OBZwS = ServerError.Instance.IsRecording; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_showwholestruct")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_showwholestruct")) > -1) {
 						ServerError.Instance.IsRecording = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					sb = CommandDispatcher.ExecuteCommand("fetchteaser " + args, iCountPara, GlobalSessionID);
@@ -395,7 +395,7 @@ namespace DalbeLia.SearchServer {
 					ID = new StringBuilder();
 					bool OHL, OUS, OWS, OWT, OSWP;
 					OHL = Settings.IsHighlightDirty; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_highlightlist")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_highlightlist")) > -1) {
 						Settings.IsHighlightDirty = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					if(Settings.IsHighlightDirty) {
@@ -403,22 +403,22 @@ namespace DalbeLia.SearchServer {
 						Settings.para_HighlightList = new StringBuilder();
 					}
 					OUS = Settings.IsBackupDue; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_usesynonyme")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_usesynonyme")) > -1) {
 						Settings.IsBackupDue = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					OWS = Settings.IsRestartNeeded; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_withstruct")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_withstruct")) > -1) {
 						Settings.IsRestartNeeded = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					OWT = Settings.IsExportRunning; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_withtime")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_withtime")) > -1) {
 						Settings.IsExportRunning = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					OSWP = Settings.IsTrialMode; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_selectwithpath")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_selectwithpath")) > -1) {
 						Settings.IsTrialMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_theselectpaths")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_theselectpaths")) > -1) {
 						Settings.LastSearchText = HttpGetArguments.GetByIndex(i).ToString();
 					}
 
@@ -429,19 +429,19 @@ namespace DalbeLia.SearchServer {
 						t = sb.ToString().IndexOf(" Hits");
 						
 						hits = sb.ToString().Substring(0, t);
-						header = header + "<_evvarel_HitCount>" + hits + "</_evvarel_HitCount>\n";
+						header = header + "<_g10_HitCount>" + hits + "</_g10_HitCount>\n";
 						if(Settings.IsHighlightDirty) {
-							header += "<_evvarel_HighLightList>" + XmlEscaper.Escape(Settings.para_HighlightList.ToString()) + "</_evvarel_HighLightList>\n";
+							header += "<_g10_HighLightList>" + XmlEscaper.Escape(Settings.para_HighlightList.ToString()) + "</_g10_HighLightList>\n";
 						}
-						ID.Append("<_evvarel_Handles>");
+						ID.Append("<_g10_Handles>");
 
-						if((i = HttpGetArguments.IndexOfKey("_evvarel_hdlstart")) > -1) {
+						if((i = HttpGetArguments.IndexOfKey("_g10_hdlstart")) > -1) {
 							assoselectstart = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 						} else {
 							assoselectstart = 1;
 						}
 
-						if((i = HttpGetArguments.IndexOfKey("_evvarel_hdlrange")) > -1) {
+						if((i = HttpGetArguments.IndexOfKey("_g10_hdlrange")) > -1) {
 							iCount = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 						} else {
 							iCount = 100;
@@ -473,9 +473,9 @@ namespace DalbeLia.SearchServer {
 							}
 						}
 
-						ID.Append("</_evvarel_Handles>\n");
+						ID.Append("</_g10_Handles>\n");
 						body = body + ID.ToString();
-						header += "<_evvarel_HandleRange>" + iCount + "</_evvarel_HandleRange>\n" + "<_evvarel_HandleStartPos>" + assoselectstart + "</_evvarel_HandleStartPos>\n";
+						header += "<_g10_HandleRange>" + iCount + "</_g10_HandleRange>\n" + "<_g10_HandleStartPos>" + assoselectstart + "</_g10_HandleStartPos>\n";
 					}
 					Settings.IsHighlightDirty = OHL;
 					Settings.IsBackupDue = OUS; Settings.IsRestartNeeded = OWS;
@@ -486,7 +486,7 @@ namespace DalbeLia.SearchServer {
 					bool ORHL, ORWS;
 					int OXS, OYS;
 					ORHL = Settings.IsHighlightDirty; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_highlightlist")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_highlightlist")) > -1) {
 						Settings.IsHighlightDirty = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					if(Settings.IsHighlightDirty) {
@@ -494,15 +494,15 @@ namespace DalbeLia.SearchServer {
 						Settings.para_HighlightList = new StringBuilder();
 					}
 					OXS = ServerError.DefaultLimit;
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_hdlstart")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_hdlstart")) > -1) {
 						ServerError.DefaultLimit = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					OYS = ServerError.PageSize;
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_hdlrange")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_hdlrange")) > -1) {
 						ServerError.PageSize = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					ORWS = Settings.IsRestartNeeded; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_withstruct")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_withstruct")) > -1) {
 						Settings.IsRestartNeeded = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					sb = CommandDispatcher.ExecuteCommand("rankselect " + args, iCountPara, GlobalSessionID);
@@ -510,8 +510,8 @@ namespace DalbeLia.SearchServer {
 					if(!ServerError.HasError()) {
 						t = sb.ToString().IndexOf(" Hits ");
 						hits = sb.ToString().Substring(0, t);
-						header = header + "<_evvarel_HitCount>" + hits + "</_evvarel_HitCount>\n";
-						body = body + "<_evvarel_Handles>";
+						header = header + "<_g10_HitCount>" + hits + "</_g10_HitCount>\n";
+						body = body + "<_g10_Handles>";
 						
 						part2 = sb.ToString().Substring(t + 6);
 						if(Settings.IsRestartNeeded) {
@@ -529,10 +529,10 @@ namespace DalbeLia.SearchServer {
 						} else {
 							body = body + part2;
 						}
-						body = body + "</_evvarel_Handles>\n";
-						header += "<_evvarel_HandleRange>" + ServerError.PageSize + "</_evvarel_HandleRange>\n" + "<_evvarel_HandleStartPos>" + ServerError.DefaultLimit + "</_evvarel_HandleStartPos>\n";
+						body = body + "</_g10_Handles>\n";
+						header += "<_g10_HandleRange>" + ServerError.PageSize + "</_g10_HandleRange>\n" + "<_g10_HandleStartPos>" + ServerError.DefaultLimit + "</_g10_HandleStartPos>\n";
 						if(Settings.IsHighlightDirty) {
-							header += "<_evvarel_HighLightList>" + Settings.para_HighlightList.ToString() + "</_evvarel_HighLightList>\n";
+							header += "<_g10_HighLightList>" + Settings.para_HighlightList.ToString() + "</_g10_HighLightList>\n";
 						}
 					}
 
@@ -542,24 +542,24 @@ namespace DalbeLia.SearchServer {
 					break;
 				case 6:
 					//  asso
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_assorange")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_assorange")) > -1) {
 						assoselectstart = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					} else {
 						assoselectstart = 50;
 					}
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_assomethod")) > -1) {
-						HitRanker.Options.AssoMethod = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
+					if((i = HttpGetArguments.IndexOfKey("_g10_assomethod")) > -1) {
+						HitRanker.Options.Method = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					} else {
-						HitRanker.Options.AssoMethod = ServerError.MaxDepth;
+						HitRanker.Options.Method = ServerError.MaxDepth;
 					}
 					bool OBJP;
 					int OBJA;
 					OBJP = ServerError.Instance.AllowRetry;
-					if((j = HttpGetArguments.IndexOfKey("_evvarel_assoJumpPara")) > -1) {
+					if((j = HttpGetArguments.IndexOfKey("_g10_assoJumpPara")) > -1) {
 						ServerError.Instance.AllowRetry = Boolean.Parse(HttpGetArguments.GetByIndex(j).ToString());
 					}
 					OBJA = ServerError.MaxWildcards;
-					if((j = HttpGetArguments.IndexOfKey("_evvarel_assoJumpAt")) > -1) {
+					if((j = HttpGetArguments.IndexOfKey("_g10_assoJumpAt")) > -1) {
 						ServerError.MaxWildcards = Int32.Parse(HttpGetArguments.GetByIndex(j).ToString());
 					}
 
@@ -571,14 +571,14 @@ namespace DalbeLia.SearchServer {
 						assoselectstart = mhits.Length - 1;
 					}
 
-					header = header + "<_evvarel_AssoRange>" + assoselectstart + "</_evvarel_AssoRange>\n";
-					body = body + "<_evvarel_Words>\n";
+					header = header + "<_g10_AssoRange>" + assoselectstart + "</_g10_AssoRange>\n";
+					body = body + "<_g10_Words>\n";
 
 					for (j = 0; j < assoselectstart; j++) {
 						iCount = j+1;
 						body = body + "<word value=\""+ iCount +"\">" + XmlEscaper.Escape(mhits[j]) + "</word>\n";
 					}
-					body = body + "</_evvarel_Words>\n";
+					body = body + "</_g10_Words>\n";
 					ServerError.Instance.AllowRetry = OBJP;
 					ServerError.MaxWildcards = OBJA;
 					break;
@@ -602,12 +602,12 @@ namespace DalbeLia.SearchServer {
 					break;
 				case 9:
 					//  getfrompath
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_hdlstart")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_hdlstart")) > -1) {
 						assoselectstart = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					} else {
 						assoselectstart = 1;
 					}
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_hdlrange")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_hdlrange")) > -1) {
 						iCount = Int32.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					} else {
 						iCount = 1000;
@@ -619,8 +619,8 @@ namespace DalbeLia.SearchServer {
 
 					i = Convert.ToInt32(hits);
 					if(iCount > i) {
-						header = header + "<_evvarel_HitCount>" + hits + "</_evvarel_HitCount>\n";
-						body = body + "<_evvarel_Handles>" + part2 + "</_evvarel_Handles>";
+						header = header + "<_g10_HitCount>" + hits + "</_g10_HitCount>\n";
+						body = body + "<_g10_Handles>" + part2 + "</_g10_Handles>";
 					} else {
 						ID = new StringBuilder();
 						mhits = part2.Split(';');
@@ -631,8 +631,8 @@ namespace DalbeLia.SearchServer {
 								ID.Append(";" + mhits[j]);
 							}
 						}
-						header = header + "<_evvarel_HitCount>" + hits + "</_evvarel_HitCount>\n";
-						body = body + "<_evvarel_Handles>" + ID.ToString() + "</_evvarel_Handles>";
+						header = header + "<_g10_HitCount>" + hits + "</_g10_HitCount>\n";
+						body = body + "<_g10_Handles>" + ID.ToString() + "</_g10_Handles>";
 					}
 
 					routput = ServerError.BuildErrorXml();
@@ -647,7 +647,7 @@ namespace DalbeLia.SearchServer {
 					bool OBSLL;
 
 					OBSLL = Settings.IsCopyOnImport;
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_bitshowlinklist")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_bitshowlinklist")) > -1) {
 						Settings.IsCopyOnImport = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					if(ServerError.HasError() == false) {
@@ -751,7 +751,7 @@ namespace DalbeLia.SearchServer {
 					//  readstruct
 					bool ORON;
 					ORON = Settings.IsDictionaryLoaded;
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_ReadstructOnNodename")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_ReadstructOnNodename")) > -1) {
 						Settings.IsDictionaryLoaded = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 
@@ -788,15 +788,15 @@ namespace DalbeLia.SearchServer {
 					bool showwholestruc;
 
 					showempty = ServerError.Instance.IsDirty; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_showempty")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_showempty")) > -1) {
 						ServerError.Instance.IsDirty = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					showcontent = ServerError.Instance.IsActive; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_showcontent")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_showcontent")) > -1) {
 						ServerError.Instance.IsActive = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 					showwholestruc = ServerError.Instance.IsClosed; 
-					if((i = HttpGetArguments.IndexOfKey("_evvarel_showwholestruct")) > -1) {
+					if((i = HttpGetArguments.IndexOfKey("_g10_showwholestruct")) > -1) {
 						ServerError.Instance.IsClosed = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
 
@@ -829,7 +829,7 @@ namespace DalbeLia.SearchServer {
 					i = HttpGetArguments.IndexOfKey("expo");
 					string uExpo = HttpGetArguments.GetByIndex(i).ToString();
 
-					string respSymKey = Settings.glbUserACLClass.GetLoginKey(userid, udomain, uAsymKey, uExpo);
+					string respSymKey = Settings.glbUserACLClass.RequestLogon(userid, udomain, uAsymKey, uExpo);
 					body += respSymKey;
 
 					routput = ServerError.BuildErrorXml();
@@ -852,9 +852,9 @@ namespace DalbeLia.SearchServer {
 						upndbpath = HttpGetArguments.GetByIndex(i).ToString();
 					}
 
-					ACEStructControl.AclResult respLogin = Settings.glbUserACLClass.Login(userid, udomain, usymkey, pn, upndbpath);
+					ACEStructControl.AclResult respLogin = Settings.glbUserACLClass.CompleteLogon(userid, udomain, usymkey, pn, upndbpath);
 
-					if(respLogin.LoginName.Length < 3) {
+					if(respLogin.LUser.Length < 3) {
 						ServerError.SetError(25, "");
 						Console.WriteLine(" Login nicht möglich");
 						routput = ServerError.BuildErrorXml();
@@ -872,7 +872,7 @@ namespace DalbeLia.SearchServer {
 					body += "<MsgOfDay>" + Settings.SourcePath + "</MsgOfDay>\n";
 					body += "<TCPIPNumber>" + Settings.LastError + "</TCPIPNumber>\n";
 					body += "<TCPIPPort>" + Settings.PrimaryPort.ToString() + "</TCPIPPort>\n";
-					body += "<UserID>" + respLogin.UserId + "</UserID>\n";
+					body += "<UserID>" + respLogin.LUserGUID + "</UserID>\n";
 					break;
 
 				case 26:
@@ -882,7 +882,7 @@ namespace DalbeLia.SearchServer {
 					i = HttpGetArguments.IndexOfKey("domain");
 					udomain = HttpGetArguments.GetByIndex(i).ToString();
 
-					bool logoff = Settings.glbUserACLClass.Logoff(Convert.ToInt32(GlobalSessionID), userid, udomain);
+					bool logoff = Settings.glbUserACLClass.RemoveSession(Convert.ToInt32(GlobalSessionID), userid, udomain);
 
 					routput = ServerError.BuildErrorXml();
 					body += "<DataBase>" + Settings.SavePath + "</DataBase>\n";
@@ -892,7 +892,7 @@ namespace DalbeLia.SearchServer {
 				case 27:
 					// insert
 
-					i = HttpGetArguments.IndexOfKey("_evvarel_frompath");
+					i = HttpGetArguments.IndexOfKey("_g10_frompath");
 					bool OBfrompath;
 					OBfrompath = ServerError.IsDebugMode;
 					if(i > -1) {
@@ -913,7 +913,7 @@ namespace DalbeLia.SearchServer {
 				case 28:
 					// insertdata
 
-					i = HttpGetArguments.IndexOfKey("_evvarel_frompath");
+					i = HttpGetArguments.IndexOfKey("_g10_frompath");
 					OBfrompath = ServerError.IsDebugMode;
 					if(i > -1) {
 						ServerError.IsDebugMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
@@ -933,7 +933,7 @@ namespace DalbeLia.SearchServer {
 				case 29:
 					// updatedata
 
-					i = HttpGetArguments.IndexOfKey("_evvarel_frompath");
+					i = HttpGetArguments.IndexOfKey("_g10_frompath");
 					OBfrompath = ServerError.IsDebugMode;
 					if(i > -1) {
 						ServerError.IsDebugMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
@@ -955,7 +955,7 @@ namespace DalbeLia.SearchServer {
 				case 30:
 					// insertstruct
 
-					i = HttpGetArguments.IndexOfKey("_evvarel_frompath");
+					i = HttpGetArguments.IndexOfKey("_g10_frompath");
 					OBfrompath = ServerError.IsDebugMode;
 					if(i > -1) {
 						ServerError.IsDebugMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
@@ -975,7 +975,7 @@ namespace DalbeLia.SearchServer {
 				case 31:
 					// insertstructrelation
 
-					i = HttpGetArguments.IndexOfKey("_evvarel_frompath");
+					i = HttpGetArguments.IndexOfKey("_g10_frompath");
 					OBfrompath = ServerError.IsDebugMode;
 					if(i > -1) {
 						ServerError.IsDebugMode = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
@@ -1026,7 +1026,7 @@ namespace DalbeLia.SearchServer {
 
 					i = HttpGetArguments.IndexOfKey("handle");
 					if(i > -1) {
-						sb = CommandDispatcher.ExecuteCommand("deletehandle " + HttpGetArguments.GetByIndex(i).ToString(), iCountPara, GlobalSessionID);
+						sb = CommandDispatcher.ExecuteCommand("hidehandle " + HttpGetArguments.GetByIndex(i).ToString(), iCountPara, GlobalSessionID);
 						routput = ServerError.BuildErrorXml();
 						body = body + "" + sb.ToString() + "\n";
 					} else {
@@ -1166,11 +1166,11 @@ namespace DalbeLia.SearchServer {
 			
 			timer.Stop();
 
-			i = HttpGetArguments.IndexOfKey("_evvarel_notimeused");
+			i = HttpGetArguments.IndexOfKey("_g10_notimeused");
 			if(i > -1) {
-				header = header + "<_evvarel_UsedTime>0,0000</_evvarel_UsedTime>\n";
+				header = header + "<_g10_UsedTime>0,0000</_g10_UsedTime>\n";
 			} else {
-				header = header + "<_evvarel_UsedTime>" + Math.Round(timer.Elapsed, 4) + "</_evvarel_UsedTime>\n";
+				header = header + "<_g10_UsedTime>" + Math.Round(timer.ElapsedSeconds, 4) + "</_g10_UsedTime>\n";
 			}
 			header = header + header_post;
 
@@ -1183,9 +1183,9 @@ namespace DalbeLia.SearchServer {
 			}
 			result = result_pre + routput + header + body + result_post;	
 
-			this.lblTimeInfo.Text  = String.Format("{0:F4} s", timer.Elapsed) ;
+			this.lblTimeInfo.Text  = String.Format("{0:F4} s", timer.ElapsedSeconds) ;
 			Settings.RetryCount++;
-			Settings.ScoreThreshold = Settings.ScoreThreshold + timer.Elapsed;
+			Settings.ScoreThreshold = Settings.ScoreThreshold + timer.ElapsedSeconds;
 			double average = Settings.ScoreThreshold / Settings.RetryCount;
 			
 			this.lbldurchschnitt.Text = String.Format("{0:F4} s", average);

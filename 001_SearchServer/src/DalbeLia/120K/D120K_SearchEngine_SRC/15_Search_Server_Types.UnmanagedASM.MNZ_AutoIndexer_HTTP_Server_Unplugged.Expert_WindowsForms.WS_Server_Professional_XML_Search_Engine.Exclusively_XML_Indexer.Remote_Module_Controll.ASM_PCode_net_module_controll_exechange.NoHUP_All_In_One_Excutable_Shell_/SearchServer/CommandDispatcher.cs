@@ -21,6 +21,14 @@ namespace DalbeLia.SearchServer {
             return result;
         }
 
+        // In-process callers pass "g10_intern" and HTTP callers without login no session id: both are the server's own session 0.
+        static int SessionNumber(string SessionID)
+        {
+            int number = 0;
+            int.TryParse(SessionID, out number);
+            return number;
+        }
+
         public static StringBuilder strCommand(string TheCommand, int Outputmode, out ArrayList arrList, string SessionID)
         {
             if (CommandRegistry.csm == null)
@@ -105,7 +113,7 @@ namespace DalbeLia.SearchServer {
 
                 case 0:
                     {
-                        stringBuilder = SearchIndexer.RunQuery(arguments, Outputmode, System.Convert.ToInt32(SessionID));
+                        stringBuilder = SearchIndexer.RunQuery(arguments, Outputmode, SessionNumber(SessionID));
                         string hitText = stringBuilder.ToString();
                         stringBuilder = new StringBuilder();
                         int hitsIndex = hitText.IndexOf(" Hits");
@@ -184,7 +192,7 @@ namespace DalbeLia.SearchServer {
                             }
                             fatherEntry = Neuronen.ReadFatherEntry(System.Convert.ToInt32(handle), fatherEntry);
                             stringBuilder.Append(string.Concat(":", fatherEntry.Masterstrukt.ToString()));
-                            timeValue = Settings.TimeIndexer.cge(System.Convert.ToInt32(handle));
+                            timeValue = Settings.TimeIndexer.GetTimeFromHandle(System.Convert.ToInt32(handle));
                             stringBuilder.Append(string.Concat(":", timeValue.ToString()));
                         }
                         break;
@@ -203,11 +211,11 @@ namespace DalbeLia.SearchServer {
                     break;
 
                 case 7:
-                    stringBuilder = Settings.WordlistStore.f2bccf8addc80803(arguments, Outputmode);
+                    stringBuilder = Settings.WordlistStore.DescribeWords(arguments, Outputmode);
                     break;
 
                 case 8:
-                    stringBuilder = Settings.AuxiliaryData.chf("", System.Convert.ToInt32(SessionID));
+                    stringBuilder = Settings.AuxiliaryData.chf("", SessionNumber(SessionID));
                     break;
 
                 case 9:
@@ -219,7 +227,7 @@ namespace DalbeLia.SearchServer {
                     break;
 
                 case 11:
-                    stringBuilder = Settings.WordlistStore.b065f4062fcd904e(arguments, Outputmode);
+                    stringBuilder = Settings.WordlistStore.DescribeGroups(arguments, Outputmode);
                     break;
 
                 case 12:
@@ -309,7 +317,7 @@ namespace DalbeLia.SearchServer {
 
                 case 23:
                     {
-                        string text = Settings.WordlistStore.c8c4441aad6fc906(arguments);
+                        string text = Settings.WordlistStore.AddSynonym(arguments);
                         stringBuilder.Append(text);
                         break;
                     }
@@ -324,7 +332,7 @@ namespace DalbeLia.SearchServer {
 
                 case 25:
                     {
-                        string soundText = Settings.WordlistStore.Sound.coz(arguments, Outputmode);
+                        string soundText = Settings.WordlistStore.Sound.ShowWordSounds(arguments, Outputmode);
                         stringBuilder.Append(soundText);
                         break;
                     }
@@ -372,7 +380,7 @@ namespace DalbeLia.SearchServer {
                         }
                         else
                         {
-                            isStopword = Settings.WordlistStore.csg(arguments.ToLower());
+                            isStopword = Settings.WordlistStore.IsStopword(arguments.ToLower());
                         }
                         stringBuilder.Append(isStopword.ToString());
                         break;

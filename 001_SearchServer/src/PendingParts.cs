@@ -1,0 +1,71 @@
+// Placeholders so that the engine builds before the issues that own these classes bring their files in.
+// Each class below names the issue that replaces it; that issue deletes it here (this file is not first-commit code).
+// They hold only what the engine's own files name, with the result the real code gives when nothing is set up.
+using System;
+
+namespace DalbeLia.SearchServer
+{
+	// issue 12 (SearchServerConsole.cs:131 declares the real one)
+	public class MainConsoleForm
+	{
+		public static object Instance;
+
+		// the program starts with issue 12; until then it ends at once
+		[STAThread]
+		static void Main(string[] args)
+		{
+		}
+	}
+}
+
+namespace DalbeLia.SearchServer.ACEStructControl
+{
+	// issue 7 (missing class, written there from all its callers)
+	public class AccessControlEntries
+	{
+	}
+
+	// issue 7 (missing class, written there from all its callers)
+	public class AclResult
+	{
+		public string LUser;
+		public string LDomain;
+		public int LUserGUID = -1;
+
+		public AclResult(string L_Name, string L_Domain)
+		{
+			LUser = L_Name;
+			LDomain = L_Domain;
+		}
+	}
+
+	// issue 7 (DalbeLia/SearchServer/AccessControlManager.cs): logon with no user known, as the real class does with an empty user table
+	public class AccessControlManager
+	{
+		public string RequestLogon(string L_Name, string L_Domain, string L_UserPwd, string IP)
+		{
+			return "";
+		}
+
+		public AclResult CompleteLogon(string L_Name, string L_Domain, string L_Pass, string LChecksum, string T)
+		{
+			return new AclResult("", "");
+		}
+
+		public bool RemoveSession(int xs, string L_Name, string L_Domain)
+		{
+			return false;
+		}
+	}
+}
+
+namespace BrameRia.Connection
+{
+	// issue 6 (missing class; Settings.ServerLink creates one at start)
+	public class ServerConnection
+	{
+		public ServerConnection(string server, int port, int ftpPort, bool autoLogin)
+		{
+		}
+	}
+}
