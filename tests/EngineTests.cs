@@ -1,0 +1,195 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using DalbeLia.SearchServer;
+using Xunit;
+
+namespace BrameRia.Tests
+{
+	// The server's parts are static: every test that starts them belongs to this one collection (not run in parallel).
+	[CollectionDefinition("SearchServer", DisableParallelization = true)]
+	public class SearchServerCollection
+	{
+	}
+
+	/// <summary>
+	/// The engine and its HTTP command service, started as MainConsoleForm does after the licence check:
+	/// data folders, a database made with LoadDatabaseForm, the side indexes, then the commands.
+	/// </summary>
+	[Collection("SearchServer")]
+	public class EngineTests : IDisposable
+	{
+		const string Letter = "<root><InsertData><Letter><Sender>Paul Meier</Sender><Subject>Quarterly invoice overdue</Subject></Letter></InsertData></root>";
+		const string Note = "<root><InsertData><Letter><Sender>Anna Berg</Sender><Subject>Invoice paid</Subject></Letter></InsertData></root>";
+
+		string root;
+		BridgeForm bridge;
+
+		public EngineTests()
+		{
+			root = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(root);
+			Settings.ClearAll();
+			// what SetDriveRoot makes of the product folder, and the folders the constructor creates
+			Settings.ProductCode = root;
+			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
+			ServerUtilities.CreateDataFolders();
+			Directory.CreateDirectory(Settings.DataFolder);
+			DatabaseDialog("cmdCreateGM_Click");
+			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			bridge = new BridgeForm();
+		}
+
+		public void Dispose()
+		{
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			bridge.Dispose();
+			Directory.Delete(root, true);
+		}
+
+		// the database dialog with the name "testdb" and free ports, one of its buttons pressed
+		static void DatabaseDialog(string button)
+		{
+			LoadDatabaseForm dialog = new LoadDatabaseForm();
+			Control(dialog, "txtLoad").Text = "testdb";
+			Control(dialog, "txtIPPort").Text = FreePort().ToString();
+			Control(dialog, "txtIPPortFTP").Text = FreePort().ToString();
+			typeof(LoadDatabaseForm).GetMethod(button, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+			dialog.Dispose();
+		}
+
+		static System.Windows.Forms.Control Control(object form, string name)
+		{
+			return (System.Windows.Forms.Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		string Command(string cmd, string name, string value)
+		{
+			SortedList arguments = new SortedList();
+			arguments.Add("cmd", cmd);
+			if (name != null)
+			{
+				arguments.Add(name, value);
+			}
+			return bridge.HandleCommand(arguments, "");
+		}
+
+		static string Tag(string name, string xml)
+		{
+			Match match = Regex.Match(xml, "<" + name + ">(.*?)</" + name + ">", RegexOptions.Singleline);
+			return match.Success ? match.Groups[1].Value : null;
+		}
+
+		string Insert(string xml)
+		{
+			return Tag("NewHandle", Command("insertdata", "xml", xml));
+		}
+
+		[Fact]
+		public void InsertedDocumentIsFoundByWordAndFieldAndFetched()
+		{
+			string handle = Insert(Letter);
+
+			// in process, as the importers and the command console send it
+			Assert.Equal("1 Hits " + handle + ";", CommandDispatcher.ExecuteCommand("select * where invoice", 1, "g10_intern").ToString());
+
+			string byField = Command("select * where subject=overdue", null, null);
+			Assert.Equal("0", Tag("_g10_ErrorCode", byField));
+			Assert.Equal("1", Tag("_g10_HitCount", byField));
+			Assert.Equal(handle, Tag("_g10_Handles", byField));
+			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where sender=overdue", null, null)));
+
+			string fetched = Command("fetch " + handle, null, null);
+			Assert.Equal("Paul Meier", Tag("Sender", fetched));
+			Assert.Equal("Quarterly invoice overdue", Tag("Subject", fetched));
+		}
+
+		[Fact]
+		public void RankselectPutsTheDocumentWithMoreMatchingWordsFirst()
+		{
+			string note = Insert(Note);
+			string letter = Insert(Letter);
+
+			string ranked = Command("rankselect * where invoice and meier", null, null);
+
+			Assert.Equal("2", Tag("_g10_HitCount", ranked));
+			Assert.Equal(letter + ";" + note, Tag("_g10_Handles", ranked));
+		}
+
+		[Fact]
+		public void DeletedHandleIsNoLongerFound()
+		{
+			string note = Insert(Note);
+			string letter = Insert(Letter);
+
+			Command("deletehandle", "handle", letter);
+
+			Assert.Equal(note, Tag("_g10_Handles", Command("select * where invoice", null, null)));
+			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where meier", null, null)));
+		}
+
+		[Fact]
+		public void SavedIndexIsLoadedAgainAndAnswersTheSameSelect()
+		{
+			string handle = Insert(Letter);
+			string before = Command("select * where subject=invoice", null, null);
+
+			Settings.SaveAll(true);
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
+			DatabaseDialog("cmdLoadGM_Click");
+			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+
+			string after = Command("select * where subject=invoice", null, null);
+			Assert.Equal(handle, Tag("_g10_Handles", after));
+			Assert.Equal(Tag("_g10_HitCount", before), Tag("_g10_HitCount", after));
+			Assert.Equal("Paul Meier", Tag("Sender", Command("fetch " + handle, null, null)));
+		}
+
+		[Fact]
+		public void HttpServiceAnswersSelectAndErrors()
+		{
+			string handle = Insert(Letter);
+			Settings.PrimaryPort = FreePort();
+			XmlEscaper service = new XmlEscaper(false);
+			service.Start();
+			try
+			{
+				string url = "http://127.0.0.1:" + Settings.PrimaryPort + "/g10_wsc.htm";
+				WebClient client = new WebClient();
+
+				string hits = Encoding.UTF8.GetString(client.DownloadData(url + "?cmd=" + Uri.EscapeDataString("select * where invoice") + "&sessionid=1"));
+				Assert.StartsWith("<?xml", hits);
+				Assert.Equal("0", Tag("_g10_ErrorCode", hits));
+				Assert.Equal(handle, Tag("_g10_Handles", hits));
+
+				client.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
+				string unknown = client.UploadString(url, "cmd=frobnicate+now");
+				Assert.Equal("20", Tag("_g10_ErrorCode", unknown));
+
+				string broken = Encoding.UTF8.GetString(new WebClient().DownloadData(url));
+				Assert.Equal("10", Tag("_g10_ErrorCode", broken));
+			}
+			finally
+			{
+				service.thWatcher.Abort();
+			}
+		}
+	}
+}
