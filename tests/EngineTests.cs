@@ -134,10 +134,10 @@ namespace BrameRia.Tests
 		[Fact]
 		public void DeletedHandleIsNoLongerFound()
 		{
+			string letter = Insert(Letter.Replace("<InsertData>", "<InsertData><InsertDefaultProps><LastWriteUtc>2020-01-02T10:00:00</LastWriteUtc></InsertDefaultProps>"));
 			string note = Insert(Note);
-			string letter = Insert(Letter);
 
-			Command("deletehandle", "handle", letter);
+			Assert.Equal("0", Tag("_g10_ErrorCode", Command("deletehandle", "handle", letter)));
 
 			Assert.Equal(note, Tag("_g10_Handles", Command("select * where invoice", null, null)));
 			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where meier", null, null)));

@@ -66,7 +66,7 @@ namespace DalbeLia.SearchServer
 						{
 							DateTime dateTime = Convert.ToDateTime(propertyValue);
 							long ticks = dateTime.Ticks;
-							Settings.TimeIndexer.SetTime(neuronNumber - 1, ticks);
+							Settings.TimeIndexer.SetTime(neuronNumber, ticks);
 							break;
 						}
 						case "url":
