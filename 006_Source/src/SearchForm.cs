@@ -290,7 +290,7 @@ namespace BrameRia.RedDog
                         bool fileFromServerArchive = AppState.Connection.GetFileFromServerArchive(archiveName, tempPath, false);
                         if (fileFromServerArchive)
                         {
-                            AppState.Connection.CloseFTPServerConnection();
+                            AppState.Connection.CloseFTPServer();
                         }
                         if (fileFromServerArchive)
                         {
@@ -539,7 +539,7 @@ namespace BrameRia.RedDog
                 bool fileFromServerArchive = AppState.Connection.GetFileFromServerArchive(archiveName, tempPath, false);
                 if (fileFromServerArchive)
                 {
-                    AppState.Connection.CloseFTPServerConnection();
+                    AppState.Connection.CloseFTPServer();
                 }
                 if (fileFromServerArchive)
                 {

@@ -106,7 +106,7 @@ namespace DalbeLia.SearchServer
             this.outputLabel.Name = "label1";
             this.outputLabel.Size = new System.Drawing.Size (120, 16);
             this.outputLabel.TabIndex = 5;
-			this.outputLabel.Text = BrameRia.Connection.LocalizedText.cc381ffa3ede662f("", 1382700697);
+			this.outputLabel.Text = "Server Output:";
 
             this.userLabel.FlatStyle = FlatStyle.System;
             this.userLabel.Location = new System.Drawing.Point (360, 16);
@@ -152,7 +152,7 @@ namespace DalbeLia.SearchServer
         #endregion
         private void StartButton_Click(Object sender, EventArgs e)
 		{
-            DalbeLia.SearchServer.MainConsoleForm.FTPClientThread = DalbeLia.SearchServer.MainConsoleForm.FtpServerHost.cbc();
+            DalbeLia.SearchServer.MainConsoleForm.FTPClientThread = DalbeLia.SearchServer.MainConsoleForm.FtpServerHost.StartClientThread();
 
 			this.statusLabel.Text = "Server Status: running";
 			this.startButton.Enabled = false;
@@ -170,7 +170,7 @@ namespace DalbeLia.SearchServer
 
                 DalbeLia.SearchServer.MainConsoleForm.ftpSessions.Clear();
                 DalbeLia.SearchServer.MainConsoleForm.FTPClientThread.Abort();
-                FtpInvoker dd = new FtpInvoker (DalbeLia.SearchServer.MainConsoleForm.FtpServerHost.cbd);
+                FtpInvoker dd = new FtpInvoker (DalbeLia.SearchServer.MainConsoleForm.FtpServerHost.Shutdown);
 				dd();
 
 				this.statusLabel.Text = "Server Status: stopped";

@@ -17,7 +17,7 @@ namespace BrameRia.FileWatcher
 
             // CHECK DIRECTORY
             logBox.Text = "";
-            if (!FileUploader.IsServerLoginOK())
+            if (!serverConnection.IsServerLoginOK())
             {
                 System.Console.WriteLine("Nicht angemeldet???");
             }
@@ -30,7 +30,7 @@ namespace BrameRia.FileWatcher
             overallProgress.Enabled = true; fileProgress.Enabled = true;
 
             // FTP Server
-            FileUploader.ConnectFTPServer();
+            serverConnection.ConnectFTPServer();
 
             // PROGRESSBAR
             overallProgress.Minimum = 0;
@@ -113,8 +113,8 @@ namespace BrameRia.FileWatcher
                         swo.Close();
 
                         //UPLOAD
-                        FileUploader.UploadFileForImport(itemFileName, false, false, ffi);
-                        int importResult_i = FileUploader.UploadFileForImport(impfilename001, false, false);
+                        serverConnection.UploadFileForImport(itemFileName, false, false, ffi);
+                        int importResult_i = serverConnection.UploadFileForImport(impfilename001, false, false);
 
                         currentEntry.ImportedFiles.Add(itemFileName);
                         System.IO.File.Delete(impfilename001);
@@ -176,7 +176,7 @@ namespace BrameRia.FileWatcher
 
 
             // FTP Close
-            FileUploader.CloseFTPServer();
+            serverConnection.CloseFTPServer();
 
             // Layout Buttons wieder auf Ist
             btnPrepareImport.Visible = true;
@@ -572,20 +572,20 @@ namespace BrameRia.FileWatcher
 
                         if (watchtoupdate.WatchType == 0) // NORMAL
                         {
-                            if (!FileUploader.IsServerLoginOK())
+                            if (!serverConnection.IsServerLoginOK())
                             {
-                                FileUploader.ServerAutoLogin();
+                                serverConnection.ServerAutoLogin();
                             }
 
-                            FileUploader.ResetServerError();
-                            FileUploader.ResetServerParameter();
-                            FileUploader.AddServerParameter("cmd", "deletebyarchiv");
-                            FileUploader.AddServerParameter("computer", cn);
-                            FileUploader.AddServerParameter("filename", eF);
-                            FileUploader.HttpAutoRequest(FileUploader.GetServerCall());
-                            if (FileUploader.IsServerError())
+                            serverConnection.ResetServerError();
+                            serverConnection.ResetServerParameter();
+                            serverConnection.AddServerParameter("cmd", "deletebyarchiv");
+                            serverConnection.AddServerParameter("computer", cn);
+                            serverConnection.AddServerParameter("filename", eF);
+                            serverConnection.HttpAutoRequest(serverConnection.GetServerCall());
+                            if (serverConnection.IsServerError())
                             {
-                                String rm456 = FileUploader.BuildServerErrorString();
+                                String rm456 = serverConnection.BuildServerErrorString();
                                 System.Windows.Forms.MessageBox.Show(resourceManager.GetString("FirstImport.ConnectError")+"\n\n"+rm456);
                             }
 
@@ -593,17 +593,17 @@ namespace BrameRia.FileWatcher
                         if (watchtoupdate.WatchType == 1) // Outlook
                         {
                             // ALL OUTLOOK DIRS
-                            if (!FileUploader.IsServerLoginOK())
+                            if (!serverConnection.IsServerLoginOK())
                             {
-                                FileUploader.ServerAutoLogin();
+                                serverConnection.ServerAutoLogin();
                             }
-                            FileUploader.ResetServerError();
-                            FileUploader.ResetServerParameter();
-                            FileUploader.AddServerParameter("cmd", "deletebyarchiv");
-                            FileUploader.AddServerParameter("computer", cn);
-                            FileUploader.AddServerParameter("filename", @"Outlook\" + eF);
-                            FileUploader.HttpAutoRequest(FileUploader.GetServerCall());
-                            if (FileUploader.IsServerError())
+                            serverConnection.ResetServerError();
+                            serverConnection.ResetServerParameter();
+                            serverConnection.AddServerParameter("cmd", "deletebyarchiv");
+                            serverConnection.AddServerParameter("computer", cn);
+                            serverConnection.AddServerParameter("filename", @"Outlook\" + eF);
+                            serverConnection.HttpAutoRequest(serverConnection.GetServerCall());
+                            if (serverConnection.IsServerError())
                             {
                                 System.Windows.Forms.MessageBox.Show(resourceManager.GetString("FirstImport.ConnectError"));
                             }

@@ -60,7 +60,7 @@ namespace BrameRia.RedDog
 
 
 					AppState.Connection.SetSelectedIndex(i);
-					isServerAlive = AppState.Connection.GetServerIsAlive(); 
+					isServerAlive = AppState.Connection.ServerIsAliveTest(); 
 					if (isServerAlive)
 					{
 						serverMenuCommands[i].Enabled = true;

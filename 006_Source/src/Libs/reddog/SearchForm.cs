@@ -550,7 +550,7 @@ namespace BrameRia.RedDog
                 _ = (ArrayList)AppState.PendingItems[serverIndex];
                 var results = SearchResultLoader.LoadSearchResults(serverIndex, resources);
                 AppState.PendingItems[serverIndex] = results;
-                AppState.Connection.TheServer[serverIndex].__n57ce8e8f80bd814250d58db1 = true;
+                AppState.Connection.TheServer[serverIndex].bResultsLoaded = true;
             }
             AppState.Connection.SetSelectedIndex(savedIndex);
             if (DatabaseFilter.SingleDbModeCheckBox.Checked)
@@ -582,7 +582,7 @@ namespace BrameRia.RedDog
                 footerLabel.Text = "";
                 ApplyHitFilters();
                 FileTypeFilter.ApplyVisibilityFilter();
-                databaseStatusPanel.Text = resources.GetString("frmSearchDlgXP.Database") + AppState.Connection.GetSelectedIndexName();
+                databaseStatusPanel.Text = resources.GetString("frmSearchDlgXP.Database") + AppState.Connection.GetIndexName(AppState.Connection.GetSelectedIndex());
             }
             else
             {
