@@ -9,6 +9,10 @@ namespace DalbeLia.SearchServer
 	public class MainConsoleForm
 	{
 		public static object Instance;
+		// the FTP service and its sessions (SearchServerConsole.cs:138-140), used by ConsoleForm
+		public static FtpServerHost FtpServerHost = new FtpServerHost();
+		public static System.Threading.Thread FTPClientThread = null;
+		public static System.Collections.Hashtable ftpSessions = new System.Collections.Hashtable();
 
 		// the program starts with issue 12; until then it ends at once
 		[STAThread]
@@ -55,17 +59,6 @@ namespace DalbeLia.SearchServer.ACEStructControl
 		public bool RemoveSession(int xs, string L_Name, string L_Domain)
 		{
 			return false;
-		}
-	}
-}
-
-namespace BrameRia.Connection
-{
-	// issue 6 (missing class; Settings.ServerLink creates one at start)
-	public class ServerConnection
-	{
-		public ServerConnection(string server, int port, int ftpPort, bool autoLogin)
-		{
 		}
 	}
 }

@@ -146,7 +146,7 @@ namespace DalbeLia.SearchServer
 						case "STOR":
 							if(cmd == "LIST") path = cwd;
 							string file = path == null ? null : LocalPath(path);
-							if(cmd == "RETR" && file != null && !File.Exists(file)) file = Path.Combine(Path.Combine(Settings.DataFolder, "Archiv"), Path.GetFileName(file));
+							if(cmd == "RETR" && file != null && !File.Exists(file)) file = Settings.DataFolder + "Archiv\\" + Path.GetFileName(file);
 							if(passive == null)
 							{
 								Reply(writer, 425, "Use PASV first.");

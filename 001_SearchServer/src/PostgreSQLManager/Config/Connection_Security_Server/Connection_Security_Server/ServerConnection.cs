@@ -192,7 +192,7 @@ namespace BrameRia.Connection
 						int e = pair.IndexOf('=');
 						arguments[Uri.UnescapeDataString(pair.Substring(0, e))] = Uri.UnescapeDataString(pair.Substring(e + 1));
 					}
-					response = theBridge(arguments, "");
+					response = theBridge(arguments, Settings.DataFolder + "Archiv\\");
 				}
 				else
 				{
