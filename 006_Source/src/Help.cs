@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Text;
 using System.Management;
-using TaskList;
 using System.Resources;
-using Outlook;
 
 namespace BrameRia.RedDog
 {
@@ -67,6 +65,8 @@ namespace BrameRia.RedDog
 			// Erforderlich für die Windows Form-Designerunterstützung
 			//
             this.InitializeComponent();
+            this.TopLevel = false;
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.GeneralTabPage.Show();
             this.DeTabPage.Show();
             this.ComTabPage.Show();

@@ -638,9 +638,9 @@ namespace BrameRia.RedDog
             string query = "select rootparent where ((" + senderTerms + ") or sendername=" + email + ") or to=" + email;
             contact.Close(Outlook.OlInspectorClose.olDiscard);
             this.autoSaveEnabled = true;
-            this.ContactFilter.SearchBox.Tag = query;
+            this.ContactFilter.QueryBuilderQueryTextBox.Tag = query;
             this.OnSearchClick(null, null);
-            this.ContactFilter.SearchBox.Tag = "";
+            this.ContactFilter.QueryBuilderQueryTextBox.Tag = "";
             this.autoSaveEnabled = false;
             this.Cursor = Cursors.Default;
         }
@@ -691,9 +691,9 @@ namespace BrameRia.RedDog
             }
             string query = "select rootparent where " + terms;
             this.autoSaveEnabled = true;
-            this.ContactFilter.SearchBox.Tag = query;
+            this.ContactFilter.QueryBuilderQueryTextBox.Tag = query;
             this.OnSearchClick(null, null);
-            this.ContactFilter.SearchBox.Tag = "";
+            this.ContactFilter.QueryBuilderQueryTextBox.Tag = "";
             this.autoSaveEnabled = false;
             this.Cursor = Cursors.Default;
         }

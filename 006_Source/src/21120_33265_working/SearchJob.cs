@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Text;
 using System.Xml;
 using System.Net;
-using DotNetMagic.Controls;
 using DalbeLia.Importer;
 using BrameRia.RedDog;
 
@@ -295,7 +294,7 @@ namespace BrameRia.RedDog.SearchDlg
 								record.IsExpanded=true;
 								record.Comment=link;
 								record.Sender=URL_MSN;
-								record.Count=AppState.DatabaseLookup.Create2("",record.Sender,0,record.Comment,true);
+								record.Count=AppState.PriorityList.FindOwner("",record.Sender,0,record.Comment,true);
 						
 								if (lines.Length > 2)
 								{

@@ -331,7 +331,7 @@ namespace BrameRia.RedDog.SearchDlg
                             _Entry.IsExpanded = true;
                             _Entry.Comment = _Teaser;
                             _Entry.Sender = _Database;
-                            _Entry.Count = AppState.DatabaseLookup.Create2("", _Entry.Sender, 0, _Entry.Comment, true);
+                            _Entry.Count = AppState.PriorityList.FindOwner("", _Entry.Sender, 0, _Entry.Comment, true);
                             if (SubLines.Length > 2)
                             {
                                 _Entry.Subject = _Title + "\n" + SubLines[0] + "\n" + SubLines[1];

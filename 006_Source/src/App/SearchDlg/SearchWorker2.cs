@@ -347,7 +347,7 @@ namespace BrameRia.RedDog.SearchDlg
 							_MyAstat.Comment=url;
 
 							_MyAstat.Sender=suche;
-							_MyAstat.Count=AppState.DatabaseLookup.Create2("",_MyAstat.Sender,0,_MyAstat.Comment,true);
+							_MyAstat.Count=AppState.PriorityList.FindOwner("",_MyAstat.Sender,0,_MyAstat.Comment,true);
 
 
 							Array Zeilen=zeile.Split("\n".ToCharArray()); 

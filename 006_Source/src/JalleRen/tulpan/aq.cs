@@ -38,7 +38,7 @@ namespace BrameRia.RedDog
 				try
 				{
 					EmailFilterGroup mypnTree = tgl.TabPages[0].Control as EmailFilterGroup;
-					myXP = mypnTree.TitleBar;
+					myXP = mypnTree.TitleBarControl;
 				}
 				catch
 				{
@@ -52,19 +52,19 @@ namespace BrameRia.RedDog
 						try
 						{
 							TimeFilterForm mypnTree = tgl.TabPages[0].Control as TimeFilterForm;
-							myXP = mypnTree.TitleBar;
+							myXP = mypnTree.TitleBarControl;
 						}
 						catch
 						{
 							try
 							{
 								FileTypeFilterPanel mypnTree = tgl.TabPages[0].Control as FileTypeFilterPanel;
-								myXP = mypnTree.TitleBar;
+								myXP = mypnTree.TitleBarControl;
 							}
 							catch
 							{
 								DatabaseFilterPanel mypnTree = tgl.TabPages[0].Control as DatabaseFilterPanel;
-								myXP = mypnTree.TitleBar;
+								myXP = mypnTree.TitleBarControl;
 							}
 						}
 					}
@@ -83,7 +83,7 @@ namespace BrameRia.RedDog
 				try
 				{
 					EmailFilterGroup mypnTree = tgl.TabPages[0].Control as EmailFilterGroup;
-					myXP2 = mypnTree.TitleBar;
+					myXP2 = mypnTree.TitleBarControl;
 				}
 				catch
 				{
@@ -97,19 +97,19 @@ namespace BrameRia.RedDog
 						try
 						{
 							TimeFilterForm mypnTree = tgl.TabPages[0].Control as TimeFilterForm;
-							myXP2 = mypnTree.TitleBar;
+							myXP2 = mypnTree.TitleBarControl;
 						}
 						catch
 						{
 							try
 							{
 								FileTypeFilterPanel mypnTree = tgl.TabPages[0].Control as FileTypeFilterPanel;
-								myXP2 = mypnTree.TitleBar;
+								myXP2 = mypnTree.TitleBarControl;
 							}
 							catch
 							{
 								DatabaseFilterPanel mypnTree = tgl.TabPages[0].Control as DatabaseFilterPanel;
-								myXP2 = mypnTree.TitleBar;
+								myXP2 = mypnTree.TitleBarControl;
 							}
 						}
 					}
@@ -155,22 +155,22 @@ namespace BrameRia.RedDog
 			
 			FileTypeFilter.FileTypeTree.MinimumNodeHeight = 25;
 			leftGroup.Space=50;
-			leftGroup.MinimumSize = FileTypeFilter.ClientVirtualSize;
+			leftGroup.MinimumSize = FileTypeFilter.TitleBarSize;
 			
 			leftGroup.ResizeBarLock=true;
 
-			FileTypeFilter.TitleBar.ActAsButton= ActAsButton.JustArrow;
-			FileTypeFilter.TitleBar.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-			FileTypeFilter.TitleBar.ImageList=smallIcons;
-			FileTypeFilter.TitleBar.ImageIndex=0;
-			FileTypeFilter.TitleBar.Active=true;
+			FileTypeFilter.TitleBarControl.ActAsButton= ActAsButton.JustArrow;
+			FileTypeFilter.TitleBarControl.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+			FileTypeFilter.TitleBarControl.ImageList=smallIcons;
+			FileTypeFilter.TitleBarControl.ImageIndex=0;
+			FileTypeFilter.TitleBarControl.Active=true;
 
 			
 			rightGroup = dockGroups.RootSequence.AddNewLeaf();
 			ImportanceFilter = new PriorityFilter( resources.GetString("frmSearchDlgXP.Importance"), "filter", string.Empty, ArrowButton.None, new System.EventHandler(this.OnTabActivated), filterButton, statusImages, new System.EventHandler(this.UpdateFilterButton), new System.EventHandler(this.RunSearch2), lastQuery, resources );
 			rightGroup.TabPages.Add( new Crownwood.DotNetMagic.Controls.TabPage( string.Empty, ImportanceFilter ) );
 			rightGroup.Space=0;
-			rightGroup.MinimumSize = ImportanceFilter.ClientVirtualSize;
+			rightGroup.MinimumSize = ImportanceFilter.ButtonSize;
 			rightGroup.ResizeBarLock=true;
 			ImportanceFilter.TitleBar.ActAsButton= ActAsButton.JustArrow;
 			ImportanceFilter.TitleBar.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -184,38 +184,38 @@ namespace BrameRia.RedDog
 				DatabaseFilter = new DatabaseFilterPanel( resources.GetString("frmSearchDlgXP.Databases"), "filter", string.Empty, ArrowButton.None, new System.EventHandler(this.OnTabActivated), AppState.Connection, databasesMenu, new System.EventHandler(this.OnRefreshClick), contextMenu, new System.EventHandler(this.OnAddDatabasePath), lastQuery, resources);
 				bottomGroup.TabPages.Add( new Crownwood.DotNetMagic.Controls.TabPage( string.Empty, DatabaseFilter ) );
 				bottomGroup.Space=0;
-				bottomGroup.MinimumSize = DatabaseFilter.ClientVirtualSize;
+				bottomGroup.MinimumSize = DatabaseFilter.TitleBarSize;
 				bottomGroup.ResizeBarLock=true;
-				DatabaseFilter.TitleBar.ActAsButton= ActAsButton.JustArrow;
-				DatabaseFilter.TitleBar.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-				DatabaseFilter.TitleBar.ImageList=smallIcons;
-				DatabaseFilter.TitleBar.ImageIndex=2;
-				DatabaseFilter.TitleBar.Active=false;
+				DatabaseFilter.TitleBarControl.ActAsButton= ActAsButton.JustArrow;
+				DatabaseFilter.TitleBarControl.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+				DatabaseFilter.TitleBarControl.ImageList=smallIcons;
+				DatabaseFilter.TitleBarControl.ImageIndex=2;
+				DatabaseFilter.TitleBarControl.Active=false;
 			}
 			centerGroup = dockGroups.RootSequence.AddNewLeaf();
 			EmailFilter = new EmailFilterGroup(resources.GetString("frmSearchDlgXP.EMail"),  "search", string.Empty, ArrowButton.None, new System.EventHandler(this.OnTabActivated), emailButton, lastQuery, resources);
 			centerGroup.TabPages.Add( new Crownwood.DotNetMagic.Controls.TabPage( string.Empty, EmailFilter ) );
 			centerGroup.Space=0;
-			centerGroup.MinimumSize = EmailFilter.ClientVirtualSize;
+			centerGroup.MinimumSize = EmailFilter.TitleBarSize;
 			centerGroup.ResizeBarLock=true;
 			
-			EmailFilter.TitleBar.ActAsButton= ActAsButton.JustArrow;
-			EmailFilter.TitleBar.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-			EmailFilter.TitleBar.ImageList=smallIcons;
-			EmailFilter.TitleBar.ImageIndex=3;
-			EmailFilter.TitleBar.Active=false;
+			EmailFilter.TitleBarControl.ActAsButton= ActAsButton.JustArrow;
+			EmailFilter.TitleBarControl.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+			EmailFilter.TitleBarControl.ImageList=smallIcons;
+			EmailFilter.TitleBarControl.ImageIndex=3;
+			EmailFilter.TitleBarControl.Active=false;
 
 			floatingGroup = dockGroups.RootSequence.AddNewLeaf();
 			TimeFilter = new TimeFilterForm( resources.GetString("frmSearchDlgXP.TimeFilter"), "filter", string.Empty, ArrowButton.None, new System.EventHandler(this.OnTabActivated), sideButtonFour, new System.EventHandler(this.OnTimeFilterChanged), lastQuery, resources);
 			floatingGroup.TabPages.Add( new Crownwood.DotNetMagic.Controls.TabPage( string.Empty, TimeFilter) );
 			floatingGroup.Space=0;
-			floatingGroup.MinimumSize = TimeFilter.ClientVirtualSize;
+			floatingGroup.MinimumSize = TimeFilter.DefaultButtonSize;
 			floatingGroup.ResizeBarLock=true;
-			TimeFilter.TitleBar.ActAsButton= ActAsButton.JustArrow;
-			TimeFilter.TitleBar.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-			TimeFilter.TitleBar.ImageList=smallIcons;
-			TimeFilter.TitleBar.ImageIndex=4;
-			TimeFilter.TitleBar.Active=false;
+			TimeFilter.TitleBarControl.ActAsButton= ActAsButton.JustArrow;
+			TimeFilter.TitleBarControl.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+			TimeFilter.TitleBarControl.ImageList=smallIcons;
+			TimeFilter.TitleBarControl.ImageIndex=4;
+			TimeFilter.TitleBarControl.Active=false;
 			dockGroups.ResizeBarVector = 0;
 			dockGroups.RootSequence.Reposition();
 			this.firstDockContent = dockingManager.Contents.Add(dockGroups, "Filter ", smallIcons, windowCount++ % 6);
@@ -313,12 +313,12 @@ namespace BrameRia.RedDog
 			ApplySettings();
 			if(searchEngine.Settings.MailSearchEnabled)
 			{
-				EmailFilter.SearchCheckBox.Checked=true;
+				EmailFilter.emailFieldsCheckBox.Checked=true;
 				emailButton.Pushed=true;
 			}
 			else
 			{
-				EmailFilter.SearchCheckBox.Checked=false;
+				EmailFilter.emailFieldsCheckBox.Checked=false;
 				emailButton.Pushed=false;
 			}
 
@@ -334,10 +334,10 @@ namespace BrameRia.RedDog
 			sideButtonFour.Enabled=false;
 			emailButton.Enabled=false;
 			attributeButton.Enabled=false;
-			emailFilterActive = EmailFilter.SearchCheckBox.Checked;
+			emailFilterActive = EmailFilter.emailFieldsCheckBox.Checked;
 			isReadOnly = TimeFilter.activeCheckBox.Checked;
 			TimeFilter.activeCheckBox.Checked=false;
-			EmailFilter.SearchCheckBox.Checked=false;
+			EmailFilter.emailFieldsCheckBox.Checked=false;
 			AdvancedFilter.ShowDomainLabels(null, null);
 			itemTree.Nodes.Clear();
 			hitIndexes.Clear();
@@ -347,7 +347,7 @@ namespace BrameRia.RedDog
 			footerLabel.Text="";
 			dirtyPanel.Text="";
 
-			OnTabActivated(FileTypeFilter.TitleBar, null);
+			OnTabActivated(FileTypeFilter.TitleBarControl, null);
 			
 			TabGroupLeaf myLeaf = dockGroups.RootSequence[0].TabbedGroups.FirstLeaf();
 			myLeaf = dockGroups.RootSequence[0].TabbedGroups.NextLeaf(myLeaf);
@@ -363,10 +363,10 @@ namespace BrameRia.RedDog
 			
 			if ( DatabaseFilter != null )
 			{
-				DatabaseFilter.TitleBar.ImageIndex=7;
+				DatabaseFilter.TitleBarControl.ImageIndex=7;
 			}
-			EmailFilter.TitleBar.ImageIndex=7;
-			TimeFilter.TitleBar.ImageIndex=7;
+			EmailFilter.TitleBarControl.ImageIndex=7;
+			TimeFilter.TitleBarControl.ImageIndex=7;
 
 			if ( outputContent.Visible )
 			{
@@ -405,7 +405,7 @@ namespace BrameRia.RedDog
 			sideButtonFour.Enabled=true;
 			emailButton.Enabled=true;
 			attributeButton.Enabled=true;
-			EmailFilter.SearchCheckBox.Checked = emailFilterActive;
+			EmailFilter.emailFieldsCheckBox.Checked = emailFilterActive;
 			TimeFilter.activeCheckBox.Checked = isReadOnly;
 			if ( hasSavedResults && !AdvancedFilter.OpenResultsInBrowserCheckBox.Checked )
 			{
@@ -413,7 +413,7 @@ namespace BrameRia.RedDog
 				hasSavedResults = false;
 			}
 
-			OnTabActivated(FileTypeFilter.TitleBar, null);
+			OnTabActivated(FileTypeFilter.TitleBarControl, null);
 
 			TabGroupLeaf myLeaf = dockGroups.RootSequence[0].TabbedGroups.FirstLeaf();
 			itemTree.Nodes.Clear();
@@ -428,15 +428,15 @@ namespace BrameRia.RedDog
 			{
 				myLeaf = dockGroups.RootSequence[0].TabbedGroups.NextLeaf(myLeaf);
 				myLeaf.GroupControl.Enabled = true;
-				DatabaseFilter.TitleBar.ImageIndex=2;
+				DatabaseFilter.TitleBarControl.ImageIndex=2;
 			}
 			myLeaf = dockGroups.RootSequence[0].TabbedGroups.NextLeaf(myLeaf);
 			myLeaf.GroupControl.Enabled = true;
 			myLeaf = dockGroups.RootSequence[0].TabbedGroups.NextLeaf(myLeaf);
 			myLeaf.GroupControl.Enabled = true;
 
-			EmailFilter.TitleBar.ImageIndex=3;
-			TimeFilter.TitleBar.ImageIndex=4;
+			EmailFilter.TitleBarControl.ImageIndex=3;
+			TimeFilter.TitleBarControl.ImageIndex=4;
 
 			if ( toolboxContent.Visible && MatchWholeWordMenu.Checked )
 			{
@@ -565,8 +565,8 @@ namespace BrameRia.RedDog
 
 		private void OnWebSearchToggled(object sender, System.EventArgs e)
 		{
-			EmailFilter.SearchCheckBox.Checked=!EmailFilter.SearchCheckBox.Checked;
-			if ( EmailFilter.SearchCheckBox.Checked )
+			EmailFilter.emailFieldsCheckBox.Checked=!EmailFilter.emailFieldsCheckBox.Checked;
+			if ( EmailFilter.emailFieldsCheckBox.Checked )
 			{
 				emailButton.Pushed=true;
 				

@@ -471,12 +471,12 @@ namespace BrameRia.RedDog
         private void OnSearchFromPath(object sender, EventArgs args)
         {
             Cursor = Cursors.WaitCursor;
-            var path = ContactFilter.ecd2dbb64278f4dc(ref currentPath);
-            ContactFilter.kx.Tag = "getfrompath " + path;
+            var path = ContactFilter.QueryBuilderQuery(ref currentPath);
+            ContactFilter.QueryBuilderQueryTextBox.Tag = "getfrompath " + path;
             autoSaveEnabled = true;
             OnSearchClick(null, null);
             autoSaveEnabled = false;
-            ContactFilter.kx.Tag = null;
+            ContactFilter.QueryBuilderQueryTextBox.Tag = null;
             Cursor = Cursors.Default;
         }
         
@@ -484,11 +484,11 @@ namespace BrameRia.RedDog
         {
             isPreviewing = false;
             Node node = null;
-            for (int index = 0; index < ContactFilter.e58abf1608b2b5a4.Nodes.Count; index++)
+            for (int index = 0; index < ContactFilter.PathTree.Nodes.Count; index++)
             {
-                node = ContactFilter.e58abf1608b2b5a4.Nodes[index];
+                node = ContactFilter.PathTree.Nodes[index];
                 node.Checked = false;
-                ContactFilter.lo(node, false);
+                ContactFilter.CheckSubNodes(node, false);
             }
             isPreviewing = true;
         }
@@ -502,7 +502,7 @@ namespace BrameRia.RedDog
             var isChecked = args.Node.Checked;
             if (aboutCommand.Checked)
             {
-                ContactFilter.lo(args.Node, isChecked);
+                ContactFilter.CheckSubNodes(args.Node, isChecked);
             }
             isPreviewing = true;
         }
@@ -514,12 +514,12 @@ namespace BrameRia.RedDog
         
         private void OnCollapseAllClick(object sender, EventArgs args)
         {
-            ContactFilter.e58abf1608b2b5a4.CollapseAll();
+            ContactFilter.PathTree.CollapseAll();
         }
         
         private void OnExpandAllClick(object sender, EventArgs args)
         {
-            ContactFilter.e58abf1608b2b5a4.ExpandAll();
+            ContactFilter.PathTree.ExpandAll();
         }
 
         private void OnServerSelected(object sender, EventArgs args)
@@ -596,10 +596,10 @@ namespace BrameRia.RedDog
                 FileTypeFilter.ApplyVisibilityFilter();
                 databaseStatusPanel.Text = "Multi DB Mode";
             }
-            ContactFilter.fc4499cb1ae3a059 = serverMenuCommands;
+            ContactFilter.ServerCommands = serverMenuCommands;
             if (ContactFilter.Visible)
             {
-                ContactFilter.ll();
+                ContactFilter.LoadPaths();
             }
             Cursor = Cursors.Default;
         }
@@ -681,8 +681,8 @@ namespace BrameRia.RedDog
                 }
                 AppState.Connection.SetSelectedIndex(0);
                 DatabaseFilter.BuildDatabaseControls(false);
-                ContactFilter.fc4499cb1ae3a059 = serverMenuCommands;
-                ContactFilter.ll();
+                ContactFilter.ServerCommands = serverMenuCommands;
+                ContactFilter.LoadPaths();
             }
         }
 	}

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using OOGroup.Windows.Forms;
+using CheckState = System.Windows.Forms.CheckState;
 
 namespace BrameRia.RedDog
 {
@@ -37,6 +38,8 @@ namespace BrameRia.RedDog
             checkBoxPrioCheckedChanged = _checkBoxPrio_CheckedChanged;
             showRecordsClick = _btnShowRecords_Click;
             InitializeComponent();
+            TopLevel = false;
+            FormBorderStyle = FormBorderStyle.None;
             buttonI = btnI;
             titleBar.Text = resourceManager.GetString("frmSearchDlgXP.Importance");
             titleBar.ArrowButton = arrow;

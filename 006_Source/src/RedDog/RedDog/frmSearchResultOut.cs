@@ -150,7 +150,7 @@ namespace BrameRia.RedDog
 					nodeAdd.Image = ImageTools.ComposeNodeImage(nodeAdd, typeImages.Images[tmpIcon], 0, false, false);
 					nodeAdd.Image = ImageTools.ComposeNodeImage(nodeAdd, overlayImages.Images[0], 0, false, false);
 
-					int inR = AppState.DatabaseLookup.Create2(de_entry.Location, de_entry.Sender, de_entry.WindowHandle, de_entry.Comment, hasSavedResults);
+					int inR = AppState.PriorityList.FindOwner(de_entry.Location, de_entry.Sender, de_entry.WindowHandle, de_entry.Comment, hasSavedResults);
 					if(inR==1){
 						nodeAdd.Image = ImageTools.ComposeNodeImage(nodeAdd, statusImages.Images[0], 0, false, false);
 					} else if (inR==-1) { 
@@ -280,7 +280,7 @@ namespace BrameRia.RedDog
 					tmpNode.Image = ImageTools.ComposeNodeImage(tmpNode, typeImages.Images[tmpIcon], 0, false, false);
 					tmpNode.Image = ImageTools.ComposeNodeImage(tmpNode, overlayImages.Images[0], 0, false, false);
 
-					int int_relevance = AppState.DatabaseLookup.Create2(de_entry.Location, de_entry.Sender, de_entry.WindowHandle, de_entry.Comment, hasSavedResults);
+					int int_relevance = AppState.PriorityList.FindOwner(de_entry.Location, de_entry.Sender, de_entry.WindowHandle, de_entry.Comment, hasSavedResults);
 
 					if (int_relevance==1){
 						tmpNode.Image = ImageTools.ComposeNodeImage(tmpNode, statusImages.Images[0], 0, false, false);

@@ -208,12 +208,12 @@ namespace BrameRia.RedDog
 				searchEngine.Filters.UserTimeFrom = TimeFilter.userTimeFromPicker.Text;
 				searchEngine.Filters.UserTimeTo = TimeFilter.userTimeToPicker.Text;
 
-				searchEngine.Filters.EmailActive = EmailFilter.activeCheckBox.Checked;
-				searchEngine.Filters.EmailFrom = EmailFilter.fromTextBox.Text;
-				searchEngine.Filters.EmailTo = EmailFilter.toTextBox.Text;
-				searchEngine.Filters.EmailCc = EmailFilter.ccTextBox.Text;
-				searchEngine.Filters.EmailSubject = EmailFilter.subjectTextBox.Text;
-				searchEngine.Filters.EmailBody = EmailFilter.bodyTextBox.Text;
+				searchEngine.Filters.EmailActive = EmailFilter.emailFieldsCheckBox.Checked;
+				searchEngine.Filters.EmailFrom = EmailFilter.emailSenderNameTextBox.Text;
+				searchEngine.Filters.EmailTo = EmailFilter.emailToTextBox.Text;
+				searchEngine.Filters.EmailCc = EmailFilter.emailCCTextBox.Text;
+				searchEngine.Filters.EmailSubject = EmailFilter.emailSubjectTextBox.Text;
+				searchEngine.Filters.EmailBody = EmailFilter.emailMessageTextBox.Text;
 
 				for (int e = 0; e <= FileTypeFilter.TreeNodes.Length - 1; e++)
 				{
@@ -296,35 +296,35 @@ namespace BrameRia.RedDog
 				}
 
 
-				if (FileTypeFilter.DockContent.Active == true)
+				if (FileTypeFilter.TitleBarControl.Active == true)
 				{
 					searchEngine.Filters.ActiveFilter = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eActiveFilter.FILES;
 				}
 
-				if (ImportanceFilter.DockContent.Active == true)
+				if (ImportanceFilter.TitleBar.Active == true)
 				{
 					searchEngine.Filters.ActiveFilter = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eActiveFilter.IMPORTANCE;
 				}
 
 				if (AppState.StartIndex > 3)
 				{
-					if (DatabaseFilter.DockContent.Active == true)
+					if (DatabaseFilter.TitleBarControl.Active == true)
 					{
 						searchEngine.Filters.ActiveFilter = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eActiveFilter.DATABASES;
 					}
 				}
 
-				if (EmailFilter.DockContent.Active == true)
+				if (EmailFilter.TitleBarControl.Active == true)
 				{
 					searchEngine.Filters.ActiveFilter = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eActiveFilter.EMAIL;
 				}
 
-				if (TimeFilter.DockContent.Active == true)
+				if (TimeFilter.TitleBarControl.Active == true)
 				{
 					searchEngine.Filters.ActiveFilter = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eActiveFilter.TIME;
 				}
 
-				searchEngine.Path.IncludeSubfolders = ContactFilter.subfoldersCheckBox.Checked;
+				searchEngine.Path.IncludeSubfolders = ContactFilter.includeSubfoldersCheckBox.Checked;
 				searchEngine.Web.GoogleCom = AdvancedFilter.GoogleComCheckBox.Checked;
 				searchEngine.Web.MsnCom = AdvancedFilter.MsnComCheckBox.Checked;
 				searchEngine.Web.MicrosoftCom = AdvancedFilter.MicrosoftComCheckBox.Checked;

@@ -44,6 +44,8 @@ namespace BrameRia.RedDog {
                     resourceManager =  RM ;
                                 
                     InitializeComponent();
+                    TopLevel = false;
+                    FormBorderStyle = FormBorderStyle.None;
 
                     styleButton = btnT;
                     titleBar.Text = preText;

@@ -39,6 +39,8 @@ public class FileTypeFilterPanel : System.Windows.Forms.Form {
         resourceManager = RM;
         CheckedCount = 0;
         InitializeComponent();
+        this.TopLevel = false;
+        this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
         ((System.Windows.Forms.Control)(this.titleBar)).Text = preText;
         this.titleBar.ArrowButton = arrow;
         this.titleBar.Style = Crownwood.DotNetMagic.Common.VisualStyle.Office2003;
@@ -329,6 +331,8 @@ public class DatabaseFilterPanel : System.Windows.Forms.Form {
         this.databasesContextMenu = _comDatenbanken;
         this.singleModeCheckedChangedHandler = _chkDBSingleMode_CheckedChanged;
         InitializeComponent();
+        this.TopLevel = false;
+        this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
         ((System.Windows.Forms.Control)(this.titleBar)).Text = preText;
         this.titleBar.ArrowButton = arrow;
         this.titleBar.Style = Crownwood.DotNetMagic.Common.VisualStyle.Office2003;
@@ -357,7 +361,7 @@ public class DatabaseFilterPanel : System.Windows.Forms.Form {
     private void InitializeComponent() {
         int p = serverConnection.CountServerConnections();
         int tmpTop = 0;
-        AppState.SelectionTracker.GetSelectedIndex();
+        AppState.Connection.GetSelectedIndex();
         this.titleBar = new Crownwood.DotNetMagic.Controls.TitleBar();
         this.components = new System.ComponentModel.Container();
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SearchForm));

@@ -197,45 +197,45 @@ namespace BrameRia.RedDog
             ImportanceFilter.normalCheckBox.Checked = searchEngine.Filters.GetNormalPriority();
             ImportanceFilter.lowCheckBox.Checked = searchEngine.Filters.GetLowPriority();
 
-            FileTypeFilter.GetTab().Active = false;
-            ImportanceFilter.GetTab().Active = false;
+            FileTypeFilter.TitleBarControl.Active = false;
+            ImportanceFilter.TitleBar.Active = false;
             if (AppState.StartIndex > 3)
             {
-                DatabaseFilter.GetTab().Active = false;
+                DatabaseFilter.TitleBarControl.Active = false;
             }
-            EmailFilter.GetTab().Active = false;
-            TimeFilter.GetTab().Active = false;
+            EmailFilter.TitleBarControl.Active = false;
+            TimeFilter.TitleBarControl.Active = false;
 
 
             switch (searchEngine.Filters.GetActiveFilter())
             {
                 case SearchDlg.SearchSettings.FilterSettings.eActiveFilter.FILES:
-                    FileTypeFilter.GetTab().Active = true;
-                    OnTabActivated(FileTypeFilter.GetTab(), null);
+                    FileTypeFilter.TitleBarControl.Active = true;
+                    OnTabActivated(FileTypeFilter.TitleBarControl, null);
                     break;
                 case SearchDlg.SearchSettings.FilterSettings.eActiveFilter.IMPORTANCE:
-                    ImportanceFilter.GetTab().Active = true;
-                    OnTabActivated(ImportanceFilter.GetTab(), null);
+                    ImportanceFilter.TitleBar.Active = true;
+                    OnTabActivated(ImportanceFilter.TitleBar, null);
                     break;
                 case SearchDlg.SearchSettings.FilterSettings.eActiveFilter.DATABASES:
                     if (AppState.StartIndex > 3)
                     {
-                        DatabaseFilter.GetTab().Active = true;
-                        OnTabActivated(DatabaseFilter.GetTab(), null);
+                        DatabaseFilter.TitleBarControl.Active = true;
+                        OnTabActivated(DatabaseFilter.TitleBarControl, null);
                     }
                     break;
                 case SearchDlg.SearchSettings.FilterSettings.eActiveFilter.EMAIL:
-                    EmailFilter.GetTab().Active = true;
-                    OnTabActivated(EmailFilter.GetTab(), null);
+                    EmailFilter.TitleBarControl.Active = true;
+                    OnTabActivated(EmailFilter.TitleBarControl, null);
                     break;
                 case SearchDlg.SearchSettings.FilterSettings.eActiveFilter.TIME:
-                    TimeFilter.GetTab().Active = true;
-                    OnTabActivated(TimeFilter.GetTab(), null);
+                    TimeFilter.TitleBarControl.Active = true;
+                    OnTabActivated(TimeFilter.TitleBarControl, null);
                     break;
 
                 default:
-                    FileTypeFilter.GetTab().Active = true;
-                    OnTabActivated(FileTypeFilter.GetTab(), null);
+                    FileTypeFilter.TitleBarControl.Active = true;
+                    OnTabActivated(FileTypeFilter.TitleBarControl, null);
                     break;
             }
 
@@ -397,21 +397,21 @@ namespace BrameRia.RedDog
 
 
 
-            EmailFilter.fromTextBox.Text = searchEngine.Filters.GetEmailFrom();
-            EmailFilter.toTextBox.Text = searchEngine.Filters.GetEmailTo();
-            EmailFilter.ccTextBox.Text = searchEngine.Filters.GetEmailCc();
-            EmailFilter.subjectTextBox.Text = searchEngine.Filters.GetEmailSubject();
-            EmailFilter.bodyTextBox.Text = searchEngine.Filters.GetEmailBody();
+            EmailFilter.emailSenderNameTextBox.Text = searchEngine.Filters.GetEmailFrom();
+            EmailFilter.emailToTextBox.Text = searchEngine.Filters.GetEmailTo();
+            EmailFilter.emailCCTextBox.Text = searchEngine.Filters.GetEmailCc();
+            EmailFilter.emailSubjectTextBox.Text = searchEngine.Filters.GetEmailSubject();
+            EmailFilter.emailMessageTextBox.Text = searchEngine.Filters.GetEmailBody();
             if (searchEngine.Filters.GetEmailFilterActive() == true)
             {
                 emailButton.Pushed = true;
-                EmailFilter.activeCheckBox.Checked = true;
+                EmailFilter.emailFieldsCheckBox.Checked = true;
                 emailFilterActive = true;
             }
             else
             {
                 emailButton.Pushed = false;
-                EmailFilter.activeCheckBox.Checked = false;
+                EmailFilter.emailFieldsCheckBox.Checked = false;
                 emailFilterActive = false;
             }
             emailButton.Refresh();

@@ -351,7 +351,7 @@ namespace BrameRia.RedDog.SearchDlg
                             nValuesResult.IsExpanded = true; 
                             nValuesResult.Sender = _mHostname;
                             nValuesResult.Comment = _mSuggestSearch;
-                            nValuesResult.Count = AppState.DatabaseLookup.Create2("", nValuesResult.Sender, 0, nValuesResult.Comment, true);
+                            nValuesResult.Count = AppState.PriorityList.FindOwner("", nValuesResult.Sender, 0, nValuesResult.Comment, true);
 
 
                      
