@@ -58,14 +58,3 @@ namespace DalbeLia.SearchServer.ACEStructControl
 		}
 	}
 }
-
-namespace BrameRia.Connection
-{
-	// issue 6 (missing class; Settings.ServerLink creates one at start)
-	public class ServerConnection
-	{
-		public ServerConnection(string server, int port, int ftpPort, bool autoLogin)
-		{
-		}
-	}
-}
