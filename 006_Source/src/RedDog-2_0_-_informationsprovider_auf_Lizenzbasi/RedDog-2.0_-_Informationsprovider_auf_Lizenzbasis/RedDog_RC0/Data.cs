@@ -12,7 +12,7 @@ namespace BrameRia.RedDog
 
 	public class AppState
 	{
-		public static DalbeLia.SearchServer.SearchServerClient ServerLink;
+		public static BrameRia.Connection.ServerConnection ServerLink;
 		public static DalbeLia.SearchServer.BridgeHandle SearchSession;
 		public static PrioList.PriorityStore PriorityList;
 		public static StreamWriter LogWriter;
