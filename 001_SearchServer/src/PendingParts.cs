@@ -9,6 +9,10 @@ namespace DalbeLia.SearchServer
 	public class MainConsoleForm
 	{
 		public static object Instance;
+		// the FTP service and its sessions (SearchServerConsole.cs:138-140), used by ConsoleForm
+		public static FtpServerHost FtpServerHost = new FtpServerHost();
+		public static System.Threading.Thread FTPClientThread = null;
+		public static System.Collections.Hashtable ftpSessions = new System.Collections.Hashtable();
 
 		// the program starts with issue 12; until then it ends at once
 		[STAThread]
