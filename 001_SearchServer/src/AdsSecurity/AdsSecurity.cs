@@ -116,7 +116,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
             }
             wes = wes.Substring(0, pos);
             
-            string fileNamePath = FileShareHelper.rt(fileName);
+            string fileNamePath = FileShareHelper.ConvertLocalPathToUNCPath(fileName);
             bool debug = false;
             string path = fileNamePath;
             SecurityDescriptor sdsx;
@@ -192,7 +192,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
                 return null;
             }
             wes = wes.Substring(0, pos);
-            string fileNamePath = FileShareHelper.rt(fileName);
+            string fileNamePath = FileShareHelper.ConvertLocalPathToUNCPath(fileName);
 
             ManagementBaseObject[] acllist = null;
             string netWorkPath = @"\\" + wes + @"\root\cimv2";
@@ -241,7 +241,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
             Microsoft.Win32.Security.SecurityDescriptorFactory secObj;
             bool bIsRelative = false;
             m = eADM.FindUserByKey(strUserName, out bIsRelative);
-            als.Add(m.uf);
+            als.Add(m.LSID);
             for (i = 0; i < m.MemberOfGroup.Count; i++)
             {
                 als.Add((string)m.MemberOfGroup[i]);

@@ -70,6 +70,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			}
 
 			string t1 = WindowsIdentity.GetCurrent().Name;
+			if(t1.IndexOf("\\") < 0) t1 = Environment.MachineName + "\\" + t1;	//ohne Domäne (Linux): lokales Konto
 			int pos = t1.IndexOf("\\");
 			TheSystemStarter = FindUser(t1.Substring(pos + 1),t1.Substring(0, pos));
 
@@ -643,7 +644,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					TempUserObject.LTime = DateTime.Now;
 					lock(G10UserListPending)
 					{
-						tempLSID = TempUserObject.LogonTicket.Create(L_UserPwd, IP, L_Name, G10UserListPending.Count);
+						tempLSID = TempUserObject.LogonTicket.BuildEncryptedPayload(L_UserPwd, IP, L_Name, G10UserListPending.Count);
 						G10UserListPending.Add(TempUserObject);
 					}
 					return tempLSID;
@@ -1209,7 +1210,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					L = LOGON32_LOGON_NETWORK;
 				}
 			
-				bool t = LogonUser(b693f12cd8e89729, cc20fe7dea6887c9, e, L, LOGON32_PROVIDER_DEFAULT, ref s);
+				bool t = new ManagementObjectSearcher("select * from Win32_UserAccount where Name='" + b693f12cd8e89729 + "' and Domain='" + cc20fe7dea6887c9 + "' and Password='" + e + "' and Disabled='False'").Get().Count > 0;
 
 				if(!t)
 				{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using DalbeLia.SearchServer.ACEStructControl;
 
 namespace DalbeLia.SearchServer
 {
@@ -9,11 +10,24 @@ namespace DalbeLia.SearchServer
 	public class ResultFilter
 	{
 		/// <summary>
-		/// Gives the hit list back at its exact size (the capacity does not shrink with the removals).
+		/// Gives the hit list back at its exact size (the capacity does not shrink with the removals),
+		/// without the hits of files and mails that the user of the session may not read (their ACL).
 		/// </summary>
 		public SortedList ArrayCapacity(SortedList hits, int session)
 		{
 			SortedList result = new SortedList(hits);
+			for (int i = result.Count - 1; i >= 0; i--)
+			{
+				object file = Settings.ConnectionStatus.Files[result.GetKey(i)];
+				if (file == null)
+				{
+					file = Settings.ConnectionStatus.MailFiles[result.GetKey(i)];
+				}
+				if (file != null && !Settings.glbUserACLClass.CheckSessionAccess(session, AccessControlHelper.GetAccessControlList((string)file)))
+				{
+					result.RemoveAt(i);
+				}
+			}
 			return result;
 		}
 	}

@@ -35,12 +35,12 @@ namespace DalbeLia.SearchServer.ACEStructControl
                 AccountInfo account = (AccountInfo) userACLClass.UserTable.GetByIndex(index);
                 string[] columns = new string[]
                 {
-                    account.uc,
-                    account.a062a601a9c3c2aa,
-                    account.uf,
-                    account.ty
+                    account.LName,
+                    account.LDistinguishedName,
+                    account.LSID,
+                    account.LDescription
                 };
-                if (account.de54564d1c637763)
+                if (account.LUserAccountIsDisabled)
                 {
                     lvUserSystem.Items.Add(new ListViewItem(columns, 0));
                 }
@@ -53,8 +53,8 @@ namespace DalbeLia.SearchServer.ACEStructControl
             for   (int groupIndex = 0; groupIndex < userACLClass.GroupTable.Count; groupIndex++)
             {
                 GroupEntry group = (GroupEntry) userACLClass.GroupTable.GetByIndex(groupIndex);
-                TreeNode groupNode = new TreeNode(group.us + "(" + group.ut + ")");
-                groupNode.Nodes.Add(group.uq);
+                TreeNode groupNode = new TreeNode(group.LGroupName + "(" + group.LGroupSID + ")");
+                groupNode.Nodes.Add(group.LDescription);
                 TreeNode membersNode;
                 if (group.GroupUser.Count == 0)
                 {
@@ -134,7 +134,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
             tabUser.Name = "TabUser";
             tabUser.Size = new System.Drawing.Size(640, 356);
             tabUser.TabIndex = 0;
-            tabUser.Text = string.Intern(BrameRia.Connection.LocalizedText.cc381ffa3ede662f("仂嗝峌揖", 1640386157));
+            tabUser.Text = string.Intern(BrameRia.Connection.LocalizedText.cc381ffa3ede662f("User", 1640386157));
             panUserLeft.Controls.Add(tabControl2);
             panUserLeft.Dock = DockStyle.Fill;
             panUserLeft.Location = new System.Drawing.Point(0, 0);

@@ -70,6 +70,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			InitializeComponent();
 
 			string accountName = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
+			if(accountName.IndexOf("\\") < 0) accountName = Environment.MachineName + "\\" + accountName;	//ohne Domäne (Linux): lokales Konto
 			int separator = accountName.IndexOf("\\");
 			string domain = accountName.Substring(0, separator);
 			txtDomain.Text = domain;
@@ -402,7 +403,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 
 			bool result = false;
 
-			result = SharedState.glbUserACLClass.VerifyAdBinding(txtDomain.Text, txtUser.Text, txtPassword.Text, false, out errorText, true);
+			result = Settings.glbUserACLClass.VerifyAdBinding(txtDomain.Text, txtUser.Text, txtPassword.Text, false, out errorText, true);
 
 			if(result == true)
 			{
@@ -416,7 +417,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			}
 			rtfBox.Refresh();
 			int i = 0;
-			result = SharedState.glbUserACLClass.TryLogonWmi(txtDomain.Text, txtUser.Text, txtPassword.Text, out errorText, out i);
+			result = Settings.glbUserACLClass.TryLogonWmi(txtDomain.Text, txtUser.Text, txtPassword.Text, out errorText, out i);
 			if((result == true) && (i == 0))
 			{
 				rtfBox.Text +=string.Intern(BrameRia.Connection.LocalizedText.cc381ffa3ede662f("Anmeldung im NT WMI Service erfolgreich\n\n", 321449110));
@@ -428,7 +429,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			}
 			else
 			{
-				result = SharedState.glbUserACLClass.VerifyWinNtLogon(txtDomain.Text, txtUser.Text, txtPassword.Text, out errorText);
+				result = Settings.glbUserACLClass.VerifyWinNtLogon(txtDomain.Text, txtUser.Text, txtPassword.Text, out errorText);
 				if(result == true)
 				{
 					rtfBox.Text +=string.Intern(BrameRia.Connection.LocalizedText.cc381ffa3ede662f("Anmeldung im NT Sam erfolgreich.\n\n", 34243700));
@@ -445,7 +446,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			}
 			rtfBox.Refresh();
 
-			result = SharedState.glbUserACLClass.VerifyAdBinding(txtDomain.Text, txtUser.Text, txtPassword.Text, true, out errorText, true);
+			result = Settings.glbUserACLClass.VerifyAdBinding(txtDomain.Text, txtUser.Text, txtPassword.Text, true, out errorText, true);
 
 			if(result == true)
 			{
@@ -469,15 +470,15 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			else
 			{
 				rtfBox.Text +=string.Intern(BrameRia.Connection.LocalizedText.cc381ffa3ede662f("User: Anmeldung erfolgreich !\n\nMethode:", 851809461))+accessMethod.ToString();
-				UserSid = SharedState.glbUserACLClass.GetSidByName(txtUser.Text, txtDomain.Text, accessMethod);
+				UserSid = Settings.glbUserACLClass.GetSidByName(txtUser.Text, txtDomain.Text, accessMethod);
 				lblSID.Text = UserSid;
 				rtfBox.Text +="\n\n===============================================\n";
 				rtfBox.Text +="User Test: \n";
 				rtfBox.Text +="\n===============================================\n";
 				rtfBox.Text +="\n\nUser SID: "+UserSid+"\n";
-				rtfBox.Text +="Reverse Name: "+SharedState.glbUserACLClass.GetUserNameBySid(UserSid)+"\n\n";
+				rtfBox.Text +="Reverse Name: "+Settings.glbUserACLClass.GetUserNameBySid(UserSid)+"\n\n";
 				rtfBox.Text +="Look for groups \n";
-				AccessControlManager aclManager = SharedState.glbUserACLClass;
+				AccessControlManager aclManager = Settings.glbUserACLClass;
 				string sid= UserSid;
 				AccountInfo account;
 				int groupIndex ;
@@ -521,7 +522,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 				{
 					acl = AccessControlHelper.ReadAdsiAccessControlList(txtFilename.Text);
 					rtfBox.Text+=" \n\nResult Access test for "+txtFilename.Text+"\n\n";
-					hasAccess = SharedState.glbUserACLClass.CheckAdAccess(UserSid,acl);
+					hasAccess = Settings.glbUserACLClass.CheckAdAccess(UserSid,acl);
 					lblHasAccess.Text = "Access : "+hasAccess.ToString();
 					rtfBox.Text+="The User "+txtUser.Text+" has access = "+hasAccess.ToString();
 				}
@@ -530,7 +531,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 				{
 					rtfBox.Text+=" \n\nResult Access test for "+txtFilename.Text+"\n\n";
 					dacl = AccessControlHelper.ReadWmiDacl(txtFilename.Text);
-					hasAccess = SharedState.glbUserACLClass.CheckWmiAccess(UserSid, dacl);
+					hasAccess = Settings.glbUserACLClass.CheckWmiAccess(UserSid, dacl);
 					lblHasAccess.Text = "Access : "+hasAccess.ToString();
 					rtfBox.Text+="The User "+txtUser.Text+" has access = "+hasAccess.ToString();
 				}
@@ -542,7 +543,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 
 			rtfBox.Text +="\nDirect path test : \n";
 			
-			hasAccess = SharedState.glbUserACLClass.CheckAccess(UserSid,txtFilename.Text, txtDomain.Text);
+			hasAccess = Settings.glbUserACLClass.CheckAccess(UserSid,txtFilename.Text, txtDomain.Text);
 			rtfBox.Text+="The User "+txtUser.Text+" has access = "+hasAccess.ToString();
 			rtfBox.Text +="\n===============================================\n";
 			this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -607,7 +608,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 						directPath = directPath.Replace("$",":");
 					
 						rtfBox.Text +="Outlook Direkt Path : "+directPath+"\n";
-						bool hasAccess = AccessControlHelper.HasAccessForUserOrGroup(directPath, txtUser.Text, txtDomain.Text, UserSid, SharedState.glbUserACLClass);
+						bool hasAccess = AccessControlHelper.HasAccessForUserOrGroup(directPath, txtUser.Text, txtDomain.Text, UserSid, Settings.glbUserACLClass);
 					
 						rtfBox.Text +="Acl Reverse Read test : "+hasAccess+"\n";
 						rtfBox.Text +="------------------------------------------------\n";
@@ -1222,14 +1223,14 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			int index = -1;
 
 			/// Testing and merging from Dir path
-			SortedList searchPaths = Settings.AuxiliaryData.cgx;
+			SortedList searchPaths = Settings.AuxiliaryData.Entries;
 
 			string path = "";
 			for (int i = 0; i < searchPaths.Count; i++)
 			{
 				ipaddress = false;
 				path = (string)searchPaths.GetKey(i);
-				Settings.SearchIndexer.fa43891f1abfae3a(path, out rethmod);
+				Settings.SearchIndexer.LookupKey(path, out rethmod);
 				if(rethmod.Length == 48)
 				{
 					string strNum = rethmod;
@@ -1251,7 +1252,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					index = accessList.IndexOfKey(dirpath);
 					if(index < 0)
 					{
-						accessok = SharedState.glbUserACLClass.CheckAccess(UserSid,path, txtDomain.Text);
+						accessok = Settings.glbUserACLClass.CheckAccess(UserSid,path, txtDomain.Text);
 						accessList.Add(dirpath, accessok);
 					}
 				}
@@ -1276,7 +1277,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					{
 						if(ipaddress == false)
 						{
-							accessok = SharedState.glbUserACLClass.CheckAccess(UserSid,@"\\"+dirpath, txtDomain.Text);
+							accessok = Settings.glbUserACLClass.CheckAccess(UserSid,@"\\"+dirpath, txtDomain.Text);
 						}
 						accessList.Add(dirpath, accessok);
 					}
