@@ -146,6 +146,7 @@ namespace BrameRia.Tests
 		{
 			Assert.False(Login("anna", "bernd02"));
 			Assert.Equal(25, connection.GetServerError());
+			Assert.False(Login("anna", "ANNA01"));
 			Assert.False(Login("carla", "carla03"));
 			Assert.False(Login("nobody", "anna01"));
 			Assert.Single(Settings.glbUserACLClass.SessionTable);

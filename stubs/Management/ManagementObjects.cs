@@ -179,7 +179,9 @@ namespace System.Management
 						Match c = Regex.Match(condition, "^\\s*(\\w+)\\s*=\\s*(['\"])(.*)\\2\\s*$");
 						if (!c.Success)
 							throw new ArgumentException("Invalid query: " + query);
-						match = match && string.Equals(Convert.ToString(o.GetPropertyValue(c.Groups[1].Value)), c.Groups[3].Value, StringComparison.OrdinalIgnoreCase);
+						// WQL compares without case; the stand-in's Password (a Windows password) with case
+						StringComparison comparison = c.Groups[1].Value.ToLower() == "password" ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+						match = match && string.Equals(Convert.ToString(o.GetPropertyValue(c.Groups[1].Value)), c.Groups[3].Value, comparison);
 					}
 				}
 				if (match)
