@@ -39,7 +39,7 @@ namespace BrameRia.RedDog.SearchDlg
 			includeDotsCheck.Text = resourceManager.GetString("frmSettings.cboxShowQuickBox");
 			autoResizeCheckBox.Text = resourceManager.GetString("frmSettings.cboxAutoResize");
 
-			all.Text = resourceManager.GetString("frmSettings.lbDesktopSearchMethod");
+			lbDesktopSearchMethod.Text = resourceManager.GetString("frmSettings.lbDesktopSearchMethod");
 			andRadio.Text = resourceManager.GetString("frmSettings.rbtnSearchMethodAnd");
 			orRadio.Text = resourceManager.GetString("frmSettings.rbtnSearchMethodOr");
 
@@ -123,8 +123,8 @@ namespace BrameRia.RedDog.SearchDlg
 		private void LoadThemeColors(object sender, System.EventArgs e)
 		{
 			Crownwood.DotNetMagic.Common.ThemeColorHelper colHelper = new Crownwood.DotNetMagic.Common.ThemeColorHelper();
-			captionPanel.c1 = colHelper.CaptionColor1();
-			captionPanel.c2 = colHelper.CaptionColor2();
+			captionPanel.Farbe1 = colHelper.CaptionColor1();
+			captionPanel.Farbe2 = colHelper.CaptionColor2();
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace BrameRia.RedDog.SearchDlg
 				if (MessageBox.Show(resourceManager.GetString("frmSettings.ChangeSavingMethod"),resourceManager.GetString("frmSettings.Notice"), MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
 				{
 					autoSaveRequested = true;
-					this.abcb09b204f9c964(sender, e);
+					this.btnSetAllDefault_Click(sender, e);
 					isUpdating = true;
 					autoSaveChecked = false;
 					anyDateRadio.Checked = true;
@@ -161,7 +161,7 @@ namespace BrameRia.RedDog.SearchDlg
 				if (MessageBox.Show(resourceManager.GetString("frmSettings.ChangeSavingMethod"), resourceManager.GetString("frmSettings.Notice"), MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
 				{
 					autoSaveRequested = false;
-					this.abcb09b204f9c964(sender, e);
+					this.btnSetAllDefault_Click(sender, e);
 					autoSaveChecked = true;
 					isUpdating = false;
 					autoSaveRadio.Checked = true;

@@ -88,6 +88,8 @@ namespace BrameRia.RedDog.SearchDlg
 				writer.WriteElementString("ServerDatabase",	c.sServerDatabase.ToString());
 				writer.WriteElementString("ServerRunsAtDLL",		c.bServerRunsAtDLL.ToString());
 				writer.WriteElementString("CryptConnection",c.bIsEncryption.ToString());
+				writer.WriteElementString("UseProxy",	c.UseProxy.ToString());
+				writer.WriteElementString("ProxyHost",	c.ProxyHost.ToString());
 
 				writer.WriteEndElement();
 			}
@@ -138,6 +140,8 @@ namespace BrameRia.RedDog.SearchDlg
 							case "serverdatabase":csTemp.sServerDatabase = (string)sNode.InnerText;break;
 							case "serverrunsatdll":csTemp.bServerRunsAtDLL = (bool)Convert.ToBoolean(sNode.InnerText);break;
 							case "cryptconnection":csTemp.bIsEncryption = (bool)Convert.ToBoolean(sNode.InnerText);break;
+							case "useproxy":csTemp.UseProxy = (bool)Convert.ToBoolean(sNode.InnerText);break;
+							case "proxyhost":csTemp.ProxyHost = (string)sNode.InnerText;break;
 						}
 					}
 					_ConnectionsList.Add(csTemp);

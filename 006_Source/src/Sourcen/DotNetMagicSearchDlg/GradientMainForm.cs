@@ -86,8 +86,8 @@ namespace BrameRia.RedDog.SearchDlg
             filterPanel.BackColor = ThemeColors.DarkBaseColor();
             typePanel.BackColor = ThemeColors.DarkBaseColor();
             scopePanel.BackColor = ThemeColors.DarkBaseColor();
-            captionPanel.c1 = ThemeColors.CaptionColor1();
-            captionPanel.c2 = ThemeColors.CaptionColor2();
+            captionPanel.Farbe1 = ThemeColors.CaptionColor1();
+            captionPanel.Farbe2 = ThemeColors.CaptionColor2();
 
             minSizeUpDown.Minimum = 0;
             minSizeUpDown.Maximum = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - 35;
@@ -98,7 +98,6 @@ namespace BrameRia.RedDog.SearchDlg
             minYearUpDown.Minimum = 0;
             minYearUpDown.Maximum= System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
 
-            searchEngine.Load();
             LoadSettings();
             
             // setting form icon
@@ -181,9 +180,9 @@ namespace BrameRia.RedDog.SearchDlg
             {
                 // dialog position and size
                 if (isClosing)
-                    searchEngine.Dialog.Visible = false;
+                    searchEngine.Dialog.StartPos = false;
                 else
-                    searchEngine.Dialog.Visible = true;
+                    searchEngine.Dialog.StartPos = true;
 
                 searchEngine.Dialog.Top = System.Convert.ToInt32(minSizeUpDown.Value);
                 searchEngine.Dialog.Left = System.Convert.ToInt32(maxSizeUpDown.Value);
@@ -191,55 +190,55 @@ namespace BrameRia.RedDog.SearchDlg
                 searchEngine.Dialog.Height = System.Convert.ToInt32(maxYearUpDown.Value);
 
                 if (autoSaveRadio.Checked)
-                    searchEngine.AutoSave = true;
+                    searchEngine.SettingsAutoSave = true;
                 else
-                    searchEngine.AutoSave = false;
+                    searchEngine.SettingsAutoSave = false;
 
                 if (maximizedRadio.Checked)
                 {
                     searchEngine.Dialog.Maximized = true;
-                    searchEngine.Dialog.NormalSize = false;
+                    searchEngine.Dialog.Normal = false;
                 }
                 else
                 {
                     searchEngine.Dialog.Maximized = false;
-                    searchEngine.Dialog.NormalSize = true;
+                    searchEngine.Dialog.Normal = true;
                 }
 
                 // fonts and colors
-                searchEngine.HeadlineFont = fontHeadlinePreviewLabel.Font;
-                searchEngine.HeadlineColor = fontHeadlinePreviewLabel.ForeColor;
-                searchEngine.DateFont = dateLabel.Font;
-                searchEngine.DateColor = dateLabel.ForeColor;
-                searchEngine.DetailsFont = moreDetailsFontPreviewLabel.Font;
-                searchEngine.DetailsColor = moreDetailsFontPreviewLabel.ForeColor;
+                searchEngine.FontDesktopHeadline = fontHeadlinePreviewLabel.Font;
+                searchEngine.FontColorDesktopHeadline = fontHeadlinePreviewLabel.ForeColor;
+                searchEngine.FontDesktopDescription = dateLabel.Font;
+                searchEngine.FontColorDesktopDescription = dateLabel.ForeColor;
+                searchEngine.FontDesktopPath = moreDetailsFontPreviewLabel.Font;
+                searchEngine.FontColorDesktopPath = moreDetailsFontPreviewLabel.ForeColor;
 
                 // result list views
                 if (exactMatchRadio.Checked)
-                    searchEngine.ResultList.FirstGroupView = SearchSettings.ResultListSettings.ResultView.COLLAPSE_ALL;
+                    searchEngine.ResultList.DesktopResultView = SearchSettings.ResultListSettings.ResultView.COLLAPSE_ALL;
                 else if (prefixMatchRadio.Checked && descendingRadio.Checked)
-                    searchEngine.ResultList.FirstGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
+                    searchEngine.ResultList.DesktopResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
                 else if (prefixMatchRadio.Checked && ascendingRadio.Checked)
-                    searchEngine.ResultList.FirstGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL_HEADER_ONLY;
+                    searchEngine.ResultList.DesktopResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL_HEADER_ONLY;
                 else if (regexMatchRadio.Checked && descendingRadio.Checked)
-                    searchEngine.ResultList.FirstGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB;
+                    searchEngine.ResultList.DesktopResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB;
                 else if (regexMatchRadio.Checked && ascendingRadio.Checked)
-                    searchEngine.ResultList.FirstGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB_HEADER_ONLY;
+                    searchEngine.ResultList.DesktopResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB_HEADER_ONLY;
                 else
-                    searchEngine.ResultList.FirstGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
+                    searchEngine.ResultList.DesktopResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
 
                 if (customLocationRadio.Checked)
-                    searchEngine.ResultList.SecondGroupView = SearchSettings.ResultListSettings.ResultView.COLLAPSE_ALL;
+                    searchEngine.ResultList.WebResultView = SearchSettings.ResultListSettings.ResultView.COLLAPSE_ALL;
                 else if (allLocationsRadio.Checked && hitsHeadlineDescriptionRadio.Checked)
-                    searchEngine.ResultList.SecondGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
+                    searchEngine.ResultList.WebResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
                 else if (allLocationsRadio.Checked && hitsHeadlineOnlyRadio.Checked)
-                    searchEngine.ResultList.SecondGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL_HEADER_ONLY;
+                    searchEngine.ResultList.WebResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL_HEADER_ONLY;
                 else if (currentLocationRadio.Checked && hitsHeadlineDescriptionRadio.Checked)
-                    searchEngine.ResultList.SecondGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB;
+                    searchEngine.ResultList.WebResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB;
                 else if (currentLocationRadio.Checked && hitsHeadlineOnlyRadio.Checked)
-                    searchEngine.ResultList.SecondGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB_HEADER_ONLY;
+                    searchEngine.ResultList.WebResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_FIRST_TAB_HEADER_ONLY;
                 else
-                    searchEngine.ResultList.SecondGroupView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
+                    searchEngine.ResultList.WebResultView = SearchSettings.ResultListSettings.ResultView.EXPAND_ALL;
 
                 // result count
                 if (hits10Radio.Checked)
@@ -257,7 +256,7 @@ namespace BrameRia.RedDog.SearchDlg
                 else
                     searchEngine.Menubar.ResultCount = SearchSettings.MenubarSettings.eResultCount.TWENTYFIVE;
 
-                searchEngine.Menubar.ShowHidden = hiddenCheck.Checked;
+                searchEngine.Menubar.ViewShowFilter = hiddenCheck.Checked;
 
                 // active filter
                 if (fileTypesRadio.Checked)
@@ -274,45 +273,45 @@ namespace BrameRia.RedDog.SearchDlg
                     searchEngine.Filters.ActiveFilter = SearchSettings.FilterSettings.eActiveFilter.FILES;
 
                 // search options
-                searchEngine.Web.MatchCase = caseCheck.Checked;
-                searchEngine.Web.FollowLinks = followLinksCheck.Checked;
-                searchEngine.Web.WholeWord = wholeWordCheck.Checked;
-                searchEngine.Web.IncludeFolders = includeFoldersCheck.Checked;
-                searchEngine.Web.Subfolders = subfoldersCheck.Checked;
-                searchEngine.Web.IncludeFiles = includeFilesCheck.Checked;
-                searchEngine.Web.IncludeHidden = includeHiddenCheck.Checked;
-                searchEngine.Web.IncludeSystem = includeSystemCheck.Checked;
-                searchEngine.Web.Limit = System.Convert.ToInt32(searchTextBox.Text);
-                searchEngine.Web.IgnoreAccents = ignoreAccentsCheck.Checked;
+                searchEngine.Web.GoogleCom = caseCheck.Checked;
+                searchEngine.Web.GoogleDe = followLinksCheck.Checked;
+                searchEngine.Web.MsnCom = wholeWordCheck.Checked;
+                searchEngine.Web.MsnDe = includeFoldersCheck.Checked;
+                searchEngine.Web.MicrosoftCom = subfoldersCheck.Checked;
+                searchEngine.Web.MicrosoftDe = includeFilesCheck.Checked;
+                searchEngine.Web.YahooCom = includeHiddenCheck.Checked;
+                searchEngine.Web.YahooDe = includeSystemCheck.Checked;
+                searchEngine.Web.Hits = System.Convert.ToInt32(searchTextBox.Text);
+                searchEngine.Web.ResultsToBrowser = ignoreAccentsCheck.Checked;
 
                 // statements
-                searchEngine.Statements.MaxResults = (int)maxResultsUpDown.Value;
-                searchEngine.Statements.Clear();
+                searchEngine.Statements.StatementCount = (int)maxResultsUpDown.Value;
+                searchEngine.Statements.ClearRequests();
                 for (int i = 0; i < criteriaList.Items.Count; i++)
                 {
-                    searchEngine.Statements.Add(criteriaList.Items[i].ToString());
+                    searchEngine.Statements.AddRequest(criteriaList.Items[i].ToString());
                 }
 
                 if (andRadio.Checked)
                 {
-                    searchEngine.Menubar.UseAnd = true;
-                    searchEngine.Menubar.UseOr = false;
+                    searchEngine.Menubar.MethodAnd = true;
+                    searchEngine.Menubar.MethodOr = false;
                 }
                 else if (orRadio.Checked)
                 {
-                    searchEngine.Menubar.UseAnd = false;
-                    searchEngine.Menubar.UseOr = true;
+                    searchEngine.Menubar.MethodAnd = false;
+                    searchEngine.Menubar.MethodOr = true;
                 }
                 else
                 {
-                    searchEngine.Menubar.UseAnd = true;
-                    searchEngine.Menubar.UseOr = false;
+                    searchEngine.Menubar.MethodAnd = true;
+                    searchEngine.Menubar.MethodOr = false;
                 }
 
-                searchEngine.Menubar.MatchAll = matchAllCheck.Checked;
-                searchEngine.Menubar.Negate = negateCheck.Checked;
-                searchEngine.Toolbars.IncludeDots = includeDotsCheck.Checked;
-                searchEngine.Toolbars.AutoResize = autoResizeCheckBox.Checked;
+                searchEngine.Menubar.ViewShowPath = matchAllCheck.Checked;
+                searchEngine.Menubar.NoResultsAss = negateCheck.Checked;
+                searchEngine.Toolbars.ShowQuickBox = includeDotsCheck.Checked;
+                searchEngine.Toolbars.QuickBoxAutoResize = autoResizeCheckBox.Checked;
             }
             private void LoadSettings()
             {
@@ -336,7 +335,7 @@ namespace BrameRia.RedDog.SearchDlg
                 minYearUpDown.Value = searchEngine.Dialog.Width;
                 maxYearUpDown.Value = searchEngine.Dialog.Height;
 
-                if (searchEngine.AutoSave)
+                if (searchEngine.SettingsAutoSave)
                 {
                     autoSaveRadio.Checked = true;
                     isUpdating = false;
@@ -355,22 +354,22 @@ namespace BrameRia.RedDog.SearchDlg
                     monthRadio.Checked = true;
 
                 // fonts and colors
-                fontHeadlinePreviewLabel.Font = searchEngine.HeadlineFont;
-                fontHeadlinePreviewLabel.ForeColor = searchEngine.HeadlineColor;
+                fontHeadlinePreviewLabel.Font = searchEngine.FontDesktopHeadline;
+                fontHeadlinePreviewLabel.ForeColor = searchEngine.FontColorDesktopHeadline;
                 dateLabel.Top = fontHeadlinePreviewLabel.Top + fontHeadlinePreviewLabel.Height + 5;
-                dateLabel.Font = searchEngine.DateFont;
-                dateLabel.ForeColor = searchEngine.DateColor;
+                dateLabel.Font = searchEngine.FontDesktopDescription;
+                dateLabel.ForeColor = searchEngine.FontColorDesktopDescription;
                 searchIcon.Top = dateLabel.Top + dateLabel.Height + 5;
                 moreDetailsFontPreviewLabel.Top = dateLabel.Top + dateLabel.Height + 5;
-                moreDetailsFontPreviewLabel.Font = searchEngine.DetailsFont;
-                moreDetailsFontPreviewLabel.ForeColor = searchEngine.DetailsColor;
+                moreDetailsFontPreviewLabel.Font = searchEngine.FontDesktopPath;
+                moreDetailsFontPreviewLabel.ForeColor = searchEngine.FontColorDesktopPath;
 
                 mainTabs.SelectedIndex = 0;
                 mainTabs.TabPages[0].BringToFront();
 
                 // result list views
-                ApplyFirstGroupView(searchEngine.ResultList.FirstGroupView);
-                ApplySecondGroupView(searchEngine.ResultList.SecondGroupView);
+                ApplyFirstGroupView(searchEngine.ResultList.DesktopResultView);
+                ApplySecondGroupView(searchEngine.ResultList.WebResultView);
                 UpdatePreview();
 
                 hitOneHeadlineLabel.ForeColor = fontHeadlinePreviewLabel.ForeColor;
@@ -401,8 +400,8 @@ namespace BrameRia.RedDog.SearchDlg
                         break;
                 }
 
-                hiddenCheck.Checked = searchEngine.Menubar.ShowHidden;
-                if (searchEngine.Menubar.ShowHidden)
+                hiddenCheck.Checked = searchEngine.Menubar.ViewShowFilter;
+                if (searchEngine.Menubar.ViewShowFilter)
                     readOnlyPanel.Enabled = true;
                 else
                     readOnlyPanel.Enabled = false;
@@ -436,37 +435,37 @@ namespace BrameRia.RedDog.SearchDlg
                 }
 
                 // search options
-                caseCheck.Checked = searchEngine.Web.MatchCase;
-                followLinksCheck.Checked = searchEngine.Web.FollowLinks;
-                wholeWordCheck.Checked = searchEngine.Web.WholeWord;
-                includeFoldersCheck.Checked = searchEngine.Web.IncludeFolders;
-                subfoldersCheck.Checked = searchEngine.Web.Subfolders;
-                includeFilesCheck.Checked = searchEngine.Web.IncludeFiles;
-                includeHiddenCheck.Checked = searchEngine.Web.IncludeHidden;
-                includeSystemCheck.Checked = searchEngine.Web.IncludeSystem;
-                searchTextBox.Text = searchEngine.Web.Limit.ToString();
-                ignoreAccentsCheck.Checked = searchEngine.Web.IgnoreAccents;
+                caseCheck.Checked = searchEngine.Web.GoogleCom;
+                followLinksCheck.Checked = searchEngine.Web.GoogleDe;
+                wholeWordCheck.Checked = searchEngine.Web.MsnCom;
+                includeFoldersCheck.Checked = searchEngine.Web.MsnDe;
+                subfoldersCheck.Checked = searchEngine.Web.MicrosoftCom;
+                includeFilesCheck.Checked = searchEngine.Web.MicrosoftDe;
+                includeHiddenCheck.Checked = searchEngine.Web.YahooCom;
+                includeSystemCheck.Checked = searchEngine.Web.YahooDe;
+                searchTextBox.Text = searchEngine.Web.Hits.ToString();
+                ignoreAccentsCheck.Checked = searchEngine.Web.ResultsToBrowser;
 
                 // statements
-                maxResultsUpDown.Value = searchEngine.Statements.MaxResults;
+                maxResultsUpDown.Value = searchEngine.Statements.StatementCount;
                 criteriaList.Items.Clear();
-                ArrayList statements = searchEngine.Statements.Items;
-                for (int i = 0; i < searchEngine.Statements.Count; i++)
+                ArrayList statements = searchEngine.Statements.Requests;
+                for (int i = 0; i < searchEngine.Statements.RequestCount; i++)
                 {
                     criteriaList.Items.Add(statements[i].ToString());
                 }
 
-                if (searchEngine.Menubar.UseAnd)
+                if (searchEngine.Menubar.MethodAnd)
                     andRadio.Checked = true;
-                if (searchEngine.Menubar.UseOr)
+                if (searchEngine.Menubar.MethodOr)
                     orRadio.Checked = true;
                 else
                     andRadio.Checked = true;
 
-                matchAllCheck.Checked = searchEngine.Menubar.MatchAll;
-                negateCheck.Checked = searchEngine.Menubar.Negate;
-                includeDotsCheck.Checked = searchEngine.Toolbars.IncludeDots;
-                autoResizeCheckBox.Checked = searchEngine.Toolbars.AutoResize;
+                matchAllCheck.Checked = searchEngine.Menubar.ViewShowPath;
+                negateCheck.Checked = searchEngine.Menubar.NoResultsAss;
+                includeDotsCheck.Checked = searchEngine.Toolbars.ShowQuickBox;
+                autoResizeCheckBox.Checked = searchEngine.Toolbars.QuickBoxAutoResize;
             }
             private void ApplyFirstGroupView(SearchSettings.ResultListSettings.ResultView view)
             {
@@ -540,9 +539,9 @@ namespace BrameRia.RedDog.SearchDlg
                 }
 
                 if (anyDateRadio.Checked)
-                    searchEngine.AutoSave = false;
+                    searchEngine.SettingsAutoSave = false;
                 else
-                    searchEngine.AutoSave = true;
+                    searchEngine.SettingsAutoSave = true;
 
                 searchEngine.Save();
                 Close();

@@ -203,6 +203,7 @@ namespace BrameRia.RedDog.SearchDlg
         private System.Windows.Forms.CheckBox includeDotsCheck;
         private System.Windows.Forms.CheckBox autoResizeCheckBox;
         private System.Windows.Forms.Panel actionPanel;
+        private System.Windows.Forms.Label lbDesktopSearchMethod;
         private System.ComponentModel.IContainer components;
         #endregion
 
@@ -221,6 +222,17 @@ namespace BrameRia.RedDog.SearchDlg
         {
             // Dieser Aufruf ist für den Windows Form-Designer erforderlich.
             resourceManager = RM;
+            searchEngine.Load();
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Dialog über den Einstellungen des Hauptfensters: OK speichert genau diese, Abbrechen lässt sie unberührt
+        /// </summary>
+        public SearchSettingsForm(ResourceManager RM, SearchSettings settings)
+        {
+            resourceManager = RM;
+            searchEngine = settings;
             InitializeComponent();
         }
 

@@ -1098,6 +1098,7 @@ namespace BrameRia.RedDog.SearchDlg
 			writer.WriteElementString("StartPos", this.Dialog.StartPos.ToString());
 			writer.WriteElementString("Maximized", this.Dialog.Maximized.ToString());
 			writer.WriteElementString("Normal", this.Dialog.Normal.ToString());
+			writer.WriteElementString("Top", this.Dialog.Top.ToString());
 			writer.WriteElementString("Left", this.Dialog.Left.ToString());
 			writer.WriteElementString("Width", this.Dialog.Width.ToString());
 			writer.WriteElementString("Height", this.Dialog.Height.ToString());
@@ -1144,11 +1145,11 @@ namespace BrameRia.RedDog.SearchDlg
 			writer.WriteElementString("TimeRangeDayBegin", this.Filters.TimeRangeDayBegin.ToString());
 			writer.WriteElementString("TimeRangeDayEnd", this.Filters.TimeRangeDayEnd.ToString());
 			writer.WriteElementString("MailFilterActivated", this.Filters.MailFilterActivated.ToString());
-			writer.WriteElementString("MailFrom ", this.Filters.MailFrom.ToString());
-			writer.WriteElementString("MailTo ", this.Filters.MailTo.ToString());
-			writer.WriteElementString("MailCC ", this.Filters.MailCc.ToString());
-			writer.WriteElementString("MailSubject ", this.Filters.MailSubject.ToString());
-			writer.WriteElementString("MailContent ", this.Filters.MailContent.ToString());
+			writer.WriteElementString("MailFrom", this.Filters.MailFrom.ToString());
+			writer.WriteElementString("MailTo", this.Filters.MailTo.ToString());
+			writer.WriteElementString("MailCC", this.Filters.MailCc.ToString());
+			writer.WriteElementString("MailSubject", this.Filters.MailSubject.ToString());
+			writer.WriteElementString("MailContent", this.Filters.MailContent.ToString());
 			writer.WriteElementString("Importance", this.Filters.Importance.ToString());
 			writer.WriteElementString("Neutral", this.Filters.Neutral.ToString());
 			writer.WriteElementString("Unimportance", this.Filters.Unimportance.ToString());
@@ -1169,6 +1170,7 @@ namespace BrameRia.RedDog.SearchDlg
 			writer.WriteElementString("GoogleDE", this.Web.GoogleDe.ToString());
 			writer.WriteElementString("MsnDE", this.Web.MsnDe.ToString());
 			writer.WriteElementString("MicrosoftDE", this.Web.MicrosoftDe.ToString());
+			writer.WriteElementString("YahooDE", this.Web.YahooDe.ToString());
 			writer.WriteElementString("AltavistaDE", this.Web.AltavistaDe.ToString());
 			writer.WriteElementString("ResultsToBrowser", this.Web.ResultsToBrowser.ToString());
 			writer.WriteElementString("Hits", this.Web.Hits.ToString());
@@ -1245,6 +1247,7 @@ namespace BrameRia.RedDog.SearchDlg
 				webKeys.Add("altavistade", 9);
 				webKeys.Add("resultstobrowser", 10);
 				webKeys.Add("hits", 11);
+				webKeys.Add("allthewebcom", 12);
 
 				SearchMaps.TagNames = webKeys;
 	
@@ -1627,6 +1630,9 @@ namespace BrameRia.RedDog.SearchDlg
 						case 11:	
 							this.Web.Hits = Convert.ToInt32(webItem.InnerText);
 							break;
+						case 12:
+							this.Web.AllTheWebCom = Convert.ToBoolean(webItem.InnerText);
+							break;
 					}
 				}
 
@@ -1718,7 +1724,7 @@ namespace BrameRia.RedDog.SearchDlg
 							fontSpec.FontFamily = headlineFontItem.InnerText;
 							break;
 						case "graphicsunit": 
-							fontSpec.Unit = GraphicsUnit.Pixel;
+							fontSpec.Unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), headlineFontItem.InnerText);
 							break;
 						case "size":
 							fontSpec.Size = (float)Convert.ToDouble(headlineFontItem.InnerText);
@@ -1740,6 +1746,9 @@ namespace BrameRia.RedDog.SearchDlg
 									break;
 								case "underline":
 									fontSpec.Style = FontStyle.Underline;
+									break;
+								default:
+									fontSpec.Style = (FontStyle)Enum.Parse(typeof(FontStyle), headlineFontItem.InnerText);
 									break;
 							}
 							break;
@@ -1768,7 +1777,7 @@ namespace BrameRia.RedDog.SearchDlg
 							fontSpec.FontFamily = descriptionFontItem.InnerText;
 							break;
 						case "graphicsunit":
-							fontSpec.Unit = GraphicsUnit.Pixel;
+							fontSpec.Unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), descriptionFontItem.InnerText);
 							break;
 						case "size":
 							fontSpec.Size = (float)Convert.ToDouble(descriptionFontItem.InnerText);
@@ -1791,11 +1800,14 @@ namespace BrameRia.RedDog.SearchDlg
 								case "underline":
 									fontSpec.Style = FontStyle.Underline;
 									break;
+								default:
+									fontSpec.Style = (FontStyle)Enum.Parse(typeof(FontStyle), descriptionFontItem.InnerText);
+									break;
 							}
 							break;
 					}
 
-					this.FontDesktopDescription = new Font(fontSpec.FontFamily, fontSpec.Size, fontSpec.Style);
+					this.FontDesktopDescription = new Font(fontSpec.FontFamily, fontSpec.Size, fontSpec.Style, fontSpec.Unit);
 				}
 
 				XmlNode moreDetailsColorNode = root.SelectSingleNode("MoreDetailsFontColor");
@@ -1818,7 +1830,7 @@ namespace BrameRia.RedDog.SearchDlg
 							fontSpec.FontFamily = moreDetailsFontItem.InnerText;
 							break;
 						case "graphicsunit": 
-							fontSpec.Unit = GraphicsUnit.Pixel;
+							fontSpec.Unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), moreDetailsFontItem.InnerText);
 							break;
 						case "size":
 							fontSpec.Size = (float)Convert.ToDouble(moreDetailsFontItem.InnerText);
@@ -1840,6 +1852,9 @@ namespace BrameRia.RedDog.SearchDlg
 									break;
 								case "underline":
 									fontSpec.Style = FontStyle.Underline;
+									break;
+								default:
+									fontSpec.Style = (FontStyle)Enum.Parse(typeof(FontStyle), moreDetailsFontItem.InnerText);
 									break;
 							}
 							break;
