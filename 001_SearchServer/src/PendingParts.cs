@@ -62,3 +62,28 @@ namespace DalbeLia.SearchServer.ACEStructControl
 		}
 	}
 }
+
+namespace DalbeLia.SearchServer
+{
+	// issue 10 (AutoImporter, written by the FileWatcher issue, replaces this): the WebWatcher's OnStartIndexing
+	// (issue 11) calls ImportAll after crawling; until then nothing is imported
+	public class AutoImporter
+	{
+		public void ImportAll(System.Windows.Forms.ProgressBar progressBar, System.Windows.Forms.TextBox textBox)
+		{
+		}
+	}
+}
+
+namespace DalbeLia.Importer
+{
+	// issue 8 (ALVERO_FileSearch/Importer/HtmlConverter.cs, brought in by the importers issue, replaces this): the
+	// one member LinkCrawler (issue 11) calls, with the same regular expression as the real one
+	public class HtmlConverter
+	{
+		public static string RemoveBlock(string input, string startingTag, string closingTag)
+		{
+			return System.Text.RegularExpressions.Regex.Replace(input, System.Text.RegularExpressions.Regex.Escape(startingTag) + "((.|\n)*?)" + System.Text.RegularExpressions.Regex.Escape(closingTag), "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+		}
+	}
+}

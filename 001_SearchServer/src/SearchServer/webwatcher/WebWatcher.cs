@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Security.Permissions;
 using Microsoft.Win32;
-using mshtml;
 using System.Web;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml.Xsl;
@@ -76,17 +75,17 @@ namespace BrameRia.WebWatcher
 			isInit=true;
 			
 			//lade alle Sites in die ListBox
-			for (int i=0;i<SiteStore.queueDriveWatch.Count;i++)
+			for (int i=0;i<SiteStore.Sites.Count;i++)
 			{
 				SiteStore.SiteSettings ss =
-					(SiteStore.SiteSettings)SiteStore.queueDriveWatch.GetByIndex (i);
+					(SiteStore.SiteSettings)SiteStore.Sites.GetByIndex (i);
 				if (!ss.newSite)
-					chklBoxPath.Items.Add (ss.path, ss.active);
+					chklBoxPath.Items.Add (ss.Url, ss.IsActive);
 				else
-					chklBoxPath.Items.Add (ss.pathFix + ss.path, ss.active);
+					chklBoxPath.Items.Add (ss.pathFix + ss.Url, ss.IsActive);
 			}
 			
-			if (SiteStore.queueDriveWatch.Count>0)
+			if (SiteStore.Sites.Count>0)
 				chklBoxPath.SelectedIndex = 0;
 
 			isInit = false;
@@ -98,13 +97,13 @@ namespace BrameRia.WebWatcher
 		protected override void Dispose( bool disposing )
 		{
 			//aktuelle Einstellungen merken
-			if ((intActIndex>-1) && (SiteStore.queueDriveWatch.Count>intActIndex))
+			if ((intActIndex>-1) && (SiteStore.Sites.Count>intActIndex))
 			{
 				SiteStore.SiteSettings site =
-					(SiteStore.SiteSettings)SiteStore.queueDriveWatch.GetByIndex (	intActIndex);				
+					(SiteStore.SiteSettings)SiteStore.Sites.GetByIndex (	intActIndex);				
 				site = saveOptions (intActIndex, site);
 			}
-			SiteStore.writeWebWatcherProps ();
+			SiteStore.Save ();
 			if( disposing )
 			{
 				if(components != null)
@@ -544,7 +543,7 @@ namespace BrameRia.WebWatcher
 			//User navigiert auf einen anderen Pfad in der Liste
 			int selected = chklBoxPath.SelectedIndex;
 			System.Console.WriteLine("chklBoxPath_SelectedIndexChanged " + selected.ToString ());
-			string key = (string)SiteStore.queueDriveWatch.GetKey(selected);
+			string key = (string)SiteStore.Sites.GetKey(selected);
 					
 			//den Pathlabel mit dem key setzen
 			lblPathInfo.Text= key;
@@ -553,12 +552,12 @@ namespace BrameRia.WebWatcher
 			//aktuelle Einstellungen merken
 			if ((intActIndex>-1) && (chklBoxPath.Items.Count>intActIndex))
 			{
-				ss = (SiteStore.SiteSettings)SiteStore.queueDriveWatch.GetByIndex (intActIndex);
+				ss = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex (intActIndex);
 				ss = saveOptions (intActIndex, ss);
 			}
 
 			//set all properties from the new index in the GUI
-			ss = (SiteStore.SiteSettings)SiteStore.queueDriveWatch.GetByIndex (selected);
+			ss = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex (selected);
 			loadOptions (ss);
 			//save actual index
 			intActIndex = selected;
@@ -568,26 +567,26 @@ namespace BrameRia.WebWatcher
 		private SiteStore.SiteSettings saveOptions (int iIndex, SiteStore.SiteSettings ss)
 		{
 
-			ss.onlythis = chkOnlythis.Checked;
+			ss.OnlyStartPage = chkOnlythis.Checked;
 			ss.linkDeleteAdserv = chkLinkDeleteAdserv.Checked;
-			ss.linkOnlySiteIntern = chkLinkOnlySiteIntern.Checked;
-			ss.linkOnlyDeeper = chkLinkOnlyDeeper.Checked;
+			ss.SameDomainOnly = chkLinkOnlySiteIntern.Checked;
+			ss.OnlyBelowBase = chkLinkOnlyDeeper.Checked;
 			ss.linkOnlyStartsiteLinks=chkOnlyStartsiteLinks.Checked;
-			ss.linkOnlyPageLinks=chkOnlyPagelink.Checked;
+			ss.OnlyPageLinks=chkOnlyPagelink.Checked;
 			ss.imgDeleteAdserv = chkImgDeleteAdserv.Checked;
 			ss.imgDeleteImgWithLink = chkImgDeleteImgWithLink.Checked;
 			ss.noImages = chkNoImages.Checked;
-			ss.actionMail = chkActionMail.Checked;
-			ss.actionMailTo = txtActionMail.Text;
-            ss.exeZip = chkExeZip.Checked;
-            ss.archiv = chkArchiv.Checked;
-			ss.table1 = chkVersioncontrol.Checked;
+			ss.SendReport = chkActionMail.Checked;
+			ss.ReportAddress = txtActionMail.Text;
+            ss.AllowDownloads = chkExeZip.Checked;
+            ss.Archive = chkArchiv.Checked;
+			ss.Versions = chkVersioncontrol.Checked;
 			ss.Login_user = txtLoginUser.Text;
 			ss.Login_password = txtLoginPassword.Text;
-			ss.noLinkText=chkNoLinkText.Checked ;
+			ss.StripLinks=chkNoLinkText.Checked ;
 
 
-			SiteStore.queueDriveWatch.SetByIndex(iIndex, ss);
+			SiteStore.Sites.SetByIndex(iIndex, ss);
 			return ss;
 		}
 
@@ -596,23 +595,23 @@ namespace BrameRia.WebWatcher
 		{
 
 			//show all the properties for the sites
-			chkOnlythis.Checked = ss.onlythis;
+			chkOnlythis.Checked = ss.OnlyStartPage;
 			chkLinkDeleteAdserv.Checked = ss.linkDeleteAdserv;
-			chkLinkOnlySiteIntern.Checked = ss.linkOnlySiteIntern;
-			chkLinkOnlyDeeper.Checked = ss.linkOnlyDeeper;
+			chkLinkOnlySiteIntern.Checked = ss.SameDomainOnly;
+			chkLinkOnlyDeeper.Checked = ss.OnlyBelowBase;
 			chkImgDeleteAdserv.Checked = ss.imgDeleteAdserv;
 			chkImgDeleteImgWithLink.Checked = ss.imgDeleteImgWithLink;
 			chkNoImages.Checked = ss.noImages;
-			chkActionMail.Checked = ss.actionMail;
-            txtActionMail.Text = ss.actionMailTo;
-			chkExeZip.Checked = ss.exeZip;
-			chkArchiv.Checked = ss.archiv;
-			chkVersioncontrol.Checked = ss.table1;
+			chkActionMail.Checked = ss.SendReport;
+            txtActionMail.Text = ss.ReportAddress;
+			chkExeZip.Checked = ss.AllowDownloads;
+			chkArchiv.Checked = ss.Archive;
+			chkVersioncontrol.Checked = ss.Versions;
 			txtLoginUser.Text = ss.Login_user;
 			txtLoginPassword.Text = ss.Login_password;
 			chkOnlyStartsiteLinks.Checked=ss.linkOnlyStartsiteLinks ;
-			chkOnlyPagelink.Checked=ss.linkOnlyPageLinks;
-			chkNoLinkText.Checked=ss.noLinkText;
+			chkOnlyPagelink.Checked=ss.OnlyPageLinks;
+			chkNoLinkText.Checked=ss.StripLinks;
 		}
 
 		private void chklBoxPath_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
@@ -623,11 +622,11 @@ namespace BrameRia.WebWatcher
 				System.Console.WriteLine("ItemCheck bei " +e.Index.ToString ());
 				//der case muss erneut aufgerufen werden, da ich es nicht verhindern kann, dass der Status
 				//nicht anders sein kann als ich will
-				string key = (string)SiteStore.queueDriveWatch.GetKey(selected);
-				SiteStore.SiteSettings ss = (SiteStore.SiteSettings)SiteStore.queueDriveWatch.GetByIndex(selected);
-				ss.active=!ss.active; 
-				System.Console.WriteLine("Checked: " +ss.active.ToString());
-				SiteStore.queueDriveWatch.SetByIndex(selected, ss );
+				string key = (string)SiteStore.Sites.GetKey(selected);
+				SiteStore.SiteSettings ss = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex(selected);
+				ss.IsActive=!ss.IsActive; 
+				System.Console.WriteLine("Checked: " +ss.IsActive.ToString());
+				SiteStore.Sites.SetByIndex(selected, ss );
 			}
 		}
 		#endregion
@@ -644,10 +643,10 @@ namespace BrameRia.WebWatcher
 		{
 			int index = intActIndex;
 			//delete already at the last one
-			if (SiteStore.queueDriveWatch.Count == 1) 
+			if (SiteStore.Sites.Count == 1) 
 			{ 
 				chklBoxPath.Items.Clear();
-				SiteStore.queueDriveWatch.Clear();
+				SiteStore.Sites.Clear();
 				return;
 			}
 			else
@@ -660,9 +659,9 @@ namespace BrameRia.WebWatcher
 				
 			}
 			chklBoxPath.Items.RemoveAt (index);
-			SiteStore.SiteSettings ss = (SiteStore.SiteSettings)SiteStore.queueDriveWatch.GetByIndex (index);
+			SiteStore.SiteSettings ss = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex (index);
 			
-			SiteStore.queueDriveWatch.RemoveAt (index);
+			SiteStore.Sites.RemoveAt (index);
 			this.Refresh();
 		}
 		#endregion

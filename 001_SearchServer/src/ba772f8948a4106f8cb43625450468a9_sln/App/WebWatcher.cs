@@ -155,8 +155,8 @@ namespace BrameRia.WebWatcher
 			for (int index = 0; index < SiteStore.Sites.Count; index++)
 			{
 				SiteStore.SiteSettings site = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex(index);
-				siteCheckedListBox.Items.Add(site.Name, site.Checked);
-				pageListBox.Items.Add(site.Name);
+				siteCheckedListBox.Items.Add(site.Url, site.IsActive);
+				pageListBox.Items.Add(site.Url);
 			}
 			isLoading = false;
 		}

@@ -3,12 +3,11 @@ using System.IO;
 using System.Net;
 using System.Collections;
 using System.Windows.Forms;
-using SiteStore;
+using static BrameRia.WebWatcher.SiteStore;
 using DalbeLia.SearchServer;
 using BrameRia.WebWatcher;
 using DalbeLia.Importer;
 using BrameRia.Connection;
-using BrameRia.Windows; 
 using System.Management;
 using Microsoft.Win32;
 using System.Collections.Specialized;
@@ -472,7 +471,7 @@ namespace BrameRia.WebWatcher
             int index = 0;
             int changed = 0;
             int added = 0;
-            TimeMeasurement timer = new TimeMeasurement();
+            HighResolutionTimer timer = new HighResolutionTimer();
             timer.Start();
 
             for (index = 0; index < LinkList.Count; index++)
@@ -587,7 +586,7 @@ namespace BrameRia.WebWatcher
             progressLabel.Refresh();
 
             timer.Stop();
-            UrlTextBox.Text = "Download complete. " + timer.Seconds.ToString() + " seconds needed";
+            UrlTextBox.Text = "Download complete. " + timer.ElapsedSeconds.ToString() + " seconds needed";
             UrlTextBox.Refresh();
         }
 
@@ -729,7 +728,7 @@ namespace BrameRia.WebWatcher
             FileList.Add("ServerImport:" + importName);
             FileList.Add("ServerImport:" + importName + ".ipi");
 
-            server.UploadFileForImport(importFile, false, false);
+            server.UploadFileForImport(importFile, false, false, importName + ".ipi");
             File.Delete(importFile);
             return true;
         }
@@ -797,7 +796,7 @@ namespace BrameRia.WebWatcher
                     File.SetLastWriteTime(path, modified);
 
                     WriteImportFile(settings, path, url, Server);
-                    WebWatcherForm.NewPagesReport = WebWatcherForm.NewPagesReport + url + "  new\n";
+                    NewSites = NewSites + url + "  new\n";
                     result = 2;
                 }
                 catch
@@ -819,7 +818,7 @@ namespace BrameRia.WebWatcher
                         File.SetCreationTime(path, modified);
                         File.SetLastWriteTime(path, modified);
                         WriteImportFile(settings, path, url, Server);
-                        WebWatcherForm.ChangedPagesReport = WebWatcherForm.ChangedPagesReport + url + " changed\n";
+                        ChangedSites = ChangedSites + url + " changed\n";
                         result = 1;
                     }
                     catch
@@ -856,7 +855,7 @@ namespace BrameRia.WebWatcher
                         File.SetCreationTime(path, modified);
                         File.SetLastWriteTime(path, modified);
                         WriteImportFile(settings, path, url, Server);
-                        WebWatcherForm.ChangedPagesReport = WebWatcherForm.ChangedPagesReport + url + " changed\n";
+                        ChangedSites = ChangedSites + url + " changed\n";
                         result = 1;
                     }
                     catch

@@ -102,7 +102,7 @@ namespace BrameRia.WebWatcher
          pageListBox.Items.Clear();
          for (int cnt = 0; cnt < SiteStore.Sites.Count; cnt++) {
             wsli = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex(cnt);
-            string temp = wsli.Address;
+            string temp = wsli.Url;
             siteCheckedListBox.Items.Add(temp, wsli.IsActive);
             pageListBox.Items.Add(temp);
          }
@@ -359,7 +359,7 @@ namespace BrameRia.WebWatcher
          webserver.SaveHtml = saveHtmlCheckBox.Checked;
          webserver.Verbose = verboseCheckBox.Checked;
          webserver.WriteLog = logCheckBox.Checked;
-         webserver.Notify = notifyCheckBox.Checked;
+         webserver.SendReport = notifyCheckBox.Checked;
          webserver.Advanced = advancedCheckBox.Checked;
          webserver.AdvancedOptions = advancedTextBox.Text;
          webserver.SearchPdf = searchPdfCheckBox.Checked;
@@ -395,7 +395,7 @@ namespace BrameRia.WebWatcher
          saveHtmlCheckBox.Checked = webserver.SaveHtml;
          verboseCheckBox.Checked = webserver.Verbose;
          logCheckBox.Checked = webserver.WriteLog;
-         notifyCheckBox.Checked = webserver.Notify;
+         notifyCheckBox.Checked = webserver.SendReport;
          advancedCheckBox.Checked = webserver.Advanced;
          advancedTextBox.Text = webserver.AdvancedOptions;
          searchImagesCheckBox.Checked = webserver.SearchImages;
@@ -586,6 +586,7 @@ namespace BrameRia.WebWatcher
          if (serverConnection.IsServerLoginOK() == false) {
             serverConnection.ServerAutoLogin();
          }
+         serverConnection.ConnectFTPServer();
 
          int BusyStatusbarPos = -1;
 
@@ -602,7 +603,7 @@ namespace BrameRia.WebWatcher
                   valueLabels[BusyStatusbarPos].Visible = true;
                   inputTextBoxes[BusyStatusbarPos].Visible = true;
                   // Set the name of the site in the site label
-                  captionLabels[BusyStatusbarPos].Text = temp_WEB.Address;
+                  captionLabels[BusyStatusbarPos].Text = temp_WEB.Url;
                   this.Refresh();
                   // Set the statusbar visible to the user
                   busyIndicators[BusyStatusbarPos].Visible = true;
@@ -623,6 +624,7 @@ namespace BrameRia.WebWatcher
             }
          }
 
+         serverConnection.CloseFTPServer();
          progressTitleLabel.Visible = true;
          progressTitleLabel.Text = resourceManager.GetString("WebWatcher.BuildIndex");
          cancelButton.Enabled = false;
