@@ -728,7 +728,7 @@ namespace BrameRia.WebWatcher
             FileList.Add("ServerImport:" + importName);
             FileList.Add("ServerImport:" + importName + ".ipi");
 
-            server.UploadFileForImport(importFile, false, false, importName + ".ipi");
+            server.UploadFileForImport(importFile, false, false);
             File.Delete(importFile);
             return true;
         }

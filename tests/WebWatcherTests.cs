@@ -1,0 +1,226 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using BrameRia.Connection;
+using BrameRia.WebWatcher;
+using DalbeLia.SearchServer;
+using Xunit;
+
+namespace BrameRia.Tests
+{
+	/// <summary>
+	/// The WebWatcher as the server runs it after the licence check: SiteIndexForm adds a site served on loopback,
+	/// OnStartIndexing crawls it with LinkCrawler, uploads the pages over the server's FTP service and imports them;
+	/// report mails go to the SMTP stand-in (stubs/SmtpSink) on 127.0.0.1. LinkCrawler builds its file names with "\\"
+	/// (FileInfo.Name of the page): these tests need MONO_IOMAP=all, which tests/mono.runsettings sets for the test run.
+	/// </summary>
+	[Collection("SearchServer")]
+	public class WebWatcherTests : IDisposable
+	{
+		string root;
+		ServerConnection connection;
+		FtpServerHost ftp;
+		HttpListener site;
+		string siteUrl;
+		// path -> page served by the site
+		Hashtable pages = new Hashtable();
+
+		public WebWatcherTests()
+		{
+			root = Path.Combine(Path.GetTempPath(), "webwatcher-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(root);
+			Settings.ClearAll();
+			Settings.ProductCode = root;
+			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
+			ServerUtilities.CreateDataFolders();
+			Directory.CreateDirectory(Settings.DataFolder);
+			LoadDatabaseForm dialog = new LoadDatabaseForm();
+			Field(dialog, "txtLoad").Text = "testdb";
+			Field(dialog, "txtIPPort").Text = FreePort().ToString();
+			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
+			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+			dialog.Dispose();
+			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			Settings.PrimaryPort = FreePort();
+			Settings.SecondaryPort = FreePort();
+			Settings.MailServerHost = "127.0.0.1";
+			connection = new ServerConnection("", 0, 0, true);
+			ftp = new FtpServerHost();
+			ftp.StartClientThread();
+			// the form's icon, read from the program folder
+			foreach (string icon in new string[] { "\\RedDog.ico", "\\EVVAREL.ico" })
+			{
+				FileStream file = File.Create(Application.StartupPath + icon);
+				SystemIcons.Application.Save(file);
+				file.Close();
+			}
+
+			pages["/index.htm"] = "<html><body><h1>Harbour club</h1><a href=\"page2.htm\">Members</a></body></html>";
+			pages["/page2.htm"] = "<html><body><p>Members list</p><a href='page3.htm'>Regatta</a> <a href=\"index.htm\">Home</a></body></html>";
+			pages["/page3.htm"] = "<html><body><p>Regatta schedule with lighthouse course</p></body></html>";
+			int port = FreePort();
+			siteUrl = "http://127.0.0.1:" + port + "/";
+			site = new HttpListener();
+			site.Prefixes.Add(siteUrl);
+			site.Start();
+			new Thread(new ThreadStart(ServeSite)) { IsBackground = true }.Start();
+		}
+
+		public void Dispose()
+		{
+			site.Close();
+			ftp.Shutdown();
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			Directory.Delete(root, true);
+		}
+
+		void ServeSite()
+		{
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext context = site.GetContext();
+					string page = (string)pages[context.Request.Url.AbsolutePath];
+					context.Response.StatusCode = page == null ? 404 : 200;
+					context.Response.ContentType = "text/html";
+					byte[] body = Encoding.UTF8.GetBytes(page == null ? "not found" : page);
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		static Control Field(object form, string name)
+		{
+			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
+		}
+
+		static void Call(object form, string method)
+		{
+			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(form, new object[] { null, EventArgs.Empty });
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		// step 2 of the dialog: the address typed in and "Add" pressed
+		SiteIndexForm AddSite(string address)
+		{
+			SiteIndexForm form = new SiteIndexForm();
+			form.SetServerConnection(connection);
+			form.Show();
+			Field(form, "urlTextBox").Text = address;
+			Call(form, "OnStartClick");
+			return form;
+		}
+
+		// as the menu "Refresh WW index" runs it
+		void RefreshIndex()
+		{
+			SiteIndexForm form = new SiteIndexForm();
+			form.SetServerConnection(connection);
+			form.Show();
+			form.tabConSteps.SelectedIndex = 3;
+			form.OnStartIndexing(null, null);
+			form.Close();
+		}
+
+		static string Select(string word)
+		{
+			return CommandDispatcher.ExecuteCommand("select * where " + word, 1, "g10_intern").ToString();
+		}
+
+		[Fact]
+		public void ThreeLinkedPagesAddedInTheDialogAreIndexedAndFoundByAWordOfTheThirdPage()
+		{
+			SiteIndexForm form = AddSite(siteUrl.Substring(7) + "index.htm");
+			form.OnStartIndexing(null, null);
+			form.Close();
+
+			Assert.StartsWith("1 Hits", Select("lighthouse"));
+			Assert.StartsWith("1 Hits", Select("regatta"));
+		}
+
+		[Fact]
+		public void SecondRunMarksTheChangedPageAndTheReportMailListsIt()
+		{
+			SmtpSink.SmtpSink mailServer = new SmtpSink.SmtpSink(root + "mails", 25);
+			mailServer.Start();
+			try
+			{
+				SiteIndexForm form = AddSite(siteUrl + "index.htm");
+				form.OnStartIndexing(null, null);
+				form.Close();
+				// the report is asked for in the site's options dialog
+				SiteOptionsForm options = new SiteOptionsForm();
+				((CheckBox)Field(options, "chkActionMail")).Checked = true;
+				Field(options, "txtActionMail").Text = "webmaster@harbour.example";
+				options.Dispose();
+				pages["/page3.htm"] = "<html><body><p>Regatta cancelled, storm warning</p></body></html>";
+
+				RefreshIndex();
+
+				string[] mails = Directory.GetFiles(root + "mails");
+				Assert.Single(mails);
+				string mail = File.ReadAllText(mails[0]);
+				Assert.Contains("X-Rcpt-To: <webmaster@harbour.example>", mail);
+				Assert.Contains(siteUrl + "page3.htm changed", mail);
+				Assert.DoesNotContain("page2.htm changed", mail);
+				Assert.DoesNotContain("index.htm changed", mail);
+				Assert.StartsWith("1 Hits", Select("storm"));
+			}
+			finally
+			{
+				mailServer.Stop();
+			}
+		}
+
+		[Fact]
+		public void StartPageWithMetaRefreshIsAddedUnderItsTargetAndOnlyOnce()
+		{
+			pages["/"] = "<html><head><meta http-equiv=\"refresh\" content=\"0; url=index.htm\"></head></html>";
+
+			AddSite(siteUrl.Substring(7)).Close();
+			AddSite(siteUrl.Substring(7)).Close();
+
+			SiteStore.Load();
+			Assert.Single(SiteStore.Sites);
+			SiteStore.SiteSettings added = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex(0);
+			Assert.Equal(siteUrl + "index.htm", added.Url);
+			Assert.True(added.IsActive);
+			Assert.Equal(siteUrl.TrimEnd('/'), (string)added.Filters.GetKey(0));
+		}
+
+		[Fact]
+		public void SiteUncheckedInTheOptionsDialogIsNotCrawled()
+		{
+			AddSite(siteUrl + "index.htm").Close();
+			SiteOptionsForm options = new SiteOptionsForm();
+			((CheckedListBox)Field(options, "chklBoxPath")).SetItemChecked(0, false);
+			options.Dispose();
+
+			RefreshIndex();
+
+			Assert.Empty(Directory.GetFiles(root + "FTPHome"));
+			Assert.Empty(Directory.GetFileSystemEntries(Settings.DataFolder, "*127.0.0.1*"));
+		}
+	}
+}
