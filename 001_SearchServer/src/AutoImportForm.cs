@@ -138,7 +138,7 @@ namespace DalbeLia.SearchServer
         {
             mtimDoImport.Enabled = false;
             mbimpImport = new AutoImporter();
-            mbimpImport.BackgroundThread(mprgBar, mtxtFilename);
+            mbimpImport.ImportAll(mprgBar, mtxtFilename);
             if (Settings.IsAutoImportPending)
             {
                 Settings.SaveAll(false);

@@ -284,6 +284,14 @@ namespace DalbeLia.SearchServer
 
         public static BrameRia.Connection.ServerConnection ServerLink = new BrameRia.Connection.ServerConnection("", 0, 0, true);
 
+        /// <summary>
+        /// Options of this server: OutlookSupport (not 0) lets the FileWatcher offer the Outlook folders.
+        /// </summary>
+        public class ServerOptions
+        {
+            public static int OutlookSupport = 1;
+        }
+
         public struct ServerSlot
         {
             public string Name;

@@ -2,7 +2,8 @@
 // Active Directory, NTFS file permissions). Answers the classes the project queries:
 //   Win32_UserAccount, Win32_Group, Win32_GroupUser  from the account directory file,
 //   Win32_LogicalFileSecuritySetting (GetSecurityDescriptor)  from the <acl> entries of that file,
-//   Win32_LogicalDisk  from the machine (DriveInfo).
+//   Win32_LogicalDisk  from the machine (DriveInfo),
+//   Win32_Share  from the <share name path/> entries of that file (the shared folders of this computer).
 // The file is named by the environment variable BRAMERIA_ACCOUNTS (unset: an empty directory).
 // Format: see accounts.sample.xml. The file is read again at each query.
 using System;
@@ -104,6 +105,16 @@ namespace System.Management
 						o.values["DeviceID"] = d.Name;
 						o.values["Name"] = d.Name;
 						o.values["DriveType"] = (uint)d.DriveType;	// same numbers as Win32_LogicalDisk.DriveType
+						list.Add(o);
+					}
+					break;
+				case "win32_share":
+					foreach (XmlNode s in Load().SelectNodes("/accounts/share"))
+					{
+						ManagementObject o = new ManagementObject("Win32_Share");
+						o.values["Name"] = Attr(s, "name", "");
+						o.values["Path"] = Attr(s, "path", "");
+						o.values["Type"] = (uint)0;	// disk drive
 						list.Add(o);
 					}
 					break;

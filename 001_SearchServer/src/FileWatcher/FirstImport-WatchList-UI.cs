@@ -35,16 +35,16 @@ namespace BrameRia.FileWatcher
             // PROGRESSBAR
             overallProgress.Minimum = 0;
             overallProgress.Value = 0;
-            overallProgress.Maximum = ImportSettingsStore.watchEntries.Count + 1;
+            overallProgress.Maximum = ImportRegistry.watchEntries.Count + 1;
 
-            for (int wc = 0; wc < ImportSettingsStore.watchEntries.Count; wc++) 
+            for (int wc = 0; wc < ImportRegistry.watchEntries.Count; wc++) 
             {
 
                 // PROGRESSBAR 1
                 this.currentIndex = wc;
                 // CHECK DIRECTORIES
 
-                currentEntry = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(wc);
+                currentEntry = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(wc);
 
                 // PROGRESSBAR 1
                 if (wc + 1 > overallProgress.Maximum)
@@ -81,7 +81,7 @@ namespace BrameRia.FileWatcher
 
                         // Werte holen und Datei anlegen
                         String itemFileName = (String)WorkingList[wccheck];
-                        String pathUNC = FileShareHelper.ConvertLocalPathToUNCPath(itemFileName);
+                        String pathUNC = FileShareHelper.GetUncPath(itemFileName);
 
 
                         System.IO.FileInfo ffinfo001 = new System.IO.FileInfo(itemFileName);
@@ -171,7 +171,7 @@ namespace BrameRia.FileWatcher
 
                 }
                 // Bearbeitetes Element wieder in OriginalListe speichern
-                ImportSettingsStore.watchEntries.SetByIndex(wc, currentEntry);
+                ImportRegistry.watchEntries.SetByIndex(wc, currentEntry);
             } // for wc
 
 
@@ -187,7 +187,7 @@ namespace BrameRia.FileWatcher
 
 
             // Files
-            ImportSettingsStore.WriteWatchConfig();
+            ImportRegistry.Save();
             System.Windows.Forms.MessageBox.Show(resourceManager.GetString("FirstImport.ImportDone") + "\n\n" + AppSettings.processedCount.ToString()+" "+resourceManager.GetString("FirstImport.PrepareForImportServer"), resourceManager.GetString("FirstImport.ImportMessageHeader"), MessageBoxButtons.OK);
 
 		}
@@ -195,7 +195,7 @@ namespace BrameRia.FileWatcher
 
         private void UpdateButtonStates(object sender, System.EventArgs e)
         {
-            if (ImportSettingsStore.watchEntries.Count == 0)
+            if (ImportRegistry.watchEntries.Count == 0)
             {
                 btnRemoveImport.Enabled = false;
                 btnPrepareImport.Enabled = false;
@@ -268,17 +268,17 @@ namespace BrameRia.FileWatcher
             btnNextStep.Enabled = true;
             btnConfirm.Enabled = false;
 
-            if (ImportSettingsStore.watchEntries.Count > 0)
+            if (ImportRegistry.watchEntries.Count > 0)
             {
                 lstImportJobs.SelectedIndex = 0;
                 String status = importStatusTwo;
-                if (ImportSettingsStore.watchEntries.Count <= 1)
+                if (ImportRegistry.watchEntries.Count <= 1)
                 {
-                    status = status + resourceManager.GetString("FirstImport.From") + ImportSettingsStore.watchEntries.Count + resourceManager.GetString("FirstImport.OneDirectory");
+                    status = status + resourceManager.GetString("FirstImport.From") + ImportRegistry.watchEntries.Count + resourceManager.GetString("FirstImport.OneDirectory");
                 }
                 else
                 {
-                    status = status + resourceManager.GetString("FirstImport.From") + ImportSettingsStore.watchEntries.Count + resourceManager.GetString("FirstImport.MoreDirectory");
+                    status = status + resourceManager.GetString("FirstImport.From") + ImportRegistry.watchEntries.Count + resourceManager.GetString("FirstImport.MoreDirectory");
                 }
                 if (importedFileCount <= 1)
                 {
@@ -342,7 +342,7 @@ namespace BrameRia.FileWatcher
             AppSettings.isVerbose = true;
             Application.DoEvents();
             btnCancel.Enabled = false;
-            ImportSettingsStore.WriteWatchConfig();
+            ImportRegistry.Save();
             Application.DoEvents();
         }
 
@@ -410,11 +410,11 @@ namespace BrameRia.FileWatcher
                 // Watch des Active Eintrag updaten
                 if (selectedIndex > -1)
                 {
-                    ImportSettingsStore.WatchEntry watchtoupdate123 = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(selectedIndex);
+                    ImportRegistry.WatchEntry watchtoupdate123 = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(selectedIndex);
                     watchtoupdate123 = SaveEntrySettings(selectedIndex, watchtoupdate123);
                 }
 
-                ImportSettingsStore.WriteWatchConfig();
+                ImportRegistry.Save();
                 lblStepOne.Text = statusText;
                 tabControl.SelectedIndex = currentStep;
                 backButton.Enabled = true;
@@ -486,7 +486,7 @@ namespace BrameRia.FileWatcher
 
             if (RemoveIndex > -1)
             {
-                ImportSettingsStore.WatchEntry watchtoupdate = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(RemoveIndex);
+                ImportRegistry.WatchEntry watchtoupdate = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(RemoveIndex);
 
                 DialogResult dgr = DialogResult.Yes;
                 System.Management.ManagementObject diskObject = null;
@@ -616,10 +616,10 @@ namespace BrameRia.FileWatcher
                 } // ende YES
 
                 selectedIndex = 0;
-                ImportSettingsStore.watchEntries.RemoveAt(RemoveIndex);
+                ImportRegistry.watchEntries.RemoveAt(RemoveIndex);
 
 
-                if (ImportSettingsStore.watchEntries.Count < 1)
+                if (ImportRegistry.watchEntries.Count < 1)
                 {
                     this.lstImportJobs.Items.Clear();
                     this.lstJobNames.Items.Clear();
@@ -631,14 +631,14 @@ namespace BrameRia.FileWatcher
                     // ein vorhandener muss dran sein
                     this.lstImportJobs.Items.RemoveAt(RemoveIndex);
                     this.lstJobNames.Items.RemoveAt(RemoveIndex);
-                    ImportSettingsStore.WatchEntry ewd = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(0);
+                    ImportRegistry.WatchEntry ewd = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(0);
                     LoadEntrySettings(ewd);
                     lstImportJobs.SelectedIndex = 0;
                     lstJobNames.SelectedIndex = 0;
                     selectedIndex = 0;
 
                 }
-                ImportSettingsStore.WriteWatchConfig();
+                ImportRegistry.Save();
             } // IF Selected IDnex >- 1
 
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -646,7 +646,7 @@ namespace BrameRia.FileWatcher
         }
 
 
-        ImportSettingsStore.WatchEntry SaveEntrySettings(int CIndex, ImportSettingsStore.WatchEntry UDCin)
+        ImportRegistry.WatchEntry SaveEntrySettings(int CIndex, ImportRegistry.WatchEntry UDCin)
         {
             UDCin.ExploreSubStructure = chkRecursive.Checked;
             UDCin.IncludeSubfolders = chkIncludeSubfolders.Checked;
@@ -665,12 +665,12 @@ namespace BrameRia.FileWatcher
             UDCin.HasSizeLimit = false;
             UDCin.NotifyEmail = chkNotifyEmail.Checked;
             UDCin.NotifySound = chkNotifySound.Checked;
-            ImportSettingsStore.watchEntries.SetByIndex(CIndex, UDCin);
+            ImportRegistry.watchEntries.SetByIndex(CIndex, UDCin);
 
             return UDCin;
         }
 
-        private void LoadEntrySettings(ImportSettingsStore.WatchEntry UDCin)
+        private void LoadEntrySettings(ImportRegistry.WatchEntry UDCin)
         {
             lblJobName.Text = "";
             chkRecursive.Checked = UDCin.ExploreSubStructure;
@@ -749,7 +749,7 @@ namespace BrameRia.FileWatcher
 
         private void OnWatchSelectionChanged(object sender, System.EventArgs e)
         {
-            ImportSettingsStore.WatchEntry ewd;
+            ImportRegistry.WatchEntry ewd;
             int SelectedUdcIndex = lstImportJobs.SelectedIndex;
             if (SelectedUdcIndex == -1)
             {
@@ -757,10 +757,10 @@ namespace BrameRia.FileWatcher
             }
             if (selectedIndex > -1)
             {
-                ewd = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(selectedIndex);
+                ewd = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(selectedIndex);
                 ewd = SaveEntrySettings(selectedIndex, ewd);
             }
-            ewd = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(SelectedUdcIndex);
+            ewd = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(SelectedUdcIndex);
             LoadEntrySettings(ewd);
 
             selectedIndex = SelectedUdcIndex;

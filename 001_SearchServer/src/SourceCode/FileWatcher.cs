@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using DalbeLia.SearchServer;
 
 namespace BrameRia.FileWatcher
 {
@@ -65,7 +66,7 @@ namespace BrameRia.FileWatcher
                         string entryId = mailItem.EntryID;
                         string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
                         itemUnc = itemUnc + entryId;
-                        int slashIndex = tempFile.LastIndexOf('\\');
+                        int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = mailItem.ReceivedTime.ToString("yyyyMMddHHmmss");
                         string attachmentBase = timeStamp + entryId + tempFile.Substring(slashIndex + 1);
                         tempFile = tempFile.Substring(0, slashIndex + 1) + timeStamp + entryId + tempFile.Substring(slashIndex + 1);
@@ -100,7 +101,7 @@ namespace BrameRia.FileWatcher
                                 string mailUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
                                 info.Append("MailUNC=" + mailUnc + ";\n");
 
-                                if (currentEntry.ti == true)
+                                if (currentEntry.NotifyEmail == true)
                                 {
                                     info.Append("Archiv=true;\n");
                                 }
@@ -109,7 +110,7 @@ namespace BrameRia.FileWatcher
                                     info.Append("Archiv=false;\n");
                                 }
 
-                                if (currentEntry.d2223eb6ac3ec36c == true)
+                                if (currentEntry.NotifySound == true)
                                 {
                                     info.Append("Versions=true;\n");
                                 }
@@ -189,7 +190,7 @@ namespace BrameRia.FileWatcher
                                     }
                                 }
 
-                                searchContext.cfs("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                                searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
                                 System.IO.File.Delete(tempFile + ".xtxt");
                                 System.IO.File.Delete(tempFile + ".xtxt.ipi");
 
@@ -242,7 +243,7 @@ namespace BrameRia.FileWatcher
                         string key = stamp + id;
                         if (currentEntry.ImportedFiles.IndexOf(key) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < contactItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < contactItem.LastModificationTime.ToUniversalTime())
                             {
                                 WorkingList.Add(folder.Name + " Contact:" + contactItem.FullName + " " + contactItem.CompanyName);
                             }
@@ -256,7 +257,7 @@ namespace BrameRia.FileWatcher
                     {
                         tempFile = Path.GetTempFileName();
                         File.Delete(tempFile);
-                        int slashIndex = tempFile.LastIndexOf('\\');
+                        int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = contactItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = contactItem.EntryID;
                         string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
@@ -273,7 +274,7 @@ namespace BrameRia.FileWatcher
 
                         if (currentEntry.ImportedFiles.IndexOf(itemUnc) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < contactItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < contactItem.LastModificationTime.ToUniversalTime())
                             {
                                 //changed
                             }
@@ -307,7 +308,7 @@ namespace BrameRia.FileWatcher
                             string mailUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
                             info.Append("MailUNC=" + mailUnc + ";\n");
                             info.Append("name=" + timeStamp + entryId + tempFile.Substring(slashIndex + 1) + ";\n");
-                            if (currentEntry.ti == true)
+                            if (currentEntry.NotifyEmail == true)
                             {
                                 info.Append("Archiv=true;\n");
                             }
@@ -315,7 +316,7 @@ namespace BrameRia.FileWatcher
                             {
                                 info.Append("Archiv=false;\n");
                             }
-                            if (currentEntry.d2223eb6ac3ec36c == true)
+                            if (currentEntry.NotifySound == true)
                             {
                                 info.Append("Versions=true;\n");
                             }
@@ -360,7 +361,7 @@ namespace BrameRia.FileWatcher
                             writer.Write(info.ToString());
                             writer.Close();
 
-                            searchContext.cfs("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                            searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
 
                             System.IO.File.Delete(tempFile + ".xtxt");
                             System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -417,7 +418,7 @@ namespace BrameRia.FileWatcher
                         if (currentEntry.ImportedFiles.IndexOf(key) >= 0)
                         {
 
-                            if (currentEntry.df43bf660afd0a77 < noteItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < noteItem.LastModificationTime.ToUniversalTime())
                             {
                                 WorkingList.Add(folder.Name + " Note:" + subject);
 
@@ -435,7 +436,7 @@ namespace BrameRia.FileWatcher
                     {
                         tempFile = Path.GetTempFileName();
                         File.Delete(tempFile);
-                        int slashIndex = tempFile.LastIndexOf('\\');
+                        int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = noteItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = noteItem.EntryID;
                         string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
@@ -451,7 +452,7 @@ namespace BrameRia.FileWatcher
 
                         if (currentEntry.ImportedFiles.IndexOf(itemUnc) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < noteItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < noteItem.LastModificationTime.ToUniversalTime())
                             {
                                 //changed
                             }
@@ -488,7 +489,7 @@ namespace BrameRia.FileWatcher
                         info.Append("name=" + timeStamp + entryId + tempFile.Substring(slashIndex + 1) + ";\n");
                         string mailUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
                         info.Append("MailUNC=" + mailUnc + ";\n");
-                        if (currentEntry.ti == true)
+                        if (currentEntry.NotifyEmail == true)
                         {
                             info.Append("Archiv=true;\n");
                         }
@@ -496,7 +497,7 @@ namespace BrameRia.FileWatcher
                         {
                             info.Append("Archiv=false;\n");
                         }
-                        if (currentEntry.d2223eb6ac3ec36c == true)
+                        if (currentEntry.NotifySound == true)
                         {
                             info.Append("Versions=true;\n");
                         }
@@ -518,7 +519,7 @@ namespace BrameRia.FileWatcher
                         writer.Write(info.ToString());
                         writer.Close();
 
-                        searchContext.cfs("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                        searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -563,7 +564,7 @@ namespace BrameRia.FileWatcher
                         }
                         if (currentEntry.ImportedFiles.IndexOf(key) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < taskItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < taskItem.LastModificationTime.ToUniversalTime())
                             {
                                 WorkingList.Add(folder.Name + " Task:" + subject);
 
@@ -581,7 +582,7 @@ namespace BrameRia.FileWatcher
                     {
                         tempFile = Path.GetTempFileName();
                         File.Delete(tempFile);
-                        int slashIndex = tempFile.LastIndexOf('\\');
+                        int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = taskItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = taskItem.EntryID;
                         string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
@@ -599,7 +600,7 @@ namespace BrameRia.FileWatcher
 
                         if (currentEntry.ImportedFiles.IndexOf(itemUnc) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < taskItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < taskItem.LastModificationTime.ToUniversalTime())
                             {
                                 //changed
                             }
@@ -637,7 +638,7 @@ namespace BrameRia.FileWatcher
                         info.Append("name=" + timeStamp + entryId + tempFile.Substring(slashIndex + 1) + ";\n");
                         string mailUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
                         info.Append("MailUNC=" + mailUnc + ";\n");
-                        if (currentEntry.ti == true)
+                        if (currentEntry.NotifyEmail == true)
                         {
                             info.Append("Archiv=true;\n");
                         }
@@ -645,7 +646,7 @@ namespace BrameRia.FileWatcher
                         {
                             info.Append("Archiv=false;\n");
                         }
-                        if (currentEntry.d2223eb6ac3ec36c == true)
+                        if (currentEntry.NotifySound == true)
                         {
                             info.Append("Versions=true;\n");
                         }
@@ -754,7 +755,7 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        searchContext.cfs("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                        searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -798,7 +799,7 @@ namespace BrameRia.FileWatcher
                         }
                         if (currentEntry.ImportedFiles.IndexOf(key) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < appointmentItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < appointmentItem.LastModificationTime.ToUniversalTime())
                             {
                                 WorkingList.Add(folder.Name + " Appointment:" + subject);
 
@@ -815,7 +816,7 @@ namespace BrameRia.FileWatcher
                     {
                         tempFile = Path.GetTempFileName();
                         File.Delete(tempFile);
-                        int slashIndex = tempFile.LastIndexOf('\\');
+                        int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = appointmentItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = appointmentItem.EntryID;
                         string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
@@ -834,7 +835,7 @@ namespace BrameRia.FileWatcher
 
                         if (currentEntry.ImportedFiles.IndexOf(itemUnc) >= 0)
                         {
-                            if (currentEntry.df43bf660afd0a77 < appointmentItem.LastModificationTime.ToUniversalTime())
+                            if (currentEntry.LastFileCheck < appointmentItem.LastModificationTime.ToUniversalTime())
                             {
                                 //changed
                             }
@@ -870,7 +871,7 @@ namespace BrameRia.FileWatcher
                         info.Append("name=" + timeStamp + entryId + tempFile.Substring(slashIndex + 1) + ";\n");
                         string mailUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
                         info.Append("MailUNC=" + mailUnc + ";\n");
-                        if (currentEntry.ti == true)
+                        if (currentEntry.NotifyEmail == true)
                         {
                             info.Append("Archiv=true;\n");
                         }
@@ -878,7 +879,7 @@ namespace BrameRia.FileWatcher
                         {
                             info.Append("Archiv=false;\n");
                         }
-                        if (currentEntry.d2223eb6ac3ec36c == true)
+                        if (currentEntry.NotifySound == true)
                         {
                             info.Append("Versions=true;\n");
                         }
@@ -998,7 +999,7 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        searchContext.cfs("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                        searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");

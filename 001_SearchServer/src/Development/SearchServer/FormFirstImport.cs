@@ -12,18 +12,18 @@ namespace BrameRia.FileWatcher
 {
 	public partial class FirstImportForm : System.Windows.Forms.Form
 	{
-        private string BuildExtensionFilter(ImportSettingsStore.WatchEntry UserAccount)
+        private string BuildExtensionFilter(ImportRegistry.WatchEntry UserAccount)
         {
             string SearchText = "";
 
-            if (UserAccount.Document) SearchText = SearchText + ".doc;";
-            if (UserAccount.PDFTextDocument) SearchText = SearchText + ".pdf;";
-            if (UserAccount.Presentation) SearchText = SearchText + ".ppt;";
-            if (UserAccount.TextDocument) SearchText = SearchText + ".txt;";
+            if (UserAccount.WatchDOC) SearchText = SearchText + ".doc;";
+            if (UserAccount.WatchPDF) SearchText = SearchText + ".pdf;";
+            if (UserAccount.WatchPPT) SearchText = SearchText + ".ppt;";
+            if (UserAccount.FilterDocs) SearchText = SearchText + ".txt;";
             if (UserAccount.XTextDocument) SearchText = SearchText + ".xtxt;";
-            if (UserAccount.Spreadsheet) SearchText = SearchText + ".xls;";
-            if (UserAccount.XMLFiles) SearchText = SearchText + ".xml;";
-            if (UserAccount.HtmlDocument) SearchText = SearchText + ".html;.htm;";
+            if (UserAccount.WatchXLS) SearchText = SearchText + ".xls;";
+            if (UserAccount.FilterMail) SearchText = SearchText + ".xml;";
+            if (UserAccount.FilterArchives) SearchText = SearchText + ".html;.htm;";
 
             //+ Erweiterungen
             for (int ij = 0; ij < DalbeLia.SearchServer.Settings.SessionIndex.Count; ij++)
@@ -145,7 +145,7 @@ namespace BrameRia.FileWatcher
                     {
                         FileInfo Fi = new FileInfo(fileName);
                         //get only no temporary files
-                        if (Fi.Name.Substring(0, 1) != "~" && (currentEntry.ImportedFiles.IndexOf(fileName) < 0 || currentEntry.MyLastUpdate < Fi.LastWriteTimeUtc))
+                        if (Fi.Name.Substring(0, 1) != "~" && (currentEntry.ImportedFiles.IndexOf(fileName) < 0 || currentEntry.LastFileCheck < Fi.LastWriteTimeUtc))
                         {
                             this.WorkingList.Add(fileName);
                             if (currentEntry.ImportedFiles.IndexOf(fileName) < 0)
@@ -202,7 +202,7 @@ namespace BrameRia.FileWatcher
 
                                 FileInfo Fi = new FileInfo(fileName);
                                 //get only no temporary files
-                                if (Fi.Name.Substring(0, 1) != "~" && (currentEntry.ImportedFiles.IndexOf(fileName) < 0 || currentEntry.MyLastUpdate < Fi.LastWriteTimeUtc))
+                                if (Fi.Name.Substring(0, 1) != "~" && (currentEntry.ImportedFiles.IndexOf(fileName) < 0 || currentEntry.LastFileCheck < Fi.LastWriteTimeUtc))
                                 {
                                     this.WorkingList.Add(fileName);
                                     if (currentEntry.ImportedFiles.IndexOf(fileName) < 0)
@@ -242,10 +242,10 @@ namespace BrameRia.FileWatcher
             isDirty = true;
             this.Cursor = Cursors.WaitCursor;
 
-            for (int Middle = 0; Middle < ImportSettingsStore.watchEntries.Count; Middle++)
+            for (int Middle = 0; Middle < ImportRegistry.watchEntries.Count; Middle++)
             {
                 currentIndex = Middle;
-                currentEntry = (ImportSettingsStore.WatchEntry)ImportSettingsStore.watchEntries.GetByIndex(Middle);
+                currentEntry = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(Middle);
                 if (!isDirty)
                 {
                     this.logBox.Text = resourceManager.GetString("FirstImport.CalculatingMyWorkingList");
@@ -253,12 +253,12 @@ namespace BrameRia.FileWatcher
                 this.logBox.Refresh();
                 this.Cursor = Cursors.WaitCursor;
 
-                if (currentEntry.InfoType == 0 && currentEntry.Mix)
+                if (currentEntry.WatchType == 0 && currentEntry.Enabled)
                 {
-                    string PathToList = currentEntry.Path;
+                    string PathToList = currentEntry.PathToWatch;
                     WorkingList.Clear();
                     string SearchText = BuildExtensionFilter(currentEntry);
-                    ScanFolder(PathToList, true, currentEntry.IsSub, SearchText);
+                    ScanFolder(PathToList, true, currentEntry.ExploreSubStructure, SearchText);
 
 
                     if (sender != null)
@@ -270,12 +270,12 @@ namespace BrameRia.FileWatcher
                     }
                 }
 
-                if (currentEntry.InfoType == 1 && currentEntry.Mix)
+                if (currentEntry.WatchType == 1 && currentEntry.Enabled)
                 {
-                    string MyServer = currentEntry.Path.Substring(6);
+                    string MyServer = currentEntry.PathToWatch.Substring(6);
                     WorkingList.Clear();
                     bool MyFirst = false;
-                    this.ImportOutlookFolder(MyServer, currentEntry.InfoType, currentEntry.IsSub, MyFirst);
+                    this.ImportOutlookFolder(MyServer, currentEntry.WatchType, currentEntry.ExploreSubStructure, MyFirst);
 
                     for (int Index = 0; Index < this.WorkingList.Count; Index++)
                     {

@@ -27,18 +27,18 @@ namespace BrameRia.FileWatcher
             if (path == "") { return; }
             for (int i = 0; i < ImportRegistry.watchEntries.Count; i++) {
                 ImportRegistry.WatchEntry entry = (ImportRegistry.WatchEntry) ImportRegistry.watchEntries.GetByIndex(i);
-                if (entry.FolderPath + @"\" == path + @"\") {
+                if (entry.PathToWatch + @"\" == path + @"\") {
                     Console.WriteLine("Volltreffer schon drin !");
                     return;
                 } 
-                if (entry.FolderPath.IndexOf(path) > -1) {
-                    Console.WriteLine("Treffer bei " + path + " in " + entry.FolderPath);
+                if (entry.PathToWatch.IndexOf(path) > -1) {
+                    Console.WriteLine("Treffer bei " + path + " in " + entry.PathToWatch);
                     string label = (string) this.lstJobNames.Items[i];
                     label = label + "    ( evtl. durch die Einstellung \"Inklusive Unterordner\" bei anderen Pfaden unnötig! )";
                     this.lstJobNames.Items[i] = label;
                 } 
-                if ((path.IndexOf(entry.FolderPath + @"\") > -1) && entry.IncludeSubfolders) {
-                    Console.WriteLine("Treffer bei " + entry.FolderPath + " in " + path);
+                if ((path.IndexOf(entry.PathToWatch + @"\") > -1) && entry.ExploreSubStructure) {
+                    Console.WriteLine("Treffer bei " + entry.PathToWatch + " in " + path);
                     return;
                 } 
             } 
@@ -64,9 +64,9 @@ namespace BrameRia.FileWatcher
             this.lstImportJobs.Items.Clear();
             for (int j = 0; j < ImportRegistry.watchEntries.Count; j++) {
                 ImportRegistry.WatchEntry entry = (ImportRegistry.WatchEntry) ImportRegistry.watchEntries.GetByIndex(j);
-                this.lstJobNames.Items.Add(entry.FolderPath);
+                this.lstJobNames.Items.Add(entry.PathToWatch);
                 this.isLoading = true;
-                this.lstImportJobs.SelectedIndex = this.lstImportJobs.Items.Add(entry.FolderPath, entry.Enabled);
+                this.lstImportJobs.SelectedIndex = this.lstImportJobs.Items.Add(entry.PathToWatch, entry.Enabled);
                 this.isLoading = false;
             } 
         }
@@ -128,17 +128,17 @@ namespace BrameRia.FileWatcher
                     }
                     this.overallProgress.Value = i + 1;
                     if (this.currentEntry.Enabled) {
-                        if (this.currentEntry.SourceType == 0) {
+                        if (this.currentEntry.WatchType == 0) {
                             try
                             {
-                                string entryPath = this.currentEntry.FolderPath;
-                                string driveRoot = entryPath.Substring(0, 3).ToUpper();
+                                string entryPath = this.currentEntry.PathToWatch;
+                                string driveRoot = Path.GetPathRoot(entryPath).ToUpper();
                                 if (DalbeLia.SearchServer.ServerUtilities.DriveExists(driveRoot))
                                 {
                                     this.WorkingList.Clear();
 
                                     string extensionFilter = this.BuildExtensionFilter(this.currentEntry);
-                                    this.ScanFolder(this.currentEntry.FolderPath, true, this.currentEntry.IncludeSubfolders, extensionFilter);
+                                    this.ScanFolder(this.currentEntry.PathToWatch, true, this.currentEntry.ExploreSubStructure, extensionFilter);
 
                                     if (Convert.ToInt32(this.btnConfirm.Tag) != 3) { this.logBox.Text = ""; }
                                     this.fileProgress.Minimum = 0;
@@ -188,13 +188,13 @@ namespace BrameRia.FileWatcher
                                                 string fileonlink = BrameRia.Fileshares.FileShareHelper.GetUncPath(sourceFile);
                                                 sw.WriteLine("FileUNC=" + fileonlink + ";");
                                                 sw.WriteLine("Extension=" + extension + ";");
-                                                if (this.currentEntry.Archive) {
+                                                if (this.currentEntry.NotifyEmail) {
                                                     sw.WriteLine("Archiv=true;");
                                                 }
                                                 else {
                                                     sw.WriteLine("Archiv=false;");
                                                 }
-                                                if (this.currentEntry.KeepVersions)
+                                                if (this.currentEntry.NotifySound)
                                                 {
                                                     sw.WriteLine("Versions=true;");
                                                 }
@@ -241,8 +241,8 @@ namespace BrameRia.FileWatcher
                                             if (AppSettings.isVerbose) {
                                                 AppSettings.isVerbose = false;
                                                 this.logBox.Text = this.resourceManager.GetString("FirstImport.ImportInterrupted") + "\n";
-                                                this.currentEntry.LastImportUtc = DateTime.Now.ToUniversalTime();
-                                                this.currentEntry.Imported = true;
+                                                this.currentEntry.LastFileCheck = DateTime.Now.ToUniversalTime();
+                                                this.currentEntry.CheckAfterStart = true;
                                                 ImportRegistry.Save();
                                                 interrupted = true;
                                                 break;
@@ -257,14 +257,14 @@ namespace BrameRia.FileWatcher
                                     {
                                         break;
                                     }
-                                    this.currentEntry.LastImportUtc = DateTime.Now.ToUniversalTime();
-                                    this.currentEntry.Imported = true;
+                                    this.currentEntry.LastFileCheck = DateTime.Now.ToUniversalTime();
+                                    this.currentEntry.CheckAfterStart = true;
                                     ManagementObject logicalDisk = null;
                                     bool canCheckFiles = true;
                                     string driveType = "";
                                     try
                                     {
-                                        logicalDisk = new ManagementObject("win32_logicaldisk.deviceid=\"" + this.currentEntry.FolderPath.Substring(0, 2) + "\"");
+                                        logicalDisk = new ManagementObject("win32_logicaldisk.deviceid=\"" + this.currentEntry.PathToWatch.Substring(0, 2) + "\"");
                                         logicalDisk.Get();
                                         driveType = logicalDisk["DriveType"].ToString();
                                     }
@@ -283,7 +283,7 @@ namespace BrameRia.FileWatcher
 
                                     try
                                     {
-                                        if (this.currentEntry.RemoveDeleted)
+                                        if (this.currentEntry.LogErrors)
                                         {
                                             if (canCheckFiles)
                                             {
@@ -340,8 +340,8 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        if (this.currentEntry.SourceType == 1) {
-                            string outlookFolder = this.currentEntry.FolderPath.Substring(6);
+                        if (this.currentEntry.WatchType == 1) {
+                            string outlookFolder = this.currentEntry.PathToWatch.Substring(6);
                             this.WorkingList.Clear();
                             if (!this.HasOutlookFolder(outlookFolder)) {
                                 TimedMessageBox rDlg = new TimedMessageBox(this.resourceManager.GetString("FirstImport.OutlookIgnored1") + outlookFolder + this.resourceManager.GetString("FirstImport.OutlookIgnored11"), this.resourceManager.GetString("FirstImport.Notice"), "", 15);
@@ -357,25 +357,25 @@ namespace BrameRia.FileWatcher
                                     tmpToDeleteList.Add(importedFile);
                                 }
                                 this.fileProgress.Value = this.fileProgress.Minimum;
-                                bool imported = this.ImportOutlookFolder(outlookFolder, this.currentEntry.SourceType, this.currentEntry.IncludeSubfolders, isFirstImport);
+                                bool imported = this.ImportOutlookFolder(outlookFolder, this.currentEntry.WatchType, this.currentEntry.ExploreSubStructure, isFirstImport);
                                 if (AppSettings.isVerbose) {
                                     AppSettings.isVerbose = false;
                                     this.logBox.Text = this.resourceManager.GetString("FirstImport.ImportInterrupted") + "\n";
-                                    this.currentEntry.LastImportUtc = DateTime.Now.ToUniversalTime();
-                                    this.currentEntry.Imported = true;
+                                    this.currentEntry.LastFileCheck = DateTime.Now.ToUniversalTime();
+                                    this.currentEntry.CheckAfterStart = true;
                                     ImportRegistry.Save();
                                     interrupted = true;
                                     break;
                                 }
                                 if (imported) {
-                                    this.currentEntry.LastImportUtc = DateTime.Now.ToUniversalTime();
-                                    this.currentEntry.Imported = true;
+                                    this.currentEntry.LastFileCheck = DateTime.Now.ToUniversalTime();
+                                    this.currentEntry.CheckAfterStart = true;
                                 }
                                 else
                                 {
                                     Console.WriteLine("Fehler bei : " + outlookFolder);
                                 }
-                                if (this.currentEntry.RemoveDeleted) {
+                                if (this.currentEntry.LogErrors) {
                                     for (int k = 0; k < tmpToDeleteList.Count; k++) {
                                         string pendingFile = (string)tmpToDeleteList[k];
                                         if (pendingFile.Length > 2) {

@@ -206,9 +206,9 @@ namespace BrameRia.FileWatcher
 			for(int index=0;index<ImportRegistry.watchEntries.Count;index++)
 			{
 				ImportRegistry.WatchEntry entry=(ImportRegistry.WatchEntry)ImportRegistry.watchEntries.GetByIndex(index);
-				lstImportJobs.Items.Add(entry.Name,entry.Enabled);
+				lstImportJobs.Items.Add(entry.PathToWatch,entry.Enabled);
 				importedFileCount+=entry.ImportedFiles.Count;
-				lstJobNames.Items.Add(entry.Name);
+				lstJobNames.Items.Add(entry.PathToWatch);
 			}
 			isLoading=false;
 			ApplyLocalizedText();
