@@ -63,18 +63,6 @@ namespace DalbeLia.SearchServer.ACEStructControl
 	}
 }
 
-namespace DalbeLia.SearchServer
-{
-	// issue 10 (AutoImporter, written by the FileWatcher issue, replaces this): the WebWatcher's OnStartIndexing
-	// (issue 11) calls ImportAll after crawling; until then nothing is imported
-	public class AutoImporter
-	{
-		public void ImportAll(System.Windows.Forms.ProgressBar progressBar, System.Windows.Forms.TextBox textBox)
-		{
-		}
-	}
-}
-
 namespace DalbeLia.Importer
 {
 	// issue 8 (ALVERO_FileSearch/Importer/HtmlConverter.cs, brought in by the importers issue, replaces this): the
