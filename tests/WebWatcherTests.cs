@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -54,13 +53,8 @@ namespace BrameRia.Tests
 			connection = new ServerConnection("", 0, 0, true);
 			ftp = new FtpServerHost();
 			ftp.StartClientThread();
-			// the form's icon, read from the program folder
-			foreach (string icon in new string[] { "\\RedDog.ico", "\\EVVAREL.ico" })
-			{
-				FileStream file = File.Create(Application.StartupPath + icon);
-				SystemIcons.Application.Save(file);
-				file.Close();
-			}
+			// uploads go where AutoImporter.ImportAll takes them: the Import folder of the database
+			ftp.HomeFolder = Settings.DataFolder + "Import";
 
 			pages["/index.htm"] = "<html><body><h1>Harbour club</h1><a href=\"page2.htm\">Members</a></body></html>";
 			pages["/page2.htm"] = "<html><body><p>Members list</p><a href='page3.htm'>Regatta</a> <a href=\"index.htm\">Home</a></body></html>";
@@ -156,7 +150,8 @@ namespace BrameRia.Tests
 			form.Close();
 
 			Assert.StartsWith("1 Hits", Select("lighthouse"));
-			Assert.StartsWith("1 Hits", Select("regatta"));
+			// the link text on page 2 and page 3
+			Assert.StartsWith("2 Hits", Select("regatta"));
 		}
 
 		[Fact]
@@ -219,7 +214,7 @@ namespace BrameRia.Tests
 
 			RefreshIndex();
 
-			Assert.Empty(Directory.GetFiles(root + "FTPHome"));
+			Assert.Empty(Directory.GetFiles(Settings.DataFolder + "Import"));
 			Assert.Empty(Directory.GetFileSystemEntries(Settings.DataFolder, "*127.0.0.1*"));
 		}
 	}
