@@ -62,3 +62,41 @@ namespace DalbeLia.SearchServer.ACEStructControl
 		}
 	}
 }
+
+// issue 9: the Office importers. Placeholders so that the import console (az.cs) and ImportProgressForm (du.cs) of
+// issue 8 build before issue 9 brings its files in; issue 9 deletes this section. Only what issue 8's files call;
+// a file of their type is logged as not imported, as the real importers do when Office is not there.
+namespace DalbeLia.Importer
+{
+	// issue 9 (Data_Search/Server/ExcelImport.cs)
+	public class ExcelImportForm : System.Windows.Forms.Form
+	{
+		public string ImportSingleFile(string fileName)
+		{
+			return "Excel import is not in the build (issue 9): " + fileName;
+		}
+	}
+
+	// issue 9 (SearchMaster/DATA_Import/PPT_Import.cs)
+	public class PowerPointImportForm : System.Windows.Forms.Form
+	{
+		public string ImportSingleFile(string fileName)
+		{
+			return "PowerPoint import is not in the build (issue 9): " + fileName;
+		}
+	}
+
+	// issue 9 (missing class, Word documents)
+	public class DocReader : System.Windows.Forms.Form
+	{
+		public string ImportFile(string fileName)
+		{
+			return "Word import is not in the build (issue 9): " + fileName;
+		}
+	}
+
+	// issue 9 (Search-7/Importer/AccessImportForm.cs)
+	public class AccessImportForm : System.Windows.Forms.Form
+	{
+	}
+}

@@ -379,7 +379,7 @@ namespace DalbeLia.Importer
 			ImportConfig.ImportMsg.Append("Post Method TryAgain:"+ServerClient.PostRetryCount.ToString()+ "\n");
 			ImportConfig.ImportMsg.Append("Get Method:"+ServerClient.GetMethodCount.ToString()+ "\n");
 			ImportConfig.ImportMsg.Append("Get Method TryAgain:"+ServerClient.GetRetryCount.ToString()+ "\n");
-			ImportConfig.ImportMsg.Append("Needed time:"+string.Format("{0:F4}",timer.ElapsedTime.ToString())+" seconds\n");
+			ImportConfig.ImportMsg.Append("Needed time:"+string.Format("{0:F4}",timer.ElapsedSeconds.ToString())+" seconds\n");
 			rtBox.Text=ImportConfig.ImportMsg.ToString();
 			txtDBName.Text="";
 			ImportConfig.Attributes.Clear();

@@ -334,10 +334,10 @@ namespace DalbeLia.Importer
 			ImportConfig.Attributes.Clear();
 			ImportConfig.Attributes.Add(0,fileName);
 
-			ImportConfig.Props[0].aiq=true;
-			ImportConfig.Props[1].aiq=true;
-			ImportConfig.Props[2].aiq=true;
-			ImportConfig.Props[3].aiq=true;
+			ImportConfig.Props[0].IsChecked=true;
+			ImportConfig.Props[1].IsChecked=true;
+			ImportConfig.Props[2].IsChecked=true;
+			ImportConfig.Props[3].IsChecked=true;
 
 			cmdImport2_Click(null, null);
 			for(int i=0;i< errorList.Count; i++)
@@ -384,8 +384,8 @@ namespace DalbeLia.Importer
 			for(int i=0;i < ImportConfig.Attributes.Count; i++)
 			{
 				string ScanFileName= ImportConfig.Attributes.GetByIndex(i).ToString();
-				string PathName=ScanFileName.Substring(0,ScanFileName.LastIndexOf(@"\"));
-				PathName=PathName.Substring(0,PathName.LastIndexOf(@"\"))+ @"\Attachment\";
+				string PathName=ScanFileName.Substring(0,ScanFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
+				PathName=PathName.Substring(0,PathName.LastIndexOf(System.IO.Path.DirectorySeparatorChar))+ @"\Attachment\";
 				string	  FName="";
 				string	  requestXml="";
 				ImportConfig.FileNames.Clear();
@@ -404,7 +404,7 @@ namespace DalbeLia.Importer
 					if(chkData.Checked)
 					{
 						SingleScan="<Text type=\"9\">" +
-							"<TheText>"+ SingleScan +"</TheText>" +
+							"<TheText>"+ HtmlConverter.EscapeHtml(SingleScan) +"</TheText>" +
 							"</Text>";
 						string insertXml="";
 						insertXml=ImportConfig.BuildInsertXml(ScanFileName,9,"","");
@@ -473,7 +473,7 @@ namespace DalbeLia.Importer
 			ImportConfig.ImportMsg.Append("Post Method TryAgain:" + ServerClient.PostRetryCount.ToString() + "\n");
 			ImportConfig.ImportMsg.Append("Get Method:" + ServerClient.GetMethodCount.ToString() + "\n");
 			ImportConfig.ImportMsg.Append("Get Method TryAgain:" + ServerClient.GetRetryCount.ToString() + "\n");
-			ImportConfig.ImportMsg.Append("Needed time:" + String.Format("{0:F4}", timer.f4d7b500db4ba600.ToString()) + " seconds\n");
+			ImportConfig.ImportMsg.Append("Needed time:" + String.Format("{0:F4}", timer.ElapsedSeconds.ToString()) + " seconds\n");
 
 			if(ImportConfig.IsCancelled)
 			{

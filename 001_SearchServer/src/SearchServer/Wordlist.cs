@@ -977,6 +977,60 @@ namespace DalbeLia.SearchServer
             binaryFormatter = null;
             GC.Collect();
         }
+        /// <summary>
+        /// Brings the temp word lists of a file import (SaveWordlistCopy files, by default "name_n" + diskpos for
+        /// n below glb_TheG10MergeCounter) back into the list in memory and deletes them. Contents a copy holds
+        /// inline are appended to the content file; words found twice get both content positions.
+        /// </summary>
+        public void MergeWordlists(string wordlistpath, string wordlistname, string diskpos, ArrayList wordlistnames)
+        {
+            if (wordlistnames == null)
+            {
+                wordlistnames = new ArrayList();
+                for (int n = 0; n < glb_TheG10MergeCounter; n++) { wordlistnames.Add(wordlistname + "_" + n); }
+            }
+            BinaryFormatter formatter = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.All));
+            foreach (string name in wordlistnames)
+            {
+                if (!File.Exists(wordlistpath + name + diskpos)) { continue; }
+                Stream stream = File.OpenRead(wordlistpath + name + diskpos);
+                for (int x = 0; x < WordBuckets; x++)
+                {
+                    SortedList copy = (SortedList)formatter.Deserialize(stream);
+                    if (arrWords[x] == null) { arrWords[x] = new SortedList(); }
+                    for (int i = 0; i < copy.Count; i++)
+                    {
+                        string word = copy.GetKey(i).ToString();
+                        EinWort ew = (EinWort)copy.GetByIndex(i);
+                        if (ew.Content != null && ew.Content.Length > 0)
+                        {
+                            ew.Diskpos = new ArrayList();
+                            ew.Diskpos.Add(AppendContent(wordlistpath, wordlistname, ew.Content.ToString()));
+                        }
+                        ew.Content = new StringBuilder();
+                        int position = arrWords[x].IndexOfKey(word);
+                        if (position > -1)
+                        {
+                            EinWort home = (EinWort)arrWords[x].GetByIndex(position);
+                            home.Diskpos.AddRange(ew.Diskpos);
+                            home.Counter = home.Counter + ew.Counter;
+                            arrWords[x].SetByIndex(position, home);
+                            continue;
+                        }
+                        arrWords[x].Add(word, ew);
+                        if ((Settings.IsPreloadEnabled) && (ew.Soundex.Length > 0))
+                        {
+                            int soundpos = Sound.arrSoundList.IndexOfKey(ew.Soundex);
+                            if (soundpos > -1) { Sound.arrSoundList.SetByIndex(soundpos, Sound.arrSoundList.GetByIndex(soundpos).ToString() + ";" + word); }
+                            else { Sound.arrSoundList.Add(ew.Soundex, word); }
+                        }
+                    }
+                }
+                stream.Close();
+                File.Delete(wordlistpath + name + diskpos);
+            }
+            glb_WordlistHasToBeSaved = true;
+        }
 
         public void OpenContent(string wordlistpath, string wordlistname, string diskpos)
         {

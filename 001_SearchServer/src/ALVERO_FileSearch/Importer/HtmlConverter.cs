@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Web;
+using DalbeLia.SearchServer;
 
 
 namespace DalbeLia.Importer

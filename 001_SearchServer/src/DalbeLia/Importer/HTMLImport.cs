@@ -307,10 +307,10 @@ namespace DalbeLia.Importer
             string result = "";
             ImportConfig.Attributes.Clear();
             ImportConfig.Attributes.Add(0, htmlFile);
-            ImportConfig.Props[0].IsRequested = true;
-            ImportConfig.Props[1].IsRequested = true;
-            ImportConfig.Props[2].IsRequested = true;
-            ImportConfig.Props[3].IsRequested = true;
+            ImportConfig.Props[0].IsChecked = true;
+            ImportConfig.Props[1].IsChecked = true;
+            ImportConfig.Props[2].IsChecked = true;
+            ImportConfig.Props[3].IsChecked = true;
             this.cmdImport2_Click(null, null);
 
             for (int i = 0; i < ErrorSprungList.Count; i++)

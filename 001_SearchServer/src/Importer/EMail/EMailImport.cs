@@ -331,10 +331,10 @@ namespace DalbeLia.Importer
 
             ImportConfig.Attributes.Clear();
             ImportConfig.Attributes.Add(0, fileName);
-            ImportConfig.Props[0].IsActive = true;
-            ImportConfig.Props[1].IsActive = true;
-            ImportConfig.Props[2].IsActive = true;
-            ImportConfig.Props[3].IsActive = true;
+            ImportConfig.Props[0].IsChecked = true;
+            ImportConfig.Props[1].IsChecked = true;
+            ImportConfig.Props[2].IsChecked = true;
+            ImportConfig.Props[3].IsChecked = true;
             importButton_Click(null, null);
 
             for( int i = 0; i < errorList.Count; i++ )
@@ -378,8 +378,8 @@ namespace DalbeLia.Importer
                 EMailImportForm.processedFileCount += 1;
                 string fileName = ImportConfig.Attributes.GetByIndex(i).ToString();
 
-                string fileNameAtt = fileName.Substring(0, fileName.LastIndexOf("\\"));
-                fileNameAtt = fileNameAtt.Substring(0, fileNameAtt.LastIndexOf("\\")) + "\\Attachment\\";
+                string fileNameAtt = fileName.Substring(0, fileName.LastIndexOf(Path.DirectorySeparatorChar));
+                fileNameAtt = fileNameAtt.Substring(0, fileNameAtt.LastIndexOf(Path.DirectorySeparatorChar)) + "\\Attachment\\";
 
                 string str = "";
                 string str2 = "";

@@ -127,17 +127,17 @@ namespace DalbeLia.Importer
             protocolFile = ImportConfig.WorkingDirectory + DalbeLia.SearchServer.Settings.SavePath + "_G10ImportPrtk.txt";
             databaseName = DalbeLia.SearchServer.Settings.SavePath;
 
-            wordCount = DalbeLia.SearchServer.Settings.WordlistStore.GetWordCount();
+            wordCount = DalbeLia.SearchServer.Settings.WordlistStore.GetTotalCount();
 
             if (wordCount > 1)
             {
                 this.lblDoing.Text = "Saving temp-wordlist. Please wait.";
                 this.Refresh();
-                DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath + "_" + DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter.ToString(), false, ".wdl");
+                DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlistCopy(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath + "_" + DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter.ToString(), false, ".wdl");
                 DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter++;
                 DalbeLia.SearchServer.Settings.WordlistStore.TheG10CounterForUpdate = 0;
 
-                DalbeLia.SearchServer.Settings.WordlistStore.ClearWords();
+                DalbeLia.SearchServer.Settings.WordlistStore.ClearAll();
 
                 if (System.IO.File.Exists(DalbeLia.SearchServer.Settings.DataFolder + DalbeLia.SearchServer.Settings.SavePath + ".wdc"))
                 {
@@ -190,7 +190,7 @@ namespace DalbeLia.Importer
                 {
                     this.lblDoing.Text = "Saving temp-wordlist. Please wait.";
                     this.Refresh();
-                    DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath + "_" + DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter.ToString(), false, ".wdl");
+                    DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlistCopy(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath + "_" + DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter.ToString(), false, ".wdl");
                     DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter++;
                     DalbeLia.SearchServer.Settings.WordlistStore.TheG10CounterForUpdate = 0;
                     for (slot = 0; slot < 256; slot++)
@@ -210,10 +210,10 @@ namespace DalbeLia.Importer
                         this.lblDoing.Refresh();
 
                         stoplistRatio = 0.50;
-                        DalbeLia.SearchServer.Settings.WordlistStore.CalculateStoplist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath, stoplistRatio);
+                        DalbeLia.SearchServer.Settings.WordlistStore.WriteStoplist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath, stoplistRatio);
                         DalbeLia.SearchServer.Settings.WordlistStore.Stoplist.Clear();
                         DalbeLia.SearchServer.Settings.WordlistStore.LoadStoplist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath, ".sls", false);
-                        DalbeLia.SearchServer.Settings.WordlistStore.ApplyStoplist();
+                        DalbeLia.SearchServer.Settings.WordlistStore.RemoveStopwords();
                     }
                 }
 
@@ -317,7 +317,7 @@ namespace DalbeLia.Importer
             {
                 this.lblDoing.Text = "Saving last temp-wordlist. Please wait.";
                 this.Refresh();
-                DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath + "_" + DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter.ToString(), false, ".wdl");
+                DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlistCopy(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath + "_" + DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter.ToString(), false, ".wdl");
                 DalbeLia.SearchServer.Settings.WordlistStore.glb_TheG10MergeCounter++;
                 DalbeLia.SearchServer.Settings.WordlistStore.TheG10CounterForUpdate = 0;
 
@@ -343,7 +343,7 @@ namespace DalbeLia.Importer
                 DalbeLia.SearchServer.Settings.WordlistStore.glb_WordSwap = true;
 
                 DalbeLia.SearchServer.Settings.WordlistStore.MergeWordlists(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath, ".wdl", null);
-                DalbeLia.SearchServer.Settings.WordlistStore.SaveCompressed(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath, ".wdc");
+                DalbeLia.SearchServer.Settings.WordlistStore.SaveWordlist(DalbeLia.SearchServer.Settings.DataFolder, DalbeLia.SearchServer.Settings.SavePath, false, false);
 
                 if (System.IO.File.Exists(DalbeLia.SearchServer.Settings.DataFolder + DalbeLia.SearchServer.Settings.SavePath + ".bdl"))
                 {

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using LizenzenDLL;
+using BrameRia.Lizenzen;
 
 
 namespace DalbeLia.Importer

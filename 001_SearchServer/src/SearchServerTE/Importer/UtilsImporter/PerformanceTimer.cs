@@ -10,11 +10,18 @@ namespace DalbeLia.Importer
 	    private long stopCount;
 	    private long frequency;
 
-	    [DllImport("Kernel32.dll")]
-	    private static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
+	    // kernel32 is not there under Mono: Stopwatch reads the same counter (QueryPerformanceCounter on Windows)
+	    private static bool QueryPerformanceCounter(out long lpPerformanceCount)
+	    {
+	        lpPerformanceCount = System.Diagnostics.Stopwatch.GetTimestamp();
+	        return true;
+	    }
 
-	    [DllImport("Kernel32.dll")]
-	    private static extern bool QueryPerformanceFrequency(out long lpFrequency);
+	    private static bool QueryPerformanceFrequency(out long lpFrequency)
+	    {
+	        lpFrequency = System.Diagnostics.Stopwatch.Frequency;
+	        return true;
+	    }
 
 	    public PerformanceTimer()
 		{

@@ -78,6 +78,10 @@ namespace DalbeLia.SearchServer {
                 hashtable.Add("_g10hideimporter", 41);
                 hashtable.Add("_g10killserver", 42);
                 hashtable.Add("_g10loaddatabase", 43);
+                // the importers' commands (DalbeLia.Importer): ServerClient.OpenDatabase, BatchImportForm, AccessImportForm
+                hashtable.Add("opendb", 35);
+                hashtable.Add("change", 27);
+                hashtable.Add("insertrefresh", 43);
                 CommandRegistry.csm = hashtable;
             }
             arrList = new ArrayList();
@@ -441,6 +445,9 @@ namespace DalbeLia.SearchServer {
 
                 case 35:
                     stringBuilder.Append(string.Concat("loaddb in work!\n", TheCommand));
+                    // the database loaded, as the HTTP bridge answers opendb
+                    ServerError.ClearError();
+                    stringBuilder.Append(string.Concat(ServerError.BuildErrorXml(), "<DataBase>", Settings.SavePath, "</DataBase><TCPIPNumber>", Settings.LastError, "</TCPIPNumber><TCPIPPort>", Settings.PrimaryPort.ToString(), "</TCPIPPort>"));
                     break;
 
                 case 36:
