@@ -63,15 +63,40 @@ namespace DalbeLia.SearchServer.ACEStructControl
 	}
 }
 
+// issue 9: the Office importers. Placeholders so that the import console (az.cs) and ImportProgressForm (du.cs) of
+// issue 8 build before issue 9 brings its files in; issue 9 deletes this section. Only what issue 8's files call;
+// a file of their type is logged as not imported, as the real importers do when Office is not there.
 namespace DalbeLia.Importer
 {
-	// issue 8 (ALVERO_FileSearch/Importer/HtmlConverter.cs, brought in by the importers issue, replaces this): the
-	// one member LinkCrawler (issue 11) calls, with the same regular expression as the real one
-	public class HtmlConverter
+	// issue 9 (Data_Search/Server/ExcelImport.cs)
+	public class ExcelImportForm : System.Windows.Forms.Form
 	{
-		public static string RemoveBlock(string input, string startingTag, string closingTag)
+		public string ImportSingleFile(string fileName)
 		{
-			return System.Text.RegularExpressions.Regex.Replace(input, System.Text.RegularExpressions.Regex.Escape(startingTag) + "((.|\n)*?)" + System.Text.RegularExpressions.Regex.Escape(closingTag), "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			return "Excel import is not in the build (issue 9): " + fileName;
 		}
+	}
+
+	// issue 9 (SearchMaster/DATA_Import/PPT_Import.cs)
+	public class PowerPointImportForm : System.Windows.Forms.Form
+	{
+		public string ImportSingleFile(string fileName)
+		{
+			return "PowerPoint import is not in the build (issue 9): " + fileName;
+		}
+	}
+
+	// issue 9 (missing class, Word documents)
+	public class DocReader : System.Windows.Forms.Form
+	{
+		public string ImportFile(string fileName)
+		{
+			return "Word import is not in the build (issue 9): " + fileName;
+		}
+	}
+
+	// issue 9 (Search-7/Importer/AccessImportForm.cs)
+	public class AccessImportForm : System.Windows.Forms.Form
+	{
 	}
 }
