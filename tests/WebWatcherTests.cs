@@ -205,6 +205,25 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
+		public void OptionsOfTheThirdStepAreKeptForTheSite()
+		{
+			SiteIndexForm form = AddSite(siteUrl + "index.htm");
+			Call(form, "OnNextStep");
+			Call(form, "OnNextStep");
+			((CheckBox)Field(form, "notifyCheckBox")).Checked = true;
+			Field(form, "proxyTextBox").Text = "soon";
+			Call(form, "OnNextStep");
+			Assert.True(form.btnConfirm.Enabled);
+			form.Close();
+
+			SiteStore.Load();
+			SiteStore.SiteSettings saved = (SiteStore.SiteSettings)SiteStore.Sites.GetByIndex(0);
+			Assert.True(saved.SendReport);
+			// a timeout that is no number falls back to 10 s
+			Assert.Equal(10, saved.Timeout);
+		}
+
+		[Fact]
 		public void SiteUncheckedInTheOptionsDialogIsNotCrawled()
 		{
 			AddSite(siteUrl + "index.htm").Close();

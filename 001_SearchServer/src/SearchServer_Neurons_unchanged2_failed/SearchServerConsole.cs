@@ -1961,7 +1961,7 @@ namespace DalbeLia.SearchServer
 		private void mnu_WebWatcherStart_Click(object sender, System.EventArgs e)
 		{
 			Console.WriteLine("WebWatcher aufgerufen");
-			BrameRia.WebWatcher.WebWatcherForm wwForm = new BrameRia.WebWatcher.WebWatcherForm();
+			BrameRia.WebWatcher.SiteIndexForm wwForm = new BrameRia.WebWatcher.SiteIndexForm();
 			wwForm.SetServerConnection(Settings.ServerLink);
 			wwForm.Show();
 		}
