@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 namespace DalbeLia.SearchServer
 {
     /// <summary>
@@ -146,6 +147,34 @@ namespace DalbeLia.SearchServer
             return res;
         }
 
+        /// <summary>
+        /// Reads SearchServer.xml beside the program: the language, the data folder (SystemDataDir; empty: the
+        /// program folder) and the settings that the server reads and nothing else assigns.
+        /// </summary>
+        public static void LoadConfiguration()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(Application.StartupPath, "SearchServer.xml"));
+            LanguageCode = doc.SelectSingleNode("/ApplicationSettings/AutostartSettings/Language").InnerText;
+            ProductCode = doc.SelectSingleNode("/ApplicationSettings/System/SystemDataDir").InnerText;
+            if (ProductCode == "")
+            {
+                ProductCode = Application.StartupPath + Path.DirectorySeparatorChar;
+            }
+            XmlNode server = doc.SelectSingleNode("/ApplicationSettings/Server");
+            IsSpellCheckEnabled = bool.Parse(server["IsSpellCheckEnabled"].InnerText);
+            IsMailEnabled = bool.Parse(server["IsMailEnabled"].InnerText);
+            IsUpdateAvailable = bool.Parse(server["IsUpdateAvailable"].InnerText);
+            TimeoutSeconds = int.Parse(server["TimeoutSeconds"].InnerText);
+            IsArchiveEnabled = bool.Parse(server["IsArchiveEnabled"].InnerText);
+            IsSplitMode = bool.Parse(server["IsSplitMode"].InnerText);
+            CustomTitle = server["CustomTitle"].InnerText;
+            DefaultProductCode = server["DefaultProductCode"].InnerText;
+            IsLanguageDetect = bool.Parse(server["IsLanguageDetect"].InnerText);
+            SourcePath = server["SourcePath"].InnerText;
+            LastError = server["LastError"].InnerText;
+        }
+
         public static void WriteDebugLog(string message)
         {
             if (!IsDebugLogEnabled)
@@ -282,6 +311,7 @@ namespace DalbeLia.SearchServer
         public static SortedList ActiveSessions = new SortedList();
         public static SortedList SessionIndex = new SortedList();
 
+        public static BrameRia.TaskList.TaskListScheduler Scheduler;
         public static BrameRia.Connection.ServerConnection ServerLink = new BrameRia.Connection.ServerConnection("", 0, 0, true);
 
         /// <summary>

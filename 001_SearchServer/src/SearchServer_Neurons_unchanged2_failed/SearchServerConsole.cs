@@ -175,17 +175,17 @@ namespace DalbeLia.SearchServer
 					this.myLanguage = "en";
 				}
                 Lizenzen.sLanguage = myLanguage;
-                bool bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, ref Settings.LogLevel, ref Settings.ReconnectDelaySeconds, ref Settings.StatusMessage, Settings.ServiceName, myLanguage);
+                bool bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
 				if(bLic == false)
 				{
                     frmKeyQuestion nFrm = new frmKeyQuestion(myLanguage);
                     nFrm.ShowDialog();
-                    bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, ref Settings.LogLevel, ref Settings.ReconnectDelaySeconds, ref Settings.StatusMessage, Settings.ServiceName, myLanguage);
+                    bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
                     if (bLic == false)
                     { 
                         this.Close();
+						return;
                     }	
-					return;
 				}
 			}
 	
