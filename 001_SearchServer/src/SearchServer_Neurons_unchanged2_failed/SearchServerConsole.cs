@@ -183,7 +183,8 @@ namespace DalbeLia.SearchServer
                     bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
                     if (bLic == false)
                     { 
-                        this.Close();
+                        GC.SuppressFinalize(this);
+                        Environment.Exit(0);
 						return;
                     }	
 				}

@@ -79,7 +79,7 @@ namespace DalbeLia.SearchServer
 			string[] drives = {"c", "d","e","f","g","h" };
 			string rootPart ="";
 			rootPart = Settings.ProductCode.Substring(1, 2);
-			if (rootPart.ToLower() == ":\\")
+			if (System.IO.Path.IsPathRooted(Settings.ProductCode))
 			{
 				Settings.ConfigPrefix = Settings.ProductCode.Substring(0,1);
 				Settings.DataFolder =  Settings.ProductCode + Settings.DataFolder + "\\";
