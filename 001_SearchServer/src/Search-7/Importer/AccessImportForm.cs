@@ -1061,7 +1061,7 @@ namespace DalbeLia.Importer {
             ImportConfig.ImportMsg.Append("Post Method TryAgain:" + ServerClient.PostRetryCount +  "\n");
             ImportConfig.ImportMsg.Append("Get Method:" + ServerClient.GetMethodCount +"\n");
             ImportConfig.ImportMsg.Append("Get Method TryAgain:" + ServerClient.GetRetryCount +  "\n");
-            ImportConfig.ImportMsg.Append("Needed time:" + string.Format("{0:F4}", timer.Current.ToString()) + " seconds\n");
+            ImportConfig.ImportMsg.Append("Needed time:" + string.Format("{0:F4}", timer.ElapsedSeconds.ToString()) + " seconds\n");
 
             if(ImportConfig.IsCancelled == true) {
                 ImportHelpers.EndExport();

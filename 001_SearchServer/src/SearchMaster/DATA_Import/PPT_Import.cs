@@ -680,7 +680,7 @@ namespace DalbeLia.Importer
 
             ImportConfig.ImportMsg.Append("Get Method:" + ServerClient.GetMethodCount.ToString() + "\n");
             ImportConfig.ImportMsg.Append("Get Method TryAgain:" + ServerClient.GetRetryCount.ToString() + "\n");
-            ImportConfig.ImportMsg.Append("Needed time:" + string.Format("{0:F4}", timer.f4d7b500db4ba600.ToString()) + " seconds\n");
+            ImportConfig.ImportMsg.Append("Needed time:" + string.Format("{0:F4}", timer.ElapsedSeconds.ToString()) + " seconds\n");
             #endregion
         }
 
@@ -936,7 +936,7 @@ namespace DalbeLia.Importer
 
 			ImportConfig.ImportMsg.Append("Get Method:" + ServerClient.GetMethodCount.ToString() + "\n");
 			ImportConfig.ImportMsg.Append("Get Method TryAgain:" + ServerClient.GetRetryCount.ToString() + "\n");
-			ImportConfig.ImportMsg.Append("Needed time:" + string.Format("{0:F4}", timer.f4d7b500db4ba600.ToString()) + " seconds\n");
+			ImportConfig.ImportMsg.Append("Needed time:" + string.Format("{0:F4}", timer.ElapsedSeconds.ToString()) + " seconds\n");
 			#endregion
 		}
 		#endregion
@@ -976,10 +976,10 @@ namespace DalbeLia.Importer
             ImportConfig.Attributes.Clear();
             ImportConfig.Attributes.Add(0, fileName);
 
-            ImportConfig.Props[0].aiq = true;
-            ImportConfig.Props[1].aiq = true;
-            ImportConfig.Props[2].aiq = true;
-            ImportConfig.Props[3].aiq = true;
+            ImportConfig.Props[0].IsChecked = true;
+            ImportConfig.Props[1].IsChecked = true;
+            ImportConfig.Props[2].IsChecked = true;
+            ImportConfig.Props[3].IsChecked = true;
             cmdImport2_Click(null, null);
             for (int i = 0; i < failedRecords.Count; i++)
             {

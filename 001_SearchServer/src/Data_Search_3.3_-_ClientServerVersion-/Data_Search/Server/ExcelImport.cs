@@ -569,7 +569,7 @@ namespace DalbeLia.Importer
 
       ImportConfig.ImportMsg.Append("Get Method:"+ServerClient.GetMethodCount+"\n");
       ImportConfig.ImportMsg.Append("Get Method TryAgain:"+ServerClient.GetRetryCount+"\n");
-      ImportConfig.ImportMsg.Append("Needed time:"+String.Format("{0:F4}",timer.Duration.ToString())+" seconds\n");
+      ImportConfig.ImportMsg.Append("Needed time:"+String.Format("{0:F4}",timer.ElapsedSeconds.ToString())+" seconds\n");
     }
 
     public string ImportSingleFile(string fileName)
@@ -577,10 +577,10 @@ namespace DalbeLia.Importer
       string HTMLOut="";
       ImportConfig.Attributes.Clear();
       ImportConfig.Attributes.Add(0,fileName);
-      ImportConfig.Props[0].useIt=true; 
-      ImportConfig.Props[1].useIt=true; 
-      ImportConfig.Props[2].useIt=true; 
-      ImportConfig.Props[3].useIt=true; 
+      ImportConfig.Props[0].IsChecked=true; 
+      ImportConfig.Props[1].IsChecked=true; 
+      ImportConfig.Props[2].IsChecked=true; 
+      ImportConfig.Props[3].IsChecked=true; 
       cmdImport2_Click(null, null);
       for(int i=0;i<htErrorMessage.Count;i++)
       {
@@ -894,7 +894,7 @@ namespace DalbeLia.Importer
 
       ImportConfig.ImportMsg.Append("Get Method:"+ServerClient.GetMethodCount+"\n");
       ImportConfig.ImportMsg.Append("Get Method TryAgain:"+ServerClient.GetRetryCount+"\n");
-      ImportConfig.ImportMsg.Append("Needed time:"+String.Format("{0:F4}",timer.Duration.ToString())+" seconds\n");
+      ImportConfig.ImportMsg.Append("Needed time:"+String.Format("{0:F4}",timer.ElapsedSeconds.ToString())+" seconds\n");
       return retValue;
     }
 
@@ -1073,7 +1073,7 @@ namespace DalbeLia.Importer
 
       ImportConfig.ImportMsg.Append("Get Method:"+ServerClient.GetMethodCount+"\n");
       ImportConfig.ImportMsg.Append("Get Method TryAgain:"+ServerClient.GetRetryCount+"\n");
-      ImportConfig.ImportMsg.Append("Needed time:"+String.Format("{0:F4}",timer.Duration.ToString())+" seconds\n");
+      ImportConfig.ImportMsg.Append("Needed time:"+String.Format("{0:F4}",timer.ElapsedSeconds.ToString())+" seconds\n");
       return retValue;
     }
 
