@@ -114,7 +114,7 @@ namespace BrameRia.Tests
 			for (int i = 0; i < labels.Length; i++)
 			{
 				bool category = i < 2 || i == 6 || i == 12;
-				SearchForm.CheckableItem item = new SearchForm.CheckableItem(labels[i], false, true, i, category);
+				BrameRia.RedDog.SearchForm.CheckableItem item = new BrameRia.RedDog.SearchForm.CheckableItem(labels[i], false, true, i, category);
 				foreach (SearchResultLoader.ResultNode type in indexTypes)
 					if (type.Name.ToLower() == labels[i].ToLower())
 						item.IsChecked = true;

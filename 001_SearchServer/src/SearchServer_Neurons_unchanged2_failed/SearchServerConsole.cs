@@ -525,6 +525,7 @@ namespace DalbeLia.SearchServer
             // 
             this.mniSave.Index = 1;
             this.mniSave.Text = "Save";
+            this.mniSave.Click += new System.EventHandler(this.mniSave_Click);
             // 
             // mniSeperator
             // 
@@ -1405,6 +1406,7 @@ namespace DalbeLia.SearchServer
 
 		private void SearchConsole_Load(object sender, System.EventArgs e)
 		{
+			this.Load -= new System.EventHandler(this.SearchConsole_Load);	// once, as on Windows (Mono raises Load again when ShowInTaskbar makes a new window)
 			if(Settings.IsIconEnabled == false)
 			{
 				this.StartupForm.ShowDialog();
@@ -1425,6 +1427,7 @@ namespace DalbeLia.SearchServer
 			if(Settings.IsMailEnabled)
 			{
 				FTPClientThread = FtpServerHost.StartClientThread();
+				FtpServerHost.HomeFolder = Settings.DataFolder + "Import";
 			}
 
             this.statusBarPanel1.Text = "Database: " + Settings.SavePath;
@@ -1598,6 +1601,11 @@ namespace DalbeLia.SearchServer
 				watcherServer.Start();
 				Settings.IsIndexed = true;
 			}
+		}
+
+		private void mniSave_Click(object sender, System.EventArgs e)
+		{
+			Settings.SaveAll(true);
 		}
 
 		private void mniView_Click(object sender, System.EventArgs e)
