@@ -50,7 +50,8 @@ namespace BrameRia.Tests
 			shipped.Save(config);
 
 			// access control (SearchServerConsole.cs:152-153), the test's user as the starter
-			File.WriteAllText(root + "accounts.xml", "<accounts><user name='" + WindowsIdentity.GetCurrent().Name + "' sid='S-1-5-21-9-9-9-500' password='' /></accounts>");
+			File.WriteAllText(root + "accounts.xml", "<accounts><user name='" + WindowsIdentity.GetCurrent().Name + "' sid='S-1-5-21-9-9-9-500' password='' />"
+				+ "<acl path='" + root + "'><allow sid='S-1-1-0' /></acl></accounts>");
 			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", root + "accounts.xml");
 			Settings.ClearAll();
 			Settings.AccessControl = new AccessControlEntries();
@@ -222,6 +223,98 @@ namespace BrameRia.Tests
 			console.Hide();
 			Call("mniOpenConsol_Click", null, EventArgs.Empty);
 			Assert.True(console.Visible);
+		}
+		[Fact]
+		public void DiagnosticsReportStateMemoryStoplistAndIndexAndFileSaveSaves()
+		{
+			Post("insertdata", "<root><InsertData><Letter><Subject>Mahnbescheid vom Amtsgericht</Subject></Letter></InsertData></root>");
+			Control report = Field(console, "rtBox");
+
+			Call("mniView_Click", null, EventArgs.Empty);
+			Assert.Contains("Wordlist has to be saved!", report.Text);
+			Assert.Equal(4, ((TabControl)Field(console, "MainTabControl")).SelectedIndex);
+			Call("mniSave_Click", null, EventArgs.Empty);
+			Call("mniView_Click", null, EventArgs.Empty);
+			Assert.Contains("Wordlist is ok", report.Text);
+			Assert.True(File.Exists(Settings.DataFolder + Settings.SavePath + ".wdl"));
+
+			Call("mni_ShowUsedMemory_Click", null, EventArgs.Empty);
+			Assert.Contains("Stoplist Counter : " + Settings.WordlistStore.Stoplist.Count, report.Text);
+			Call("mnu_ShowStoplist_Click", null, EventArgs.Empty);
+			Assert.StartsWith(Settings.WordlistStore.Stoplist.Count + " Words in the stoplist", report.Text);
+			Call("mnuShowStoplistSortBy_Click", null, EventArgs.Empty);
+			Assert.Contains("und     // 0", report.Text);
+			Call("mnuIndexState_Click", null, EventArgs.Empty);
+			Assert.Contains("amtsgericht", report.Text);
+
+			Field(console, "txtWords").Text = "mahnbescheid";
+			Call("cmdWords_Click", null, EventArgs.Empty);
+			Assert.Contains("mahnbescheid", Field(console, "rtWords").Text);
+			Call("cmdNeuro_Click", null, EventArgs.Empty);
+			Assert.Contains("Amtsgericht", Field(console, "rtNeuros").Text);
+			Field(console, "txtStruktur").Text = "Letter";
+			Call("cmdStruktur_Click", null, EventArgs.Empty);
+			Assert.Contains("Subject", Field(console, "rtStruct").Text);
+
+			File.Delete(Settings.DataFolder + Settings.SavePath + ".wdl");
+			Call("mnu_Reorganise_Click", null, EventArgs.Empty);
+			Assert.True(File.Exists(Settings.DataFolder + Settings.SavePath + ".wdl"));
+		}
+
+		[Fact]
+		public void CommandConsoleAnswersACommandAndRunsAScript()
+		{
+			SearchForm select = new SearchForm();
+			File.WriteAllText(root + "letters.scc", "// two letters\ninsertdata <root><InsertData><Letter><Subject>Leuchtturm</Subject></Letter></InsertData></root>\n");
+			Field(select, "textBoxScriptFile").Text = root + "letters.scc";
+			typeof(SearchForm).GetMethod("ButtonRunScript_Click", Private).Invoke(select, new object[] { null, EventArgs.Empty });
+
+			Field(select, "textBoxQuestion1").Text = "select * where leuchtturm";
+			typeof(SearchForm).GetMethod("ButtonGo1_Click", Private).Invoke(select, new object[] { null, EventArgs.Empty });
+			Assert.Equal("1 Hits 0;", Field(select, "richTextBoxAnswer").Text);
+			select.Dispose();
+		}
+
+		[Fact]
+		public void TaskSchedulerHasItsTwoAssignmentsAndADueFileWatcherTaskRefreshesTheIndex()
+		{
+			TaskNameList assignments = Settings.Scheduler.Assignments;
+			Assert.Equal(2, assignments.Count);
+			Assert.Equal("FileWatcher Index aktualisieren", assignments.GetNameAt(0));
+			Assert.Equal("WebWatcher Index aktualisieren", assignments.GetNameAt(1));
+
+			// a watched folder with a new file
+			Directory.CreateDirectory(root + "Watched");
+			File.WriteAllText(root + "Watched" + Path.DirectorySeparatorChar + "memo.txt", "Quartalsbericht vom Leuchtturm");
+			BrameRia.FileWatcher.ImportRegistry.watchEntries.Clear();
+			BrameRia.FileWatcher.ImportRegistry.AddEntry(root + "Watched", 0);
+			BrameRia.FileWatcher.ImportRegistry.Save();
+
+			TaskDefinition task = new TaskDefinition(AppEnums.LANGUAGE_TYPE.GERMAN);
+			task.Assignment = "FileWatcher Index aktualisieren";
+			Call("Scheduler_TimerElapsed", Settings.Scheduler, new TaskListScheduler.TimerElapsedEventArgs(task));
+			Assert.Equal("1", Tag("_g10_HitCount", Post("select * where leuchtturm", null)));
+
+			task.Assignment = "WebWatcher Index aktualisieren";
+			Call("Scheduler_TimerElapsed", Settings.Scheduler, new TaskListScheduler.TimerElapsedEventArgs(task));
+			Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is BrameRia.WebWatcher.SiteIndexForm || form is BrameRia.FileWatcher.FirstImportForm);
+		}
+
+		[Fact]
+		public void FileUploadedOverFtpIsImportedByTheAutoImporter()
+		{
+			File.WriteAllText(root + "bericht.txt", "Jahresbericht der Hafenmeisterei");
+			File.WriteAllText(root + "bericht.txt.ipi", "ImportedFrom=Testrechner;\nType=Text;\n");
+			ServerConnection client = new ServerConnection("127.0.0.1", Settings.PrimaryPort, Settings.SecondaryPort, false);
+			Assert.True(client.ConnectFTPServer());
+			Assert.Equal(0, client.UploadFileForImport(root + "bericht.txt", false, false));
+			Assert.Equal(0, client.UploadFileForImport(root + "bericht.txt.ipi", false, false));
+			client.CloseFTPServer();
+
+			// Screen -> Auto - Importer
+			Call("mnu_optFileWatcherImport_Click", null, EventArgs.Empty);
+			Assert.True(console.thWatcher.Join(30000));
+			Assert.Equal("1", Tag("_g10_HitCount", Post("select * where hafenmeisterei", null)));
 		}
 	}
 }
