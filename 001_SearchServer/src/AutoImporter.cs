@@ -212,9 +212,12 @@ namespace DalbeLia.SearchServer
 		private static void AddToArchive(SortedList info, int handle)
 		{
 			string file;
-			if (Value(info, "Directory") != "")
+			string directory = Value(info, "Directory");
+			if (directory != "")
 			{
-				file = Path.Combine(Value(info, "Directory"), Value(info, "FileName"));
+				// joined as on the computer the file comes from
+				string separator = directory.IndexOf('\\') < 0 && directory.IndexOf('/') > -1 ? "/" : "\\";
+				file = directory.TrimEnd('\\', '/') + separator + Value(info, "FileName");
 			}
 			else if (Value(info, "MailUNC") != "")
 			{

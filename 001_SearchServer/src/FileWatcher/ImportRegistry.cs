@@ -92,7 +92,9 @@ namespace BrameRia.FileWatcher
 			}
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
-			doc.Load(FileName);
+			StreamReader reader = new StreamReader(FileName);
+			doc.Load(reader);
+			reader.Close();
 			foreach (XmlElement node in doc.DocumentElement.SelectNodes("Watch"))
 			{
 				object entry = new WatchEntry();

@@ -78,7 +78,7 @@ namespace DalbeLia.SearchServer
 						case "mailunc":
 						case "fileunc":
 							directory = propertyValue;
-							slashIndex = propertyValue.LastIndexOf("\\");
+							slashIndex = propertyValue.LastIndexOfAny(new char[] { '\\', '/' });
 							directory = directory.Substring(0, slashIndex);
 							Settings.AuxiliaryData.SetLink(neuronNumber, directory);
 							break;
@@ -137,7 +137,7 @@ namespace DalbeLia.SearchServer
 					break;
 				case "fileunc":
 					directory = propertyValue;
-					slashIndex = propertyValue.LastIndexOf("\\");
+					slashIndex = propertyValue.LastIndexOfAny(new char[] { '\\', '/' });
 					directory = directory.Substring(0, slashIndex);
 					Settings.AuxiliaryData.AddLink(index - 1, directory, false);
 					Settings.ConnectionStatus.AddFile(index - 1, propertyValue, false);

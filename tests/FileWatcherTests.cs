@@ -1,0 +1,225 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using BrameRia.Connection;
+using BrameRia.FileWatcher;
+using DalbeLia.SearchServer;
+using Xunit;
+
+namespace BrameRia.Tests
+{
+	/// <summary>
+	/// The FileWatcher (FirstImportForm.RunImport, as the menu "Refresh FW index" and the scheduler run it: btnConfirm.Tag 3)
+	/// and the AutoImporter, against a database made as in the engine tests; the server is reached through the
+	/// connection's bridge (server in the process).
+	/// </summary>
+	[Collection("SearchServer")]
+	public class FileWatcherTests : IDisposable
+	{
+		string root;
+		string watched;
+		ServerConnection connection;
+		BridgeForm bridge;
+		string[] icons;
+
+		public FileWatcherTests()
+		{
+			root = Path.Combine(Path.GetTempPath(), "filewatcher-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+			watched = root + "Watched";
+			Directory.CreateDirectory(watched);
+			Settings.ClearAll();
+			Settings.ProductCode = root;
+			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
+			ServerUtilities.CreateDataFolders();
+			Directory.CreateDirectory(Settings.DataFolder);
+			LoadDatabaseForm dialog = new LoadDatabaseForm();
+			Control(dialog, "txtLoad").Text = "testdb";
+			Control(dialog, "txtIPPort").Text = FreePort().ToString();
+			Control(dialog, "txtIPPortFTP").Text = FreePort().ToString();
+			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+			dialog.Dispose();
+			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			bridge = new BridgeForm();
+			connection = new ServerConnection("", 0, 0, true);
+			connection.TheServer[0].bServerRunsAtDLL = true;
+			connection.SetTheBridge(new BridgeHandle(bridge.HandleCommand));
+			ImportRegistry.watchEntries.Clear();
+			// the forms load their icon from the program folder, by the path they name
+			icons = new string[] { Application.StartupPath + "\\RedDog.ico", Application.StartupPath + "\\EVVAREL.ico" };
+			foreach (string icon in icons)
+			{
+				FileStream file = File.Create(icon);
+				SystemIcons.Application.Save(file);
+				file.Close();
+			}
+		}
+
+		public void Dispose()
+		{
+			foreach (string icon in icons)
+			{
+				File.Delete(icon);
+			}
+			Environment.SetEnvironmentVariable("OUTLOOK_STORE", null);
+			ImportRegistry.watchEntries.Clear();
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			bridge.Dispose();
+			Directory.Delete(root, true);
+		}
+
+		static Control Control(object form, string name)
+		{
+			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		static int Hits(string word)
+		{
+			string result = CommandDispatcher.ExecuteCommand("select * where " + word, 1, "g10_intern").ToString();
+			return Convert.ToInt32(result.Substring(0, result.IndexOf(' ')));
+		}
+
+		// as mnu_RefreshFWIndex_Click: the wizard on its last step, the index update unattended
+		void RefreshIndex()
+		{
+			FirstImportForm form = new FirstImportForm(connection);
+			form.SetServerConnection(connection);
+			form.Show();
+			form.btnConfirm.Tag = 3;
+			form.tabControl.SelectedIndex = 3;
+			form.RunImport(null, null);
+			Assert.True(form.IsDisposed);
+		}
+
+		[Fact]
+		public void WatchedFolderIsImportedAndKeptInStepByRunImport()
+		{
+			string a = Path.Combine(watched, "a.txt");
+			string b = Path.Combine(watched, "b.txt");
+			File.WriteAllText(a, "Zebra crossing at the corner");
+			File.WriteAllText(b, "Giraffe feeding times");
+			ImportRegistry.AddEntry(watched, 0);
+			ImportRegistry.Save();
+
+			RefreshIndex();
+
+			Assert.Equal(1, Hits("zebra"));
+			Assert.Equal(1, Hits("giraffe"));
+
+			File.WriteAllText(a, "Pelican crossing at the corner");
+			File.SetLastWriteTimeUtc(a, DateTime.UtcNow.AddMinutes(1));
+			File.Delete(b);
+
+			RefreshIndex();
+
+			Assert.Equal(1, Hits("pelican"));
+			Assert.Equal(0, Hits("zebra"));
+			Assert.Equal(0, Hits("giraffe"));
+			// the watch list in the data folder knows what is in the index
+			ImportRegistry.Load();
+			ImportRegistry.WatchEntry entry = (ImportRegistry.WatchEntry)ImportRegistry.watchEntries[watched];
+			Assert.Equal(new object[] { a }, entry.ImportedFiles.ToArray());
+			Assert.True(entry.CheckAfterStart);
+		}
+
+		[Fact]
+		public void MailOfTheOutlookStoreIsImportedAndFoundBySubject()
+		{
+			string inbox = root + "Store" + Path.DirectorySeparatorChar + "Personal" + Path.DirectorySeparatorChar + "Inbox";
+			Directory.CreateDirectory(inbox);
+			File.WriteAllText(Path.Combine(inbox, "001.xml"), "<Mail><Subject>Quarterly budget review</Subject><SenderName>Anna Berg</SenderName>"
+				+ "<Body>See the figures.</Body><ReceivedTime>2024-05-31T14:30:00</ReceivedTime><Recipient Name=\"Max\" Address=\"max@example.org\"/></Mail>");
+			Environment.SetEnvironmentVariable("OUTLOOK_STORE", root + "Store");
+			ImportRegistry.AddEntry("EMail:Personal/Inbox", 1);
+			ImportRegistry.Save();
+
+			RefreshIndex();
+
+			Assert.Equal(1, Hits("budget"));
+			string handle = CommandDispatcher.ExecuteCommand("select * where budget", 1, "g10_intern").ToString().Substring(7).TrimEnd(';');
+			Assert.Contains("<SenderName>Anna Berg</SenderName>", bridge.HandleCommand(new System.Collections.SortedList { { "cmd", "fetch " + handle } }, ""));
+		}
+
+		[Fact]
+		public void FilesWaitingInImportGoToArchivOrNotPossible()
+		{
+			AutoImporter importer = new AutoImporter();
+			importer.Open();
+			string import = Settings.DataFolder + "Import";
+			File.WriteAllText(Path.Combine(import, "20240101120000memo.txt"), "Walrus colony census");
+			File.WriteAllText(Path.Combine(import, "20240101120000memo.txt.ipi"), "ImportedFrom=PC1;\nType=Office;\nDirectory=C:\\Docs;\nFileName=memo.txt;\nExtension=.txt;\n");
+			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc"), "binary");
+			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc.ipi"), "ImportedFrom=PC1;\nFileName=plan.doc;\n");
+
+			importer.ImportAll(new ProgressBar(), new TextBox());
+
+			Assert.Equal(1, Hits("walrus"));
+			Assert.Empty(Directory.GetFiles(import));
+			string[] archived = Directory.GetFiles(Settings.DataFolder + "Archiv");
+			Assert.Single(archived);
+			Assert.EndsWith("_org.txt", archived[0]);
+			Assert.Equal(2, Directory.GetFiles(Settings.DataFolder + "Import\\NotPossible").Length);
+			Assert.True(Settings.IsAutoImportPending);
+			// deletebyarchiv finds the record by computer and file
+			Assert.Contains("deleted", CommandDispatcher.ExecuteCommand("deletebyarchiv PC1 C:\\Docs\\memo.txt", 1, "g10_intern").ToString());
+			Assert.Equal(0, Hits("walrus"));
+		}
+
+		[Fact]
+		public void WizardOpensWithFourStepsAndGoesThroughThem()
+		{
+			ImportRegistry.AddEntry(watched, 0);
+			ImportRegistry.Save();
+			FirstImportForm form = new FirstImportForm(connection);
+			form.Show();
+			Button next = (Button)Control(form, "btnNextStep");
+
+			Assert.Equal(4, form.tabControl.TabPages.Count);
+			Assert.Equal("1. Start", form.tabControl.TabPages[0].Title);
+			Assert.Equal("4. Import", form.tabControl.TabPages[3].Title);
+			Assert.Equal(0, form.tabControl.SelectedIndex);
+			next.PerformClick();
+			Assert.Equal(watched, ((ListBox)Control(form, "lstJobNames")).Items[0]);
+			next.PerformClick();
+			Assert.Equal(2, form.tabControl.SelectedIndex);
+			Assert.True(((CheckBox)Control(form, "chkRecursive")).Checked);
+			next.PerformClick();
+			Assert.Equal(3, form.tabControl.SelectedIndex);
+			Assert.True(form.btnConfirm.Enabled);
+			Assert.False(next.Enabled);
+			form.Close();
+			Assert.True(File.Exists(Settings.DataFolder + "FileWatcher.xml"));
+		}
+
+		[Fact]
+		public void LocalPathInASharedFolderBecomesItsUncPath()
+		{
+			string accounts = root + "accounts.xml";
+			File.WriteAllText(accounts, "<accounts><share name=\"Daten\" path=\"" + watched + "\"/></accounts>");
+			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", accounts);
+			try
+			{
+				string file = Path.Combine(Path.Combine(watched, "sub"), "a.txt");
+				Assert.Equal("\\\\" + SystemInformation.ComputerName + "\\Daten\\sub\\a.txt", BrameRia.Fileshares.FileShareHelper.GetUncPath(file));
+				Assert.Equal(root + "other.txt", BrameRia.Fileshares.FileShareHelper.GetUncPath(root + "other.txt"));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", null);
+			}
+		}
+	}
+}
