@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -49,7 +50,7 @@ namespace BrameRia.Tests
 			connection.SetTheBridge(new BridgeHandle(bridge.HandleCommand));
 			ImportRegistry.watchEntries.Clear();
 			// the forms load their icon from the program folder, by the path they name
-			icons = new string[] { Application.StartupPath + "\\RedDog.ico", Application.StartupPath + "\\EVVAREL.ico" };
+			icons = new string[] { Application.StartupPath + "\\RedDog.ico", Application.StartupPath + "\\EVVAREL.ico", Application.StartupPath + "\\G10.ico" };
 			foreach (string icon in icons)
 			{
 				FileStream file = File.Create(icon);
@@ -156,15 +157,20 @@ namespace BrameRia.Tests
 		[Fact]
 		public void FilesWaitingInImportGoToArchivOrNotPossible()
 		{
-			AutoImporter importer = new AutoImporter();
-			importer.Open();
 			string import = Settings.DataFolder + "Import";
 			File.WriteAllText(Path.Combine(import, "20240101120000memo.txt"), "Walrus colony census");
 			File.WriteAllText(Path.Combine(import, "20240101120000memo.txt.ipi"), "ImportedFrom=PC1;\nType=Office;\nDirectory=C:\\Docs;\nFileName=memo.txt;\nExtension=.txt;\n");
 			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc"), "binary");
 			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc.ipi"), "ImportedFrom=PC1;\nFileName=plan.doc;\n");
 
-			importer.ImportAll(new ProgressBar(), new TextBox());
+			// as the console's timer starts it: the form imports on its first tick and closes
+			AutoImportForm form = new AutoImportForm();
+			form.Show();
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!form.IsDisposed && DateTime.Now < end)
+			{
+				Application.DoEvents();
+			}
 
 			Assert.Equal(1, Hits("walrus"));
 			Assert.Empty(Directory.GetFiles(import));
@@ -181,6 +187,8 @@ namespace BrameRia.Tests
 		[Fact]
 		public void WizardOpensWithFourStepsAndGoesThroughThem()
 		{
+			Directory.CreateDirectory(root + "Store" + Path.DirectorySeparatorChar + "Personal" + Path.DirectorySeparatorChar + "Inbox");
+			Environment.SetEnvironmentVariable("OUTLOOK_STORE", root + "Store");
 			ImportRegistry.AddEntry(watched, 0);
 			ImportRegistry.Save();
 			FirstImportForm form = new FirstImportForm(connection);
@@ -192,7 +200,15 @@ namespace BrameRia.Tests
 			Assert.Equal("4. Import", form.tabControl.TabPages[3].Title);
 			Assert.Equal(0, form.tabControl.SelectedIndex);
 			next.PerformClick();
-			Assert.Equal(watched, ((ListBox)Control(form, "lstJobNames")).Items[0]);
+			ListBox paths = (ListBox)Control(form, "lstJobNames");
+			Assert.Equal(watched, paths.Items[0]);
+			// an Outlook folder chosen in SelectPathForm joins the list
+			((Button)Control(form, "btnBrowse")).PerformClick();
+			((RadioButton)Control(form.watcherService, "mailSystemRadio")).Checked = true;
+			TreeView tree = (TreeView)Control(form.watcherService, "folderTree");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			((Button)Control(form.watcherService, "okButton")).PerformClick();
+			Assert.Contains("EMail:Personal/Inbox", paths.Items.Cast<string>());
 			next.PerformClick();
 			Assert.Equal(2, form.tabControl.SelectedIndex);
 			Assert.True(((CheckBox)Control(form, "chkRecursive")).Checked);

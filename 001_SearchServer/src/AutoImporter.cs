@@ -126,8 +126,7 @@ namespace DalbeLia.SearchServer
 		private static SortedList ReadIpi(string ipiFile)
 		{
 			SortedList info = new SortedList();
-			ArrayList attachments = new ArrayList();
-			StreamReader reader = new StreamReader(ipiFile, Encoding.Default, true);
+			StreamReader reader = new StreamReader(ipiFile, Encoding.UTF8, true);
 			string line;
 			while ((line = reader.ReadLine()) != null)
 			{
@@ -180,7 +179,15 @@ namespace DalbeLia.SearchServer
 				case ".xml":
 					System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 					doc.XmlResolver = null;
-					doc.LoadXml(ReadText(fileName));
+					FileStream stream = File.OpenRead(fileName);
+					try
+					{
+						doc.Load(stream);
+					}
+					finally
+					{
+						stream.Close();
+					}
 					content = doc.DocumentElement.OuterXml;
 					break;
 				default:
