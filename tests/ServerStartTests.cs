@@ -29,7 +29,7 @@ namespace BrameRia.Tests
 	[Collection("SearchServer")]
 	public class ServerStartTests : IDisposable
 	{
-		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
 		string database = "start" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		string root = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
@@ -51,7 +51,7 @@ namespace BrameRia.Tests
 
 			// access control (SearchServerConsole.cs:152-153), the test's user as the starter
 			File.WriteAllText(root + "accounts.xml", "<accounts><user name='" + WindowsIdentity.GetCurrent().Name + "' sid='S-1-5-21-9-9-9-500' password='' />"
-				+ "<acl path='" + root + "'><allow sid='S-1-1-0' /></acl></accounts>");
+				+ "<share name='Watched' path='" + root + "Watched' /><acl path='\\\\" + SystemInformation.ComputerName + "\\Watched\\'><allow sid='S-1-1-0' /></acl></accounts>");
 			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", root + "accounts.xml");
 			Settings.ClearAll();
 			Settings.AccessControl = new AccessControlEntries();

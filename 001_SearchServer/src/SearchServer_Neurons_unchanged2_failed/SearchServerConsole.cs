@@ -1605,7 +1605,7 @@ namespace DalbeLia.SearchServer
 
 		private void mniSave_Click(object sender, System.EventArgs e)
 		{
-			Settings.SaveAll(true);
+			Settings.SaveAll(false);
 		}
 
 		private void mniView_Click(object sender, System.EventArgs e)
