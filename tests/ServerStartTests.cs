@@ -53,6 +53,7 @@ namespace BrameRia.Tests
 			File.WriteAllText(root + "accounts.xml", "<accounts><user name='" + WindowsIdentity.GetCurrent().Name + "' sid='S-1-5-21-9-9-9-500' password='' />"
 				+ "<share name='Watched' path='" + root + "Watched' /><acl path='\\\\" + SystemInformation.ComputerName + "\\Watched\\'><allow sid='S-1-1-0' /></acl></accounts>");
 			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", root + "accounts.xml");
+			ProvideProgramIcons();
 			Settings.ClearAll();
 			Settings.AccessControl = new AccessControlEntries();
 			Settings.glbUserACLClass = new AccessControlManager(Environment.UserDomainName);
@@ -104,6 +105,21 @@ namespace BrameRia.Tests
 			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", null);
 			File.Delete(config);
 			Directory.Delete(root, true);
+		}
+
+		/// <summary>
+		/// The test host's program folder (Application.StartupPath) gets the blank icons that the FileWatcher and
+		/// WebWatcher forms open from the program's folder by the path they name.
+		/// </summary>
+		public static void ProvideProgramIcons()
+		{
+			foreach (string icon in new string[] { "EVVAREL.ico", "RedDog.ico", "G10.ico" })
+			{
+				if (!File.Exists(Application.StartupPath + "\\" + icon))
+				{
+					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, icon), Application.StartupPath + "\\" + icon);
+				}
+			}
 		}
 
 		object Call(string method, params object[] arguments)
@@ -191,7 +207,7 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
-		public void EveryMenuAndTrayEntryOpensItsScreen()
+		public void EveryMenuTrayAndTimerEntryOpensItsScreen()
 		{
 			Opens("mniOpen_Click", typeof(LoadDatabaseForm));
 			Opens("mnu_Select_Click", typeof(SearchForm));
@@ -209,6 +225,12 @@ namespace BrameRia.Tests
 			Opens("mniShowUser_Click", typeof(UserGroupsForm));
 			Opens("mniTestScreen_Click", typeof(AccessCheckForm));
 			Opens("mniAbout_Click", typeof(frmKeyQuestion));
+
+			// the console's timer: the import console and the Auto-Importer that a client asks for over the network
+			Settings.IsImportRunning = true;
+			Opens("UiTimer_Tick", typeof(DalbeLia.Importer.ImportConsoleForm));
+			Settings.IsConfigLoaded = true;
+			Opens("UiTimer_Tick", typeof(AutoImportForm));
 
 			// Screen -> Bridge and the tray's Show Webserver show and hide the HTTP service's monitor
 			foreach (string handler in new string[] { "mnu_Bridge_Click", "mniShowWebServer_Click" })

@@ -33,6 +33,7 @@ namespace BrameRia.Tests
 
 		public WebWatcherTests()
 		{
+			ServerStartTests.ProvideProgramIcons();
 			root = Path.Combine(Path.GetTempPath(), "webwatcher-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(root);
 			Settings.ClearAll();

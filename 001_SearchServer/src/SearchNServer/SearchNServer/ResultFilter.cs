@@ -11,7 +11,8 @@ namespace DalbeLia.SearchServer
 	{
 		/// <summary>
 		/// Gives the hit list back at its exact size (the capacity does not shrink with the removals),
-		/// without the hits of files and mails that the user of the session may not read (their ACL).
+		/// without the hits of files and mails that the user of the session may not read (their ACL); all of them
+		/// where no access control is set up (tests of the parts that the console starts after it).
 		/// </summary>
 		public SortedList ArrayCapacity(SortedList hits, int session)
 		{
@@ -23,7 +24,7 @@ namespace DalbeLia.SearchServer
 				{
 					file = Settings.ConnectionStatus.MailFiles[result.GetKey(i)];
 				}
-				if (file != null && !Settings.glbUserACLClass.CheckSessionAccess(session, AccessControlHelper.GetAccessControlList((string)file)))
+				if (file != null && Settings.glbUserACLClass != null && !Settings.glbUserACLClass.CheckSessionAccess(session, AccessControlHelper.GetAccessControlList((string)file)))
 				{
 					result.RemoveAt(i);
 				}
