@@ -1238,7 +1238,14 @@ namespace DalbeLia.SearchServer
                 {
                     for (int r = 0; r < arrWords[x].Count; r++)
                     {
-                        EinWort tempword = (EinWort)arrWords[x].GetByIndex(r);
+                        EinWort tempword;
+                        try { tempword = (EinWort)arrWords[x].GetByIndex(r); }
+                        catch
+                        {
+                            // a list loaded with compression holds the word's position in the memory saver file
+                            myFileStreamMemorySaver.Position = (long)arrWords[x].GetByIndex(r);
+                            tempword = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
+                        }
                         tempword.Content = new StringBuilder();
                         tempword.Content.Append(ReadContent(tempword.Diskpos));
                         arrWords[x].SetByIndex(r, tempword);

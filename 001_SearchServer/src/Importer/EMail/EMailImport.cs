@@ -413,7 +413,7 @@ namespace DalbeLia.Importer
                             strTagName = "File";
                             // Parsen Attachment File
                             tagStart = fileXmlAttach.IndexOf("<" + strTagName + ">");
-                            while (tagStart > 0)
+                            while (tagStart > -1)
                             {
                                 tagStart = tagStart + strTagName.Length + 2;
                                 tagEnd = (fileXmlAttach.IndexOf("</" + strTagName + ">"));

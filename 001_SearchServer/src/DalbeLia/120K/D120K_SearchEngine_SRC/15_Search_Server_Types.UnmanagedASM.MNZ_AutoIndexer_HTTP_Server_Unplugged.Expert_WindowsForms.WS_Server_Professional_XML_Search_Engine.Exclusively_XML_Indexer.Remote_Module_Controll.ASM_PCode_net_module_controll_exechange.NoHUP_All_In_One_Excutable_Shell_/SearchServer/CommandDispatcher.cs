@@ -445,8 +445,9 @@ namespace DalbeLia.SearchServer {
 
                 case 35:
                     stringBuilder.Append(string.Concat("loaddb in work!\n", TheCommand));
-                    // the database loaded, as the HTTP bridge answers opendb
+                    // the database loaded, as the HTTP bridge answers opendb (error 14: none loaded, 15: another one)
                     ServerError.ClearError();
+                    if (arguments.Trim().ToLower() != Settings.SavePath) { ServerError.SetError(Settings.SavePath.Length < 1 ? 14 : 15, ""); }
                     stringBuilder.Append(string.Concat(ServerError.BuildErrorXml(), "<DataBase>", Settings.SavePath, "</DataBase><TCPIPNumber>", Settings.LastError, "</TCPIPNumber><TCPIPPort>", Settings.PrimaryPort.ToString(), "</TCPIPPort>"));
                     break;
 
