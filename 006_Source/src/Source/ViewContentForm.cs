@@ -161,12 +161,12 @@ namespace BrameRia.RedDog.ViewContent_V2
 			selectStatement = sActSelectStatement;
             dieHandles = _DieHandles;
 			int e, f;
-			SearchForm.AttachmentRecord record;
+			object record;
 
 			for ( e = 0; e < _DieHandles.Count; e++)
 			{
 				f = (int)_DieHandles.GetKey(e);
-				record = (SearchForm.AttachmentRecord)_DieHandles.GetByIndex(e);
+				record = _DieHandles.GetByIndex(e);
 				handleMap.Add(f, record);
 			}
 

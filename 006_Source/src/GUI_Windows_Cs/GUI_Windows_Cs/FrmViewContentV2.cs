@@ -70,7 +70,7 @@ namespace BrameRia.RedDog.ViewContent_V2
                                 iStartXPosition = -25;
                                 iHeight = 25;
                                 layoutY = 3;
-                                for (int i = 1; i <= dataItems.Count; i++)
+                                for (int i = 1; i <= dataItems.FieldCount; i++)
                                 {
                                         strTxtDescription = "";
 
@@ -372,7 +372,7 @@ namespace BrameRia.RedDog.ViewContent_V2
                                 int tabcounter = 0;
                                 if (dataItems.GetName(1).ToLower() == "excel")
                                 {
-                                        for (int i = 1; i <= dataItems.Count; i++)
+                                        for (int i = 1; i <= dataItems.FieldCount; i++)
                                         {
                                                 if (i == 1) dataItems.GetValueKind(i);
                                                 if (dataItems.GetName(i).ToLower() == "table")
@@ -493,7 +493,7 @@ namespace BrameRia.RedDog.ViewContent_V2
                                 TabControl tabcontrol = new TabControl();
                                 int Tabcounter = 1;
 
-                                for (int i = 0; i <= dataItems.Count; i++)
+                                for (int i = 0; i <= dataItems.FieldCount; i++)
                                 {
                                         if (dataItems.GetName(i).ToLower() == "slide")
                                         {

@@ -32,7 +32,7 @@ namespace BrameRia.RedDog.ViewContent_V2
             int _r = 0;
             string _z = "";
             int _row;
-            int _MaxRows = dataItems.RowCount;
+            int _MaxRows = dataItems.FieldCount;
             layoutY = 10;
             
             for (_row = 1; _row <= _MaxRows; _row++)
@@ -205,7 +205,7 @@ namespace BrameRia.RedDog.ViewContent_V2
             int _lblHeight = 25;
             int _r = 0;
             int _row;
-            int _MaxRows = dataItems.RowCount;
+            int _MaxRows = dataItems.FieldCount;
             layoutY = 10;
           
             for (_row = 1; _row <= _MaxRows; _row++)
@@ -329,7 +329,7 @@ namespace BrameRia.RedDog.ViewContent_V2
             int _r = 0;
             string _z = "";
             int _row;
-            int _MaxRows = dataItems.RowCount;
+            int _MaxRows = dataItems.FieldCount;
             layoutY = 10;
             
             for (_row = 1; _row <= _MaxRows; _row++)

@@ -38,7 +38,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 			contentPanel.Height = bodyPanel.Height;
 			layoutY = 10;
 
-			int objectcount = dataItems.Count;
+			int objectcount = dataItems.FieldCount;
 			for (int i = 1; i <= objectcount; i++)
 			{
 				xpos = 1;
@@ -199,7 +199,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 			contentPanel.Height = bodyPanel.Height;
 			layoutY = 10;
 
-			int objectcount = dataItems.Count;
+			int objectcount = dataItems.FieldCount;
 			for (int i = 1; i <= objectcount; i++)
 			{
 				xpos = 1;
@@ -305,7 +305,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 			//Sting builder der alle Texte verschachtelt
 			StringBuilder sType = new StringBuilder();
 			//alle gefundenen Objecte werden durchgegangen
-			for (int i = 1; i <= dataItems.Count; i++)
+			for (int i = 1; i <= dataItems.FieldCount; i++)
 			{
 				if (i == 1)
 					dataItems.GetValueKind(i);
