@@ -121,10 +121,11 @@ namespace BrameRia.Tests
 			return null;
 		}
 
-		static Color ColorOf(RichTextBox box, string word)
+		// the search term is shown in red (and bold on yellow where the platform shows it)
+		static bool Marked(RichTextBox box, string word)
 		{
 			box.Select(box.Text.IndexOf(word), word.Length);
-			return box.SelectionColor;
+			return box.SelectionColor.ToArgb() == Color.Red.ToArgb();
 		}
 
 		[Fact]
@@ -134,11 +135,11 @@ namespace BrameRia.Tests
 			Control content = Find(viewer, "panDynamicViewScroll");
 
 			Assert.NotNull(Box(content, "Paul Meier"));
-			Assert.Equal(Color.Red, ColorOf(Box(content, "Angebot Preisliste"), "Angebot"));
+			Assert.True(Marked(Box(content, "Angebot Preisliste"), "Angebot"));
 			RichTextBox body = (RichTextBox)Find(viewer, "rtxtBody");
 			Assert.Equal("Die Preisliste zum Angebot anbei", body.Text.Trim());
-			Assert.Equal(Color.Red, ColorOf(body, "Angebot"));
-			Assert.NotEqual(Color.Red, ColorOf(body, "Preisliste"));
+			Assert.True(Marked(body, "Angebot"));
+			Assert.False(Marked(body, "Preisliste"));
 			Assert.Equal("1 / 2", Find(viewer, "lbPosition").Text);
 			Assert.Equal("preise.xls", Find(viewer, "_panActionOpenAttachmentDynFile").Controls[0].Text);
 			Assert.True(Find(viewer, "_panActionMailReply").Visible);
@@ -154,7 +155,7 @@ namespace BrameRia.Tests
 
 			RichTextBox text = (RichTextBox)Find(viewer, "rtf");
 			Assert.Equal("Bericht zum Angebot", text.Text.Trim());
-			Assert.Equal(Color.Red, ColorOf(text, "Angebot"));
+			Assert.True(Marked(text, "Angebot"));
 			Assert.Equal("2 / 2", Find(viewer, "lbPosition").Text);
 			Assert.False(Find(viewer, "IBtnNext").Enabled);
 			Assert.False(Find(viewer, "_panActionMailReply").Visible);
@@ -200,6 +201,89 @@ namespace BrameRia.Tests
 			Assert.Contains("Name=\"Paul Meier\"", reply);
 			Assert.Contains("Die Preisliste zum Angebot anbei", reply);
 			viewer.Close();
+		}
+
+		static ArrayList Labels(Control parent)
+		{
+			ArrayList labels = new ArrayList();
+			foreach (Control control in parent.Controls)
+				if (control is Label)
+					labels.Add(control.Text);
+			return labels;
+		}
+
+		[Fact]
+		public void EachDocumentTypeOpensInItsLayout()
+		{
+			string excel = Insert("<Excel><Table>Posten\tPreis\nSchrauben\t12</Table><Name>Angebot</Name></Excel>");
+			string contact = Insert("<Contact><Subject>Anna Berg</Subject><CompanyName>Angebot GmbH</CompanyName><Email1>anna@example.org</Email1></Contact>");
+			string task = Insert("<Task><Subject>Angebot schreiben</Subject><Owner>Paul</Owner><Body>bis Freitag</Body></Task>");
+			string other = Insert("<Html><Title>Angebote</Title><Link>www.example.org</Link></Html>");
+			ViewContentForm viewer = Open(1, excel, contact, task, other);
+			Control content = Find(viewer, "panDynamicViewScroll");
+
+			DataGrid grid = (DataGrid)content.Controls.Find("Angebot", true)[0];
+			System.Data.DataTable table = (System.Data.DataTable)grid.DataSource;
+			Assert.Equal("Tabelle 1", grid.Parent.Text);
+			ArrayList columns = new ArrayList();
+			foreach (System.Data.DataColumn column in table.Columns)
+				columns.Add(column.ColumnName);
+			Assert.Equal(new ArrayList { "- - -", "A", "B", "C" }, columns);
+			Assert.Equal(new object[] { "2", "Schrauben", "12", "" }, table.Rows[1].ItemArray);
+
+			((Button)Find(viewer, "IBtnNext")).PerformClick();
+			Assert.Equal(new ArrayList { "Kontakt:", "Name", "Firma:", "E-Mail:" }, Labels(content));
+			Assert.True(Marked(Box(content, "Angebot GmbH"), "Angebot"));
+
+			((Button)Find(viewer, "IBtnNext")).PerformClick();
+			Assert.Equal(new ArrayList { "Aufgabe:", "Betreff: ", "Besitzer:", "Dokument" }, Labels(content));
+			Assert.Equal("bis Freitag", ((RichTextBox)content.Controls.Find("rtxt", false)[0]).Text.Trim());
+
+			((Button)Find(viewer, "IBtnNext")).PerformClick();
+			Assert.Equal(new ArrayList { "Html", "Title", "Link" }, Labels(content));
+			viewer.Close();
+		}
+
+		[Fact]
+		public void PropertiesWindowListsTheFieldsOfTheDocumentAndPicksOne()
+		{
+			ViewContentForm viewer = Open(1, mailHandle);
+
+			Click(Find(viewer, "btnProperties"));
+
+			BrameRia.RedDog.TreeProperties.PropertiesForm properties = null;
+			foreach (Form form in Application.OpenForms)
+				if (form is BrameRia.RedDog.TreeProperties.PropertiesForm)
+					properties = (BrameRia.RedDog.TreeProperties.PropertiesForm)form;
+			Control units = Find(properties, "panUnitsScroll");
+			Assert.Equal(new ArrayList { "SenderName: Paul Meier", "To: Anna Berg", "Subject: Angebot Preisliste", "Body: Die Preisliste zum Angebot anbei" }, Labels(units));
+			Click(units.Controls[2]);
+			Assert.Equal("Subject", properties.PropertyName);
+			properties.Close();
+			viewer.Close();
+		}
+
+		[Fact]
+		public void SemanticViewShowsTheRelatedWordsAndPagesThroughTheHits()
+		{
+			BrameRia.RedDog.ViewContent.SearchResultsForm view = new BrameRia.RedDog.ViewContent.SearchResultsForm();
+			view.Show();
+
+			Find(view, "comboBox1").Text = "angebot";
+			((Button)Find(view, "btnSearch")).PerformClick();
+
+			ArrayList words = new ArrayList();
+			foreach (Control word in Find(view, "panel7").Controls)
+				words.Add(word.Text);
+			Assert.True(words.Contains("preisliste"));
+			Assert.Equal("1 / 2", Find(view, "label3").Text);
+			RichTextBox document = (RichTextBox)Find(view, "richTextBox1");
+			Assert.Contains("TheText: Bericht zum Angebot", document.Text);
+			Assert.True(Marked(document, "Angebot"));
+			((Button)Find(view, "imageButton3")).PerformClick();
+			Assert.Contains("SenderName: Paul Meier", Find(view, "richTextBox1").Text);
+			Assert.False(Find(view, "imageButton3").Enabled);
+			view.Close();
 		}
 
 		[Fact]

@@ -27,12 +27,11 @@ namespace BrameRia.SearchAPI.Communication
 		}
 
 		/// <summary>
-		/// select: die Handles der Treffer (höchstens range ab dem ersten); highlightList bekommt die Wörter zum Hervorheben.
+		/// select: die Handles der Treffer, höchstens range ab dem ersten.
 		/// </summary>
-		public ArrayList Select(int serverIndex, string statement, int range, out string highlightList)
+		public ArrayList Select(int serverIndex, string statement, int range)
 		{
-			string response = Request(serverIndex, "cmd", statement, "_g10_highlightlist", "true", "_g10_hdlrange", range.ToString());
-			highlightList = connection.FindXMLValue("_g10_HighLightList", response);
+			string response = Request(serverIndex, "cmd", statement, "_g10_hdlrange", range.ToString());
 			ArrayList handles = new ArrayList();
 			foreach (string handle in connection.FindXMLValue("_g10_Handles", response).Split(';'))
 			{
