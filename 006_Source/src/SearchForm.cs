@@ -5,7 +5,7 @@ namespace BrameRia.RedDog
     using System.IO;
     using System.Windows.Forms;
 
-    using Outlook = Microsoft.Office.Interop.Outlook;
+    using Outlook = global::Outlook;
 
     public partial class SearchForm : System.Windows.Forms.Form
     {
