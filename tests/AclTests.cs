@@ -27,8 +27,11 @@ namespace BrameRia.Tests
 		ServerConnection connection;
 		XmlEscaper service;
 
-		public AclTests()
+		readonly ServerAccessControl access;
+
+		public AclTests(ServerAccessControl access)
 		{
+			this.access = access;
 			root = Path.Combine(Path.GetTempPath(), "acl-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(root);
 			File.WriteAllText(root + "accounts.xml", "<accounts>"
@@ -68,9 +71,7 @@ namespace BrameRia.Tests
 		public void Dispose()
 		{
 			service.thWatcher.Abort();
-			Settings.AccessControl = null;
-			Settings.glbUserACLClass = null;
-			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", null);
+			access.Start();
 			Settings.ClearAll();
 			IndexBuilder.ResetIndexes();
 			Directory.Delete(root, true);

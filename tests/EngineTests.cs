@@ -13,8 +13,31 @@ namespace BrameRia.Tests
 {
 	// The server's parts are static: every test that starts them belongs to this one collection (not run in parallel).
 	[CollectionDefinition("SearchServer", DisableParallelization = true)]
-	public class SearchServerCollection
+	public class SearchServerCollection : ICollectionFixture<ServerAccessControl>
 	{
+	}
+
+	/// <summary>
+	/// The access control that MainConsoleForm starts first (SearchServerConsole.cs:152-153), on an account directory
+	/// in which the user who runs the tests may read every file.
+	/// </summary>
+	public class ServerAccessControl
+	{
+		readonly string accounts = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "accounts-" + System.Guid.NewGuid().ToString("N") + ".xml");
+
+		public ServerAccessControl()
+		{
+			System.IO.File.WriteAllText(accounts, "<accounts><user name='" + System.Security.Principal.WindowsIdentity.GetCurrent().Name
+				+ "' sid='S-1-5-21-7-7-7-500' password='' /><acl path=''><allow sid='S-1-1-0' /></acl></accounts>");
+			Start();
+		}
+
+		public void Start()
+		{
+			System.Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", accounts);
+			DalbeLia.SearchServer.Settings.AccessControl = new DalbeLia.SearchServer.ACEStructControl.AccessControlEntries();
+			DalbeLia.SearchServer.Settings.glbUserACLClass = new DalbeLia.SearchServer.ACEStructControl.AccessControlManager(System.Environment.UserDomainName);
+		}
 	}
 
 	/// <summary>
