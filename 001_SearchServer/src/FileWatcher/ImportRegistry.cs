@@ -57,7 +57,8 @@ namespace BrameRia.FileWatcher
 		}
 
 		/// <summary>
-		/// A new entry: all file types, with sub-folders, looking for created, changed, deleted and renamed files.
+		/// A new entry: all file types but .xml and .xtxt (their check boxes belong to higher editions or are never
+		/// offered), with sub-folders, looking for created, changed, deleted and renamed files.
 		/// </summary>
 		public static void AddEntry(string path, int type)
 		{
@@ -73,7 +74,6 @@ namespace BrameRia.FileWatcher
 			entry.WatchXLS = true;
 			entry.FilterDocs = true;
 			entry.FilterArchives = true;
-			entry.FilterMail = true;
 			entry.Archive = true;
 			entry.Encrypt = true;
 			entry.LogErrors = true;
