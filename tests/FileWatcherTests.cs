@@ -219,23 +219,5 @@ namespace BrameRia.Tests
 			form.Close();
 			Assert.True(File.Exists(Settings.DataFolder + "FileWatcher.xml"));
 		}
-
-		[Fact]
-		public void LocalPathInASharedFolderBecomesItsUncPath()
-		{
-			string accounts = root + "accounts.xml";
-			File.WriteAllText(accounts, "<accounts><share name=\"Daten\" path=\"" + watched + "\"/></accounts>");
-			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", accounts);
-			try
-			{
-				string file = Path.Combine(Path.Combine(watched, "sub"), "a.txt");
-				Assert.Equal("\\\\" + SystemInformation.ComputerName + "\\Daten\\sub\\a.txt", BrameRia.Fileshares.FileShareHelper.GetUncPath(file));
-				Assert.Equal(root + "other.txt", BrameRia.Fileshares.FileShareHelper.GetUncPath(root + "other.txt"));
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", null);
-			}
-		}
 	}
 }

@@ -51,7 +51,7 @@ namespace BrameRia.Tests
 
 			// access control (SearchServerConsole.cs:152-153), the test's user as the starter
 			File.WriteAllText(root + "accounts.xml", "<accounts><user name='" + WindowsIdentity.GetCurrent().Name + "' sid='S-1-5-21-9-9-9-500' password='' />"
-				+ "<share name='Watched' path='" + root + "Watched' /><acl path='\\\\" + SystemInformation.ComputerName + "\\Watched\\'><allow sid='S-1-1-0' /></acl></accounts>");
+				+ "<acl path='\\\\" + Environment.MachineName + root.Replace('/', '\\') + "'><allow sid='S-1-1-0' /></acl></accounts>");
 			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", root + "accounts.xml");
 			ProvideProgramIcons();
 			Settings.ClearAll();

@@ -81,7 +81,7 @@ namespace BrameRia.FileWatcher
 
                         // Werte holen und Datei anlegen
                         String itemFileName = (String)WorkingList[wccheck];
-                        String pathUNC = FileShareHelper.GetUncPath(itemFileName);
+                        String pathUNC = FileShareHelper.ConvertLocalPathToUNCPath(itemFileName);
 
 
                         System.IO.FileInfo ffinfo001 = new System.IO.FileInfo(itemFileName);

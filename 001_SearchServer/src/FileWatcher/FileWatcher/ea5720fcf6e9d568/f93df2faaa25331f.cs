@@ -185,7 +185,7 @@ namespace BrameRia.FileWatcher
                                                 sw.WriteLine("LastWriteUTC=" + dlwutc.ToString() + ";");
                                                 sw.WriteLine("Directory=" + actualdir + ";");
                                                 sw.WriteLine("FileName=" + actualfile + ";");
-                                                string fileonlink = BrameRia.Fileshares.FileShareHelper.GetUncPath(sourceFile);
+                                                string fileonlink = BrameRia.Fileshares.FileShareHelper.ConvertLocalPathToUNCPath(sourceFile);
                                                 sw.WriteLine("FileUNC=" + fileonlink + ";");
                                                 sw.WriteLine("Extension=" + extension + ";");
                                                 if (this.currentEntry.NotifyEmail) {
