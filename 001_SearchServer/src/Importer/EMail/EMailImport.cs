@@ -551,9 +551,9 @@ namespace DalbeLia.Importer
             try
             {
                 string basePath = Path.GetFullPath(baseFolder);
-                if (!basePath.EndsWith("\\"))
+                if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    basePath += "\\";
+                    basePath += Path.DirectorySeparatorChar;
                 }
                 string fullPath = Path.GetFullPath(baseFolder + name);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
