@@ -35,6 +35,7 @@ namespace BrameRia.Tests
 		string root = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 		string config = Path.Combine(Application.StartupPath, "SearchServer.xml");
 		MainConsoleForm console;
+		ServerConnection serverLink = Settings.ServerLink;
 
 		public ServerStartTests()
 		{
@@ -96,6 +97,7 @@ namespace BrameRia.Tests
 			MainConsoleForm.exitRequested = true;
 			Call("mniExit_Click", null, EventArgs.Empty);
 			Settings.Scheduler = null;
+			Settings.ServerLink = serverLink;
 			Settings.LogLevel = 1;
 			Settings.AccessControl = null;
 			Settings.glbUserACLClass = null;
