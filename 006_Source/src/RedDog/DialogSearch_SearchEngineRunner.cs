@@ -175,7 +175,7 @@ namespace BrameRia.RedDog.SearchDlg
 
                             _Position = _TempLine.IndexOf("</a>");
                             _Title = _TempLine.Substring(0, _Position + 4);
-                            _Teaser = DalbeLia.Importer.HtmlCleaner.GetHref(_Title);
+                            _Teaser = DalbeLia.Importer.HtmlCleaner.ExtractLink(_Title);
                             int _Pos = _Teaser.IndexOf("/*-");
                             _Teaser = _Teaser.Substring(_Pos + 3);
 
@@ -397,7 +397,7 @@ namespace BrameRia.RedDog.SearchDlg
                             if (_Start1 > -1)
                             {
                                 _NextPage = _TempLine.Substring(_Start1);
-                                _NextPage = _Teaser = DalbeLia.Importer.HtmlCleaner.GetHref(_NextPage);
+                                _NextPage = _Teaser = DalbeLia.Importer.HtmlCleaner.ExtractLink(_NextPage);
                                 _Start1 = _NextPage.IndexOf("/*-");
                                 _NextPage = _NextPage.Substring(_Start1 + 3);
                                 _continue = true;

@@ -212,7 +212,7 @@ namespace BrameRia.RedDog.SearchDlg
 							int die=zeile.IndexOf("</a>");
 							Title=zeile.Substring(0,die+4);
 							
-							url=DalbeLia.Importer.HtmlCleaner.ExtractUrl(Title);		// komplette url
+							url=DalbeLia.Importer.HtmlCleaner.ExtractLink(Title);		// komplette url
 							Title=DalbeLia.Importer.HtmlCleaner.RemoveBetween(Title,"<a ",">");
 							Title=DalbeLia.Importer.HtmlCleaner.RemoveBetween(Title,"</a",">");
 							Title=DalbeLia.Importer.HtmlCleaner.RemoveBetween(Title,"<span",">");
@@ -427,7 +427,7 @@ namespace BrameRia.RedDog.SearchDlg
 							if(pose>-1)
 							{
 								SuchWort=zeile.Substring(pose);
-								SuchWort=url=DalbeLia.Importer.HtmlCleaner.ExtractUrl(SuchWort);		// komplette url
+								SuchWort=url=DalbeLia.Importer.HtmlCleaner.ExtractLink(SuchWort);		// komplette url
 								first=true;
 							}
 						}

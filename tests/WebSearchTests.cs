@@ -1,0 +1,140 @@
+using System;
+using System.Collections;
+using System.Net;
+using System.Windows.Forms;
+using BrameRia.RedDog;
+using BrameRia.RedDog.PrioList;
+using BrameRia.RedDog.SearchDlg;
+using SearchEngines;
+using Xunit;
+
+namespace BrameRia.Tests
+{
+	/// <summary>
+	/// The web search workers as RunSearch (RedDog/SearchForm.cs) starts them, one per engine, against the stand-in
+	/// engines (stubs/SearchEngines) on a free loopback port, reached as the HTTP proxy (WebRequest.DefaultWebProxy,
+	/// the setting http_proxy fills under Mono). Five of the stand-in's pages hold "reddog" and "suche", three to a page.
+	/// </summary>
+	public class WebSearchTests : IDisposable
+	{
+		EngineServer engines = new EngineServer(0);
+		IWebProxy proxy = WebRequest.DefaultWebProxy;
+
+		public WebSearchTests()
+		{
+			engines.Start();
+			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + engines.Port + "/");
+			AppState.PriorityList = new PriorityStore();
+			// as RunSearch clears them before it starts the workers
+			SearchForm.AllResults.Clear();
+			SearchForm.ResultLookup.Clear();
+			SearchForm.ScannedPaths.Clear();
+			SearchForm.ErrorMessages.Clear();
+			SearchForm.ResultCounter = 0;
+		}
+
+		public void Dispose()
+		{
+			WebRequest.DefaultWebProxy = proxy;
+			engines.Stop();
+		}
+
+		// the engines' checkboxes; each worker names its hits' host "www." + engine
+		public static TheoryData<string> Engines()
+		{
+			return new TheoryData<string> { "Yahoo.com", "Yahoo.de", "Msn.com", "Msn.de", "Microsoft.com", "Microsoft.de", "Google.com", "Google.de" };
+		}
+
+		// the worker RunSearch starts for the engine's checkbox, run to its end; returns its result flag
+		static bool Search(string engine, string text, int hits, CheckBox box)
+		{
+			string term = UrlEscaper.EscapeUrl(text.ToLower());
+			string site = engine.EndsWith(".de") ? "DE" : "COM";
+			switch (engine)
+			{
+				case "Yahoo.com":
+					SearchWorker yahooCom = new SearchWorker(site, false, hits, term, "and", box, false);
+					yahooCom.RunSearch();
+					return yahooCom.HasMoreResults;
+				case "Yahoo.de":
+					SearchEngineRunner yahooDe = new SearchEngineRunner(site, false, hits, term, "and", box, false);
+					yahooDe.Search();
+					return yahooDe.HasMoreResults;
+				case "Msn.com":
+				case "Msn.de":
+					SearchJob msn = new SearchJob(site, false, hits, term, "and", box, false);
+					msn.Execute();
+					return msn.Completed;
+				case "Microsoft.com":
+				case "Microsoft.de":
+					SearchWorker2 microsoft = new SearchWorker2(site, false, hits, term, "and", box, false);
+					microsoft.Search();
+					return microsoft.HasResults;
+				default:
+					WebSearch google = new WebSearch(site, false, hits, term, "and", box, false);
+					google.Search();
+					return google.HasMoreResults;
+			}
+		}
+
+		static SearchForm.AttachmentRecord Hit(int i)
+		{
+			return (SearchForm.AttachmentRecord)SearchForm.ResultLookup.GetByIndex(i);
+		}
+
+		[Theory]
+		[MemberData(nameof(Engines))]
+		public void WorkerFollowsTheNextPageLinkAndHandsEveryHitToTheResultList(string engine)
+		{
+			CheckBox box = new CheckBox();
+
+			Assert.True(Search(engine, "RedDog Suche", 100, box));
+
+			Assert.Equal(2, engines.Requests.Count);
+			Assert.Equal(engine + " (5)", box.Text);
+			Assert.Equal(5, SearchForm.ResultLookup.Count);
+			Assert.Equal(5, SearchForm.AllResults.Count);
+			string[] links = { "http://www.brameria.de/reddog/", "http://www.brameria.de/reddog/handbuch.pdf", "http://www.example.com/tipps.html",
+				"http://www.example.com/vorstellung.ppt", "http://www.example.org/vergleich.doc" };
+			string[] types = { "Html", "Pdf", "Html", "PPT", "Word" };
+			for (int i = 0; i < 5; i++)
+			{
+				Assert.Equal(links[i], Hit(i).Comment);
+				Assert.Equal(types[i], Hit(i).Tag);
+				Assert.Equal("www." + engine.ToLower(), Hit(i).Sender);
+				Assert.Equal(types[i], SearchForm.ErrorMessages[Hit(i).StructureId]);
+				Assert.Equal(i + ":" + Hit(i).StructureId + ":" + (100000 - i * 30), SearchForm.AllResults[i]);
+			}
+			Assert.StartsWith("RedDog Handbuch\nDas Handbuch beschreibt die Suche mit RedDog: Filter, Websuche und Einstellungen.\nwww.brameria.de", Hit(1).Subject);
+			Assert.StartsWith("Tipps & Tricks zur RedDog Suche\nSo findet die Suche mit \"und\" und \"oder\" genau, was gemeint ist.", Hit(2).Subject);
+			Assert.Equal(SearchForm.ErrorMessages.Count, SearchForm.ScannedPaths.Count);
+		}
+
+		[Theory]
+		[MemberData(nameof(Engines))]
+		public void WorkerStopsAtTheHitLimit(string engine)
+		{
+			CheckBox box = new CheckBox();
+
+			Assert.True(Search(engine, "RedDog Suche", 4, box));
+
+			Assert.Equal(2, engines.Requests.Count);
+			Assert.Equal(4, SearchForm.ResultLookup.Count);
+			Assert.Equal("http://www.example.com/vorstellung.ppt", Hit(3).Comment);
+		}
+
+		[Theory]
+		[MemberData(nameof(Engines))]
+		public void WorkerReportsNoHitsForAQueryNothingMatches(string engine)
+		{
+			CheckBox box = new CheckBox();
+
+			Assert.False(Search(engine, "zzqx", 100, box));
+
+			Assert.Single(engines.Requests);
+			Assert.Equal(engine + " (0)", box.Text);
+			Assert.Empty(SearchForm.ResultLookup);
+			Assert.Empty(SearchForm.AllResults);
+		}
+	}
+}
