@@ -3,7 +3,7 @@ using System;
 namespace DalbeLia.Importer
 {
 	/// <summary>
-	/// Kleine HTML-Helfer der Websuche (RedDog): Tags entfernen und das Linkziel eines Ankers lesen.
+	/// HTML-Helfer der Websuche (RedDog) unter den Namen, die die Worker rufen; die Arbeit tut HtmlConverter.
 	/// </summary>
 	public class HtmlCleaner
 	{
@@ -12,37 +12,15 @@ namespace DalbeLia.Importer
 		/// </summary>
 		public static string RemoveBetween(string sText, string sStart, string sEnde)
 		{
-			int _Pos = sText.IndexOf(sStart, StringComparison.OrdinalIgnoreCase);
-			while (_Pos > -1)
-			{
-				int _End = sText.IndexOf(sEnde, _Pos + sStart.Length, StringComparison.OrdinalIgnoreCase);
-				if (_End < 0)
-				{
-					break;
-				}
-				sText = sText.Remove(_Pos, _End + sEnde.Length - _Pos);
-				_Pos = sText.IndexOf(sStart, _Pos, StringComparison.OrdinalIgnoreCase);
-			}
-			return sText;
+			return HtmlConverter.RemoveBlock(sText, sStart, sEnde);
 		}
 
 		/// <summary>
-		/// Liefert das Ziel (href) des ersten Links im Text, ohne Anfuehrungszeichen; "" wenn es keines gibt.
+		/// Liefert das Ziel (href) des ersten Links im Text, in Kleinbuchstaben; "" wenn es keines gibt.
 		/// </summary>
 		public static string ExtractLink(string sAnker)
 		{
-			int _Pos = sAnker.IndexOf("href=", StringComparison.OrdinalIgnoreCase);
-			if (_Pos < 0)
-			{
-				return "";
-			}
-			string _Link = sAnker.Substring(_Pos + 5).TrimStart(' ');
-			if (_Link.StartsWith("\"") || _Link.StartsWith("'"))
-			{
-				return _Link.Substring(1, _Link.IndexOf(_Link[0], 1) - 1);
-			}
-			int _End = _Link.IndexOfAny(new char[] { ' ', '>' });
-			return _End < 0 ? _Link : _Link.Substring(0, _End);
+			return HtmlConverter.ExtractHref(sAnker);
 		}
 	}
 }
