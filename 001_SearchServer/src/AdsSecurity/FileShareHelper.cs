@@ -6,7 +6,7 @@ namespace BrameRia.Fileshares
 	/// Pfade im Netz: eine lokale Datei (Laufwerk:\...) über die Administrator-Freigabe des Laufwerks
 	/// (\\Rechner\c$\...); ein UNC-Pfad bleibt wie er ist.
 	/// </summary>
-	public class FileShareHelper
+	public partial class FileShareHelper
 	{
 		public static string ConvertLocalPathToUNCPath(string LocalPath)
 		{
