@@ -11,7 +11,7 @@ namespace XPPanel
     public class XPPanel:Panel
     {
         #region Felder
-        Bitmap bm;
+        public Bitmap bm;
         Color c1,c2;
         bool hasXPStyle,dreidim = false,horizon = true;
         bool first;

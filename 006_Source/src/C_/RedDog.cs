@@ -20,43 +20,43 @@ namespace BrameRia.RedDog
 
 		private const string BodyEndTag = "</TheText></Text></_g10_body></root>";
 
-		private string pendingText;
+		private string currentQuery;
 
-		private ArrayList programList;
+		private ArrayList checkableItems = new ArrayList();
 
-		private DisplayMode displayMode;
+		private DisplayMode matchMode;
 
-		private ArrayList hiddenItems;
+		private ArrayList hitIndexes = new ArrayList();
 
-		private string selectedPath;
+		private string outputFolder;
 
 		private System.Resources.ResourceManager resources;
 
-		private int storedIndex;
+		private int currentPage;
 
-		private int storedCount;
+		private int hitCount;
 
-		private ArrayList categoryModes;
+		private ArrayList bookmarks = new ArrayList();
 
-		private ArrayList linkedItemPaths;
+		private ArrayList currentPath = new ArrayList();
 
 		private ArrayList externalItemPaths;
 
-		private string savedCategoryPaths;
+		private string currentQuery2;
 
-		private int positionX;
+		private int leftMargin;
 
-		private int positionY;
+		private int pageHeight;
 
-		private double scaleX;
+		private double groupedPageDivisor;
 
 		private double scaleY;
 
-		private bool isLoading;
+		private bool isLoaded = true;
 
-		private ArrayList foundItems;
+		private ArrayList pendingHits = new ArrayList();
 
-		private ArrayList searchResults;
+		private ArrayList pendingItems = new ArrayList();
 
 		private ArrayList contents;
 
@@ -64,71 +64,71 @@ namespace BrameRia.RedDog
 
 		private ArrayList miscItems;
 
-		private string lastDocument;
+		private string documentName = "<root><_g10_body><Text><TheText>";
 
-		private int lastMouseX;
+		private int displayedPage;
 
-		private int lastMouseY;
+		private int timeoutSeconds;
 
-		private bool mouseHeld;
+		private bool isPrinting;
 
-		private bool activatedExternally;
+		private bool hasSavedResults;
 
-		private MenuCommand[] programCommands;
+		private MenuCommand[] serverMenuCommands;
 
-		private Node treeNode1;
+		private Node nodeToday = new Node();
 
-		private Node treeNode2;
+		private Node nodeYesterday = new Node();
 
-		private Node treeNode3;
+		private Node filesNode = new Node();
 
-		private Node treeNode4;
+		private Node nodeLastWeek = new Node();
 
-		private Node treeNode5;
+		private Node nodeTwoWeeksAgo = new Node();
 
-		private Node treeNode6;
+		private Node nodeLastMonth = new Node();
 
-		private Node treeNode7;
+		private Node historyNode = new Node();
 
-		private Node treeNode8;
+		private Node nodeThisYear = new Node();
 
-		private Node treeNode9;
+		private Node nodeLastYear = new Node();
 
-		private Node treeNode10;
+		private Node helpNode = new Node();
 
-		private Node treeNode11;
+		private Node logNode = new Node();
 
-		private string lastFileName;
+		private string lastQuery;
 
-		private TabGroupLeaf tabLeaf1;
+		private TabGroupLeaf leftGroup;
 
-		private TabGroupLeaf tabLeaf2;
+		private TabGroupLeaf rightGroup;
 
-		private TabGroupLeaf tabLeaf3;
+		private TabGroupLeaf bottomGroup;
 
-		private TabGroupLeaf tabLeaf4;
+		private TabGroupLeaf centerGroup;
 
-		private TabGroupLeaf tabLeaf5;
+		private TabGroupLeaf floatingGroup;
 
-		private ContextMenu contextMenu;
+		private ContextMenu contextMenu = new ContextMenu();
 
-		private System.Windows.Forms.MenuItem[] contextMenuItems;
+		private System.Windows.Forms.MenuItem[] serverMenuItems;
 
-		private ArrayList tempFiles;
+		private ArrayList tempFiles = new ArrayList();
 
 		private System.Windows.Forms.Form ownerForm;
 
-		private Font titleFont;
+		private Font HeadingFont;
 
-		private Color titleColor;
+		private Color HeadingColor;
 
-		private Font textFont;
+		private Font BodyFont;
 
-		private Color textColor;
+		private Color BodyColor;
 
-		private Font noteFont;
+		private Font SmallFont;
 
-		private Color noteColor;
+		private Color SmallColor;
 
 		public bool KeepTempFiles;
 
@@ -136,95 +136,95 @@ namespace BrameRia.RedDog
 
 		private System.Windows.Forms.MenuItem menuItem2;
 
-		private SearchDlg.SearchSettings searchSettings;
+		private SearchDlg.SearchSettings searchEngine;
 
-		private int selectedIndex;
+		private int activeTabIndex;
 
-		private System.Windows.Forms.ImageList imageList1;
+		private System.Windows.Forms.ImageList smallIcons;
 
 		private DockingManager dockingManager;
 
-		private bool initialized;
+		private bool isPreviewing = true;
 
-		private bool updating;
+		private bool isReadOnly;
 
-		private int currentMode;
+		private int windowCount;
 
 		public ContactFilterPanel ContactFilter;
 
 		public FileTypeFilterPanel FileTypeFilter;
 
-		private PriorityFilter priorityFilter;
+		private PriorityFilter ImportanceFilter;
 
-		private DatabaseFilterPanel databaseFilter;
+		private DatabaseFilterPanel DatabaseFilter;
 
-		private EmailFilterGroup emailFilter;
+		private EmailFilterGroup EmailFilter;
 
-		private TimeFilterForm timeFilter;
+		private TimeFilterForm TimeFilter;
 
-		private WebSearchDialog webSearch;
+		private WebSearchDialog AdvancedFilter;
 
-		private Color highlightColor;
+		private Color accentColor;
 
-		private Point lastMousePosition;
+		private Point dragStartPoint;
 
-		private PopupMenu popupMenu;
+		private PopupMenu popupMenu = new PopupMenu();
 
-		private MenuCommand menuCommand1;
+		private MenuCommand menuOpenFile;
 
-		private MenuCommand menuCommand2;
+		private MenuCommand menuOpenExternal;
 
-		private MenuCommand menuCommand3;
+		private MenuCommand menuOpenFolder;
 
-		private MenuCommand menuCommand4;
+		private MenuCommand exitCommand;
 
-		private MenuCommand menuCommand5;
+		private MenuCommand copyCommand;
 
-		private MenuCommand menuCommand6;
+		private MenuCommand cutCommand;
 
-		private MenuCommand menuCommand7;
+		private MenuCommand menuViewItem;
 
-		private MenuCommand menuCommand8;
+		private MenuCommand menuShowItem;
 
-		private MenuCommand menuCommand9;
+		private MenuCommand menuMailSend;
 
-		private MenuCommand menuCommand10;
+		private MenuCommand menuOpenItemPath;
 
-		private MenuCommand menuCommand11;
+		private MenuCommand menuSearchSender;
 
-		private MenuCommand menuCommand12;
+		private MenuCommand boldCommand;
 
-		private MenuCommand menuCommand13;
+		private MenuCommand italicCommand;
 
-		private MenuCommand menuCommand14;
+		private MenuCommand menuShowDetails;
 
-		private MenuCommand menuCommand15;
+		private MenuCommand fitPageCommand;
 
-		private MenuCommand menuCommand16;
+		private MenuCommand menuForwardMail;
 
-		private MenuCommand menuCommand17;
+		private MenuCommand findCommand;
 
-		private MenuCommand menuCommand18;
+		private MenuCommand forwardMailCommand;
 
-		private MenuCommand menuCommand19;
+		private MenuCommand fontCommand;
 
-		private MenuCommand menuCommand20;
+		private MenuCommand colorCommand;
 
-		private MenuCommand menuCommand21;
+		private MenuCommand alignLeftCommand;
 
-		private MenuCommand menuCommand22;
+		private MenuCommand alignCenterCommand;
 
-		private MenuCommand menuCommand23;
+		private MenuCommand alignRightCommand;
 
-		private MenuCommand menuCommand24;
+		private MenuCommand bulletCommand;
 
-		private MenuCommand menuCommand25;
+		private MenuCommand menuSeparatorA;
 
-		private MenuCommand menuCommand26;
+		private MenuCommand indentCommand;
 
-		private PopupMenu popupMenu2;
+		private PopupMenu toolsPopup = new PopupMenu();
 
-		private MenuCommand menuCommand27;
+		private MenuCommand aboutCommand;
 
 		private MenuCommand menuCommand28;
 
@@ -236,13 +236,13 @@ namespace BrameRia.RedDog
 
 		private StatusBarControl statusBar;
 
-		private System.Windows.Forms.Timer timer;
+		private System.Windows.Forms.Timer clockTimer;
 
-		private System.Windows.Forms.ImageList imageList2;
+		private System.Windows.Forms.ImageList statusImages;
 
-		private System.Windows.Forms.ImageList imageList3;
+		private System.Windows.Forms.ImageList disabledIcons;
 
-		private System.Windows.Forms.ImageList iconImages;
+		private System.Windows.Forms.ImageList typeImages;
 
 		private Panel mainPanel;
 
@@ -250,221 +250,223 @@ namespace BrameRia.RedDog
 
 		private MenuControl menuControl;
 
-		private Crownwood.DotNetMagic.Controls.TabPage tabPage;
+		private Crownwood.DotNetMagic.Controls.TabPage welcomeTab;
 
-		private TreeControl treeControl;
+		private TreeControl itemTree;
 
-		private Crownwood.DotNetMagic.Controls.TabControl tabControl;
+		private Crownwood.DotNetMagic.Controls.TabControl documentTabs;
 
-		private PictureBox pictureBox;
+		private PictureBox logoBox;
 
-		private MenuCommand menuCommand32;
+		private MenuCommand viewCommand;
 
-		private ButtonCommand buttonCommand1;
+		private ButtonCommand SortAscendingCommand;
 
-		private ButtonCommand buttonCommand2;
+		private ButtonCommand SortDescendingCommand;
 
-		private ButtonWithStyle styleButton1;
+		private ButtonWithStyle cancelButton;
 
-		private ButtonWithStyle styleButton2;
+		private ButtonWithStyle showRecordsLowButton;
 
-		private ButtonWithStyle styleButton3;
+		private ButtonWithStyle footerButtonOne;
 
-		private ButtonWithStyle styleButton4;
+		private ButtonWithStyle footerButtonTwo;
 
-		private ButtonWithStyle styleButton5;
+		private ButtonWithStyle expandButton;
 
-		private ButtonWithStyle styleButton6;
+		private ButtonWithStyle collapseButton;
 
-		private ButtonCommand buttonCommand3;
+		private ButtonCommand helpButtonCommand;
 
-		private System.Windows.Forms.ImageList databaseIcons;
+		private System.Windows.Forms.ImageList engineImages;
 
-		private ButtonCommand buttonCommand4;
+		private ButtonCommand deleteButtonCommand;
 
-		private XPPanel.XPPanel xpPanel1;
+		private XPPanel.XPPanel footerPanel;
 
-		private Panel panel1;
+		private Panel bottomPanel;
 
-		private ToolControl toolControl1;
+		private ToolControl mainToolbar;
 
 		public ButtonCommand IndexUpdateButton;
 
 		public ButtonCommand FileWatcherButton;
 
-		private Panel panel2;
+		private Panel sidePanel;
 
-		private XPPanel.XPPanel xpPanel2;
+		private XPPanel.XPPanel captionPanelLeft;
 
-		private ButtonWithStyle styleButton7;
+		private ButtonWithStyle cancelSearchButton;
 
-		private ButtonWithStyle prioButton;
+		private ButtonWithStyle primaryButton;
 
-		private ButtonWithStyle styleButton8;
+		private ButtonWithStyle clearButton;
 
-		private ButtonWithStyle headerButton;
+		private ButtonWithStyle doneButton;
 
-		private ButtonWithStyle styleButton9;
+		private ButtonWithStyle attributeButton;
 
-		private ToolControl toolControl2;
+		private ToolControl sideToolbar;
 
-		private XPPanel.XPPanel xpPanel3;
+		private XPPanel.XPPanel captionPanelMain;
 
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label footerLabel;
 
-		private ButtonWithStyle styleButton10;
+		private ButtonWithStyle sideButtonFour;
 
-		private ButtonWithStyle styleButton11;
+		private ButtonWithStyle emailButton;
 
-		private MenuCommand menuCommand33;
+		private MenuCommand MatchCaseMenu;
 
-		private MenuCommand menuCommand34;
+		private MenuCommand MatchWholeWordMenu;
 
-		private MenuCommand menuCommand35;
+		private MenuCommand closeCommand;
 
-		private MenuCommand databaseMenuCommand;
+		private MenuCommand databasesMenu;
 
-		private MenuCommand menuCommand36;
+		private MenuCommand IncludeDeletedMenu;
 
-		private MenuCommand menuCommand37;
+		private MenuCommand IncludeArchivedMenu;
 
-		private MenuCommand menuCommand38;
+		private MenuCommand fullScreenCommand;
 
-		private MenuCommand menuCommand39;
+		private MenuCommand gridCommand;
 
-		private MenuCommand menuCommand40;
+		private MenuCommand UseRegexMenu;
 
-		private MenuCommand menuCommand41;
+		private MenuCommand SearchBodyMenu;
 
-		private MenuCommand menuCommand42;
+		private MenuCommand sidebarCommand;
 
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label displayCountLabel;
 
-		private ButtonWithStyle styleButton12;
+		private ButtonWithStyle filterButton;
 
-		private ButtonWithStyle styleButton13;
+		private ButtonWithStyle filetypesButton;
 
-		private System.Windows.Forms.ImageList imageList4;
+		private System.Windows.Forms.ImageList treeImages;
 
-		private System.Windows.Forms.ImageList imageList5;
+		private System.Windows.Forms.ImageList listImages;
 
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button refreshButton;
 
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label advancedLabel;
 
-		private XPPanel.XPPanel xpPanel4;
+		private XPPanel.XPPanel advancedPanel;
 
-		private XPPanel.XPPanel xpPanel5;
+		private XPPanel.XPPanel captionPanelRight;
 
-		private Panel panel3;
+		private Panel advancedContainer;
 
-		private Panel panel4;
+		private Panel contentPanel;
 
-		private SeparatorCommand separator1;
+		private SeparatorCommand firstSeparator;
 
-		private SeparatorCommand separator2;
+		private SeparatorCommand secondSeparator;
 
-		private StatusPanel statusPanel1;
+		private StatusPanel datePanel = new StatusPanel();
 
-		private ButtonCommand buttonCommand5;
+		private ButtonCommand helpButton;
 
-		private MenuCommand menuCommand43;
+		private MenuCommand ReadingPaneMenu;
 
-		private MenuCommand menuCommand44;
+		private MenuCommand guidesCommand;
 
-		private MenuCommand menuCommand45;
+		private MenuCommand recentCommand;
 
-		private MenuCommand menuCommand46;
+		private MenuCommand Results10Menu;
 
-		private MenuCommand menuCommand47;
+		private MenuCommand Results25Menu;
 
-		private MenuCommand menuCommand48;
+		private MenuCommand Results50Menu;
 
-		private MenuCommand menuCommand49;
+		private MenuCommand Results100Menu;
 
-		private ButtonCommand buttonCommand6;
+		private ButtonCommand toolbarOpenCommand;
 
-		private ButtonCommand buttonCommand7;
+		private ButtonCommand toolbarNewCommand;
 
-		private StatusPanel statusPanel2;
+		private StatusPanel userPanel = new StatusPanel();
 
-		private StatusPanel statusPanel3;
+		private StatusPanel cursorPanel = new StatusPanel();
 
-		private System.Windows.Forms.ImageList imageList6;
+		private System.Windows.Forms.ImageList menuImages;
 
-		private MenuCommand menuCommand50;
+		private MenuCommand Results200Menu;
 
-		private MenuCommand menuCommand51;
+		private MenuCommand Results500Menu;
 
-		private MenuCommand menuCommand52;
+		private MenuCommand duplicateCommand;
 
-		private MenuCommand menuCommand53;
+		private MenuCommand moveUpCommand;
 
-		private MenuCommand menuCommand54;
+		private MenuCommand moveDownCommand;
 
-		private MenuCommand menuCommand55;
+		private MenuCommand sortCommand;
 
-		private MenuCommand menuCommand56;
+		private MenuCommand filterCommand;
 
-		private System.Windows.Forms.ImageList imageList7;
+		private System.Windows.Forms.ImageList overlayImages;
 
-		private MenuCommand menuCommand57;
+		private MenuCommand groupCommand;
 
-		private MenuCommand menuCommand58;
+		private MenuCommand saveConfigMenu;
 
-		private MenuCommand menuCommand59;
+		private MenuCommand lockCommand;
 
-		private MenuCommand menuCommand60;
+		private MenuCommand resultListLayoutHeadlineMenu;
 
 		private FontDialog fontDialog;
 
-		private ButtonWithStyle styleButton14;
+		private ButtonWithStyle saveButton;
 
-		private StatusPanel statusPanel4;
+		private StatusPanel databaseStatusPanel = new StatusPanel();
 
-		private StatusPanel statusPanel5;
+		private StatusPanel pagePanel = new StatusPanel();
 
-		private StatusPanel statusPanel6;
+		private StatusPanel timePanel = new StatusPanel();
 
-		private StatusPanel statusPanel7;
+		private StatusPanel dirtyPanel = new StatusPanel();
 
 		private StatusPanel statusPanel8;
 
-		private System.Windows.Forms.ImageList imageList8;
+		private System.Windows.Forms.ImageList dialogImages;
 
-		private MenuCommand menuCommand61;
+		private MenuCommand hideCommand;
 
-		private MenuCommand menuCommand62;
+		private MenuCommand resultListLayoutDetailsMenu;
 
-		private System.Windows.Forms.ComboBox comboBox;
+		private System.Windows.Forms.ComboBox ScopeComboBox;
 
-		private System.Windows.Forms.ToolTip toolTip;
+		private System.Windows.Forms.ToolTip hintToolTip;
 
-		private System.Windows.Forms.ImageList imageList9;
+		private System.Windows.Forms.ImageList dockImages;
 
-		private TabbedGroups tabbedGroups;
+		private TabbedGroups dockGroups = new TabbedGroups();
 
-		private Content content1;
+		private Content firstDockContent;
 
-		private Content content2;
+		private Content toolboxContent;
 
-		private Content content3;
+		private Content outputContent;
 
-		private WindowContent windowContent;
+		private WindowContent documentContent;
 
-		private System.Windows.Forms.ProgressBar progressBar1;
+		private System.Windows.Forms.ProgressBar uploadProgress = new System.Windows.Forms.ProgressBar();
 
-		private System.Windows.Forms.ProgressBar progressBar2;
+		private System.Windows.Forms.ProgressBar downloadProgress = new System.Windows.Forms.ProgressBar();
 
-		bool rightClickPending;
+		bool autoSaveEnabled;
 
-		bool tabNavigating;
+		bool isClosing = true;
 
 		public string ReportTitle;
 
-		bool lastViewFlag;
+		bool ReadingPaneVisible;
 
-		private bool mailOpen;
+		private bool emailFilterActive;
+
+		private BrameRia.TaskList.TaskListScheduler taskScheduler;
 
 		/// <summary>
 		/// Überschreibt Dispose(bool), um die Komponenten zu entsorgen.
@@ -472,7 +474,7 @@ namespace BrameRia.RedDog
 		protected override void Dispose( bool disposing )
 		{
 			ApplySettings2();
-			searchSettings.Save();
+			searchEngine.Save();
 			#region //loeschen der temporaeren Dateien
 
 			if (KeepTempFiles == true)

@@ -363,8 +363,8 @@ namespace BrameRia.RedDog
 			term = term.Trim();
 			term = ConvertWildcards(term);
 
-			searchEngine.Statements.Add(term);
-			searchEngine.Statements.Current = term;
+			searchEngine.Statements.AddRecent(term);
+			searchEngine.Statements.LastRequest = term;
 
 			currentQuery = query;
 
@@ -380,9 +380,9 @@ namespace BrameRia.RedDog
 
 			ScopeComboBox.Items.Clear();
 			ArrayList statements = new ArrayList();
-			statements = searchEngine.Statements.Items;
+			statements = searchEngine.Statements.Requests;
 
-			for (int i3 = 0; i3 < searchEngine.Statements.Count; i3++) 
+			for (int i3 = 0; i3 < searchEngine.Statements.RequestCount; i3++) 
 			{
 				ScopeComboBox.Items.Add(statements[i3].ToString());
 			}
@@ -876,7 +876,7 @@ namespace BrameRia.RedDog
 				}
 
 				// Sonst den Query dementsprechend bilden, je nach UND bzw. ODER
-				if (matchMode == DisplayMode.Standard)
+				if (matchMode == DisplayMode.Default)
 					query = query.Replace(" "," and ");
 				else if  (matchMode == DisplayMode.Extended) 
 				{
@@ -885,7 +885,7 @@ namespace BrameRia.RedDog
 				else
 					query = query.Replace(" "," and ");
 
-				if (matchMode == DisplayMode.Ranked) 
+				if (matchMode == DisplayMode.Custom) 
 				{
 					query = "rankselect rootparent where " + query;
 				}

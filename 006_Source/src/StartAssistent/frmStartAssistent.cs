@@ -59,6 +59,10 @@ namespace BrameRia.RedDog.StartAssistent
 			this.Language = Language;
 
 			InitializeComponent();
+			// die Bilder der Bildlisten fehlen in den Ressourcen: leere Bilder stehen an ihrer Stelle
+			foreach (ImageList list in new ImageList[] { imgListImporter, imgListDatabaseMenu })
+				while (list.Images.Count < 2)
+					list.Images.Add(new System.Drawing.Bitmap(list.ImageSize.Width, list.ImageSize.Height));
 		}
 		#endregion
 

@@ -1,5 +1,5 @@
 // Stand-in for Crownwood.DotNetMagic (Crownwood Software), namespace Crownwood.DotNetMagic.Menus:
-// MenuControl (a MenuStrip) and MenuCommand (a ToolStripMenuItem; the text "-" makes it a separator).
+// MenuControl (a MenuStrip), PopupMenu (a ContextMenuStrip) and MenuCommand (a ToolStripMenuItem; the text "-" makes it a separator).
 // Own code written from the callers.
 using System;
 using System.Collections;
@@ -12,7 +12,17 @@ namespace Crownwood.DotNetMagic.Menus
 {
 	public enum Animation { System }
 
-	public class PopupMenu { }
+	// A context menu (a ContextMenuStrip): TrackPopup shows it at a screen point; the chosen command raises its Click.
+	public class PopupMenu
+	{
+		ContextMenuStrip strip = new ContextMenuStrip();
+		MenuCommandCollection menuCommands;
+
+		public PopupMenu() { menuCommands = new MenuCommandCollection(strip.Items); }
+
+		public MenuCommandCollection MenuCommands { get { return menuCommands; } }
+		public MenuCommand TrackPopup(Point screenPos) { strip.Show(screenPos); return null; }
+	}
 
 	public class MenuCommand : Component
 	{

@@ -248,7 +248,7 @@ namespace BrameRia.RedDog
 			this.ResumeLayout();
 		}
 
-		protected void OnContentShown(Crownwood.DotNetMagic.Docking.Content c, System.EventArgs e)
+		protected void OnGroupsContentShown(Crownwood.DotNetMagic.Docking.Content c, System.EventArgs e)
 		{
 			System.Console.WriteLine("OnContentShown {0}", c.Title);
 		}
@@ -258,7 +258,7 @@ namespace BrameRia.RedDog
 			System.Console.WriteLine("OnContentHidden {0}", c.Title);
 		}
 
-		protected void OnContentHiding(Crownwood.DotNetMagic.Docking.Content c, System.ComponentModel.CancelEventArgs e)
+		protected void OnGroupsContentHiding(Crownwood.DotNetMagic.Docking.Content c, System.ComponentModel.CancelEventArgs e)
 		{
 			System.Console.WriteLine("OnContentHiding {0}", c.Title);
 			switch (activeTabIndex)
@@ -309,9 +309,9 @@ namespace BrameRia.RedDog
 
 			ApplyLocalizedText();
 
-			searchEngine.Initialize();
+			searchEngine.Load();
 			ApplySettings();
-			if(searchEngine.Settings.MailSearchEnabled)
+			if(searchEngine.Filters.MailFilterActivated)
 			{
 				EmailFilter.emailFieldsCheckBox.Checked=true;
 				emailButton.Pushed=true;

@@ -425,16 +425,16 @@ namespace BrameRia.RedDog
                 first = XPPanel.XPPanel.ThemeColors.CaptionColor1();
                 second = XPPanel.XPPanel.ThemeColors.CaptionColor2();
             }
-            captionPanelLeft.c1 = first;
-            captionPanelLeft.c2 = second;
-            captionPanelMain.c1 = first;
-            captionPanelMain.c2 = second;
-            captionPanelRight.c1 = second;
-            captionPanelRight.c2 = first;
-            advancedPanel.c1 = second;
-            advancedPanel.c2 = first;
-            footerPanel.c1 = first;
-            footerPanel.c2 = second;
+            captionPanelLeft.Farbe1 = first;
+            captionPanelLeft.Farbe2 = second;
+            captionPanelMain.Farbe1 = first;
+            captionPanelMain.Farbe2 = second;
+            captionPanelRight.Farbe1 = second;
+            captionPanelRight.Farbe2 = first;
+            advancedPanel.Farbe1 = second;
+            advancedPanel.Farbe2 = first;
+            footerPanel.Farbe1 = first;
+            footerPanel.Farbe2 = second;
             Refresh();
         }
 

@@ -34,7 +34,7 @@ namespace BrameRia.RedDog
 
 			double maxPages = 0;
 			if (!hasSavedResults){
-				maxPages = timeoutSeconds/leftMargin;
+				maxPages = (double)timeoutSeconds/leftMargin;
 			} else {
 				maxPages = timeoutSeconds/groupedPageDivisor;
 			}

@@ -90,39 +90,39 @@ namespace BrameRia.RedDog
 		}
 		private void ApplySettings2()
 		{
-			if (searchEngine.RememberSettings)
+			if (searchEngine.SettingsAutoSave)
 			{
 				if (WindowState == System.Windows.Forms.FormWindowState.Maximized)
 				{
-					searchEngine.Dialog.IsMaximized = true;
-					searchEngine.Dialog.IsNormal = false;
+					searchEngine.Dialog.Maximized = true;
+					searchEngine.Dialog.Normal = false;
 				}
 				if (WindowState == System.Windows.Forms.FormWindowState.Normal)
 				{
-					searchEngine.Dialog.IsNormal = true;
-					searchEngine.Dialog.IsMaximized = false;
+					searchEngine.Dialog.Normal = true;
+					searchEngine.Dialog.Maximized = false;
 					searchEngine.Dialog.Top = Top;
 					searchEngine.Dialog.Left = Left;
 					searchEngine.Dialog.Width = Width;
 					searchEngine.Dialog.Height = Height;
 				}
 
-				searchEngine.BodyFont = BodyFont;
-				searchEngine.BodyColor = BodyColor;
-				searchEngine.HeadingFont = HeadingFont;
-				searchEngine.HeadingColor = HeadingColor;
-				searchEngine.SmallFont = SmallFont;
-				searchEngine.SmallColor = SmallColor;
-				searchEngine.Menubar.MatchCase = MatchCaseMenu.Checked;
-				searchEngine.Menubar.MatchWholeWord = MatchWholeWordMenu.Checked;
-				searchEngine.Menubar.UseRegex = UseRegexMenu.Checked;
-				searchEngine.Menubar.SearchBody = SearchBodyMenu.Checked;
-				searchEngine.Menubar.ReadingPane = ReadingPaneMenu.Checked;
-				CompactViewState.ReadingPane = ReadingPaneMenu.Checked;
+				searchEngine.FontDesktopDescription = BodyFont;
+				searchEngine.FontColorDesktopDescription = BodyColor;
+				searchEngine.FontDesktopHeadline = HeadingFont;
+				searchEngine.FontColorDesktopHeadline = HeadingColor;
+				searchEngine.FontDesktopPath = SmallFont;
+				searchEngine.FontColorDesktopPath = SmallColor;
+				searchEngine.Menubar.ViewShowFilter = MatchCaseMenu.Checked;
+				searchEngine.Menubar.ViewShowPath = MatchWholeWordMenu.Checked;
+				searchEngine.Menubar.MethodAnd = UseRegexMenu.Checked;
+				searchEngine.Menubar.MethodOr = SearchBodyMenu.Checked;
+				searchEngine.Menubar.NoResultsAss = ReadingPaneMenu.Checked;
+				CompactViewState.ShowReadingPane = ReadingPaneMenu.Checked;
 				ReadingPaneVisible = ReadingPaneMenu.Checked;
 
-                searchEngine.Toolbars.IncludeDeleted = IncludeDeletedMenu.Checked;
-				searchEngine.Toolbars.IncludeArchived = IncludeArchivedMenu.Checked;
+                searchEngine.Toolbars.ShowQuickBox = IncludeDeletedMenu.Checked;
+				searchEngine.Toolbars.QuickBoxAutoResize = IncludeArchivedMenu.Checked;
 
 
 				if (Results10Menu.Checked)
@@ -156,139 +156,139 @@ namespace BrameRia.RedDog
 
 				if (SortAscendingCommand.Pushed)
 				{
-					searchEngine.Toolbars.SortAscending = true;
-					searchEngine.Toolbars.SortDescending = false;
+					searchEngine.Toolbars.DesktopSearch = true;
+					searchEngine.Toolbars.WebSearch = false;
 				}
 				if (SortDescendingCommand.Pushed)
 				{
-					searchEngine.Toolbars.SortAscending = false;
-					searchEngine.Toolbars.SortDescending = true;
+					searchEngine.Toolbars.DesktopSearch = false;
+					searchEngine.Toolbars.WebSearch = true;
 				}
 
-				searchEngine.Filters.TimeActive = TimeFilter.activeCheckBox.Checked;
+				searchEngine.Filters.TimeFilterActivated = TimeFilter.activeCheckBox.Checked;
 
 				if (TimeFilter.todayRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.TODAY;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.TODAY;
 				}
 				else if (TimeFilter.yesterdayRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.YESTERDAY;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.YESTERDAY;
 				}
 				else if (TimeFilter.dayBeforeYesterdayRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.THREE_DAYS;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.THREE_DAYS;
 				}
 				else if (TimeFilter.lastWeekRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_WEEK;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_WEEK;
 				}
 				else if (TimeFilter.lastMonthRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_MONTH;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_MONTH;
 				}
 				else if (TimeFilter.lastYearRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_YEAR;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_YEAR;
 				}
 				else if (TimeFilter.userDayRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.SINGLE_DAY;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.SINGLE_DAY;
 				}
 				else if (TimeFilter.userRangeRadio.Checked)
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.RANGE_DAY;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.RANGE_DAY;
 				}
 				else
 				{
-					searchEngine.Filters.TimeRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.TODAY;
+					searchEngine.Filters.TimeDayRange = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.TODAY;
 				}
 
-				searchEngine.Filters.UserDay = TimeFilter.userDayPicker.Text;
-				searchEngine.Filters.UserTimeFrom = TimeFilter.userTimeFromPicker.Text;
-				searchEngine.Filters.UserTimeTo = TimeFilter.userTimeToPicker.Text;
+				searchEngine.Filters.TimeSingleDay = TimeFilter.userDayPicker.Text;
+				searchEngine.Filters.TimeRangeDayBegin = TimeFilter.userTimeFromPicker.Text;
+				searchEngine.Filters.TimeRangeDayEnd = TimeFilter.userTimeToPicker.Text;
 
-				searchEngine.Filters.EmailActive = EmailFilter.emailFieldsCheckBox.Checked;
-				searchEngine.Filters.EmailFrom = EmailFilter.emailSenderNameTextBox.Text;
-				searchEngine.Filters.EmailTo = EmailFilter.emailToTextBox.Text;
-				searchEngine.Filters.EmailCc = EmailFilter.emailCCTextBox.Text;
-				searchEngine.Filters.EmailSubject = EmailFilter.emailSubjectTextBox.Text;
-				searchEngine.Filters.EmailBody = EmailFilter.emailMessageTextBox.Text;
+				searchEngine.Filters.MailFilterActivated = EmailFilter.emailFieldsCheckBox.Checked;
+				searchEngine.Filters.MailFrom = EmailFilter.emailSenderNameTextBox.Text;
+				searchEngine.Filters.MailTo = EmailFilter.emailToTextBox.Text;
+				searchEngine.Filters.MailCc = EmailFilter.emailCCTextBox.Text;
+				searchEngine.Filters.MailSubject = EmailFilter.emailSubjectTextBox.Text;
+				searchEngine.Filters.MailContent = EmailFilter.emailMessageTextBox.Text;
 
 				for (int e = 0; e <= FileTypeFilter.TreeNodes.Length - 1; e++)
 				{
 					if (FileTypeFilter.TreeNodes[e].Text.ToLower() == "all" | FileTypeFilter.TreeNodes[e].Text.ToLower() == "alle")
 					{
-						searchEngine.Filters.SearchAll = FileTypeFilter.TreeNodes[e].Checked;
+						searchEngine.Filters.TypeAll = FileTypeFilter.TreeNodes[e].Checked;
 					}
 					if (FileTypeFilter.TreeNodes[e].Text.ToLower() == "office family" | FileTypeFilter.TreeNodes[e].Text.ToLower() == "office familie")
 					{
-						searchEngine.Filters.SearchOfficeFamily = FileTypeFilter.TreeNodes[e].Checked;
+						searchEngine.Filters.TypeOffice = FileTypeFilter.TreeNodes[e].Checked;
 					}
 					if (FileTypeFilter.TreeNodes[e].Text.ToLower() == "outlook")
 					{
-						searchEngine.Filters.SearchOutlook = FileTypeFilter.TreeNodes[e].Checked;
+						searchEngine.Filters.TypeOutlook = FileTypeFilter.TreeNodes[e].Checked;
 					}
 					if (FileTypeFilter.TreeNodes[e].Text.ToLower() == "others" | FileTypeFilter.TreeNodes[e].Text.ToLower() == "andere")
 					{
-						searchEngine.Filters.SearchOthers = FileTypeFilter.TreeNodes[e].Checked;
+						searchEngine.Filters.TypeOthers = FileTypeFilter.TreeNodes[e].Checked;
 					}
 					if (FileTypeFilter.TreeNodes[e].Tooltip != null & FileTypeFilter.TreeNodes[e].Tooltip != "")
 					{
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.doc", 0) > 0)
 						{
-							searchEngine.Filters.SearchWord = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeWord = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.xls", 0) > 0)
 						{
-							searchEngine.Filters.SearchExcel = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeExcel = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.ppt", 0) > 0)
 						{
-							searchEngine.Filters.SearchPowerpoint = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypePpt = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("mail", 0) > 0)
 						{
-							searchEngine.Filters.SearchMail = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeMail = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("contact", 0) > 0 | FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("kontakt", 0) > 0)
 						{
-							searchEngine.Filters.SearchContacts = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeContact = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.pdf", 0) > 0)
 						{
-							searchEngine.Filters.SearchPdf = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypePdf = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.htm", 0) > 0)
 						{
-							searchEngine.Filters.SearchHtml = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeHtml = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.txt", 0) > 0)
 						{
-							searchEngine.Filters.SearchText = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeTxt = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("*.xml", 0) > 0)
 						{
-							searchEngine.Filters.SearchXml = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeXml = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("note", 0) > 0 | FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("notiz", 0) > 0)
 						{
-							searchEngine.Filters.SearchNotes = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeNote = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("task", 0) > 0 | FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("aufgabe", 0) > 0)
 						{
-							searchEngine.Filters.SearchTasks = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeTask = FileTypeFilter.TreeNodes[e].Checked;
 						}
 						if (FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("appointment", 0) > 0 | FileTypeFilter.TreeNodes[e].Tooltip.ToLower().IndexOf("termin", 0) > 0)
 						{
-							searchEngine.Filters.SearchAppointments = FileTypeFilter.TreeNodes[e].Checked;
+							searchEngine.Filters.TypeAppointment = FileTypeFilter.TreeNodes[e].Checked;
 						}
 					}
 				}
 
-				searchEngine.Filters.HighImportance = ImportanceFilter.highCheckBox.Checked;
-				searchEngine.Filters.NormalImportance = ImportanceFilter.normalCheckBox.Checked;
-				searchEngine.Filters.LowImportance = ImportanceFilter.lowCheckBox.Checked;
+				searchEngine.Filters.Importance = ImportanceFilter.highCheckBox.Checked;
+				searchEngine.Filters.Neutral = ImportanceFilter.normalCheckBox.Checked;
+				searchEngine.Filters.Unimportance = ImportanceFilter.lowCheckBox.Checked;
 
 				if (AppState.StartIndex > 3)
 				{
@@ -324,7 +324,7 @@ namespace BrameRia.RedDog
 					searchEngine.Filters.ActiveFilter = BrameRia.RedDog.SearchDlg.SearchSettings.FilterSettings.eActiveFilter.TIME;
 				}
 
-				searchEngine.Path.IncludeSubfolders = ContactFilter.includeSubfoldersCheckBox.Checked;
+				searchEngine.Path.PathActivated = ContactFilter.includeSubfoldersCheckBox.Checked;
 				searchEngine.Web.GoogleCom = AdvancedFilter.GoogleComCheckBox.Checked;
 				searchEngine.Web.MsnCom = AdvancedFilter.MsnComCheckBox.Checked;
 				searchEngine.Web.MicrosoftCom = AdvancedFilter.MicrosoftComCheckBox.Checked;
@@ -336,14 +336,14 @@ namespace BrameRia.RedDog
 				searchEngine.Web.MicrosoftDe = AdvancedFilter.MicrosoftDeCheckBox.Checked;
 				searchEngine.Web.YahooDe = AdvancedFilter.YahooDeCheckBox.Checked;
 				searchEngine.Web.AltavistaDe = AdvancedFilter.AltavistaDeCheckBox.Checked;
-				searchEngine.Web.OpenResultsInBrowser = AdvancedFilter.OpenResultsInBrowserCheckBox.Checked;
+				searchEngine.Web.ResultsToBrowser = AdvancedFilter.OpenResultsInBrowserCheckBox.Checked;
 				try
 				{
-					searchEngine.Web.MaxResults = System.Convert.ToInt32(AdvancedFilter.WebResultsTextBox.Text);
+					searchEngine.Web.Hits = System.Convert.ToInt32(AdvancedFilter.WebResultsTextBox.Text);
 				}
 				catch
 				{
-					searchEngine.Web.MaxResults = 100;
+					searchEngine.Web.Hits = 100;
 				}
 
 			}
@@ -352,7 +352,7 @@ namespace BrameRia.RedDog
 				searchEngine.ResetVolatileState();
 			}
 
-			searchEngine.Statements.Scope = ScopeComboBox.Text;
+			searchEngine.Statements.LastRequest = ScopeComboBox.Text;
 
 		}
         private void HandleKeyPress(object sender, KeyPressEventArgs e)

@@ -10,31 +10,31 @@ namespace BrameRia.RedDog
     {
         private void ApplySettings()
         {
-            if (searchEngine.Dialog.GetMaximized())
+            if (searchEngine.Dialog.Maximized)
             {
                 this.WindowState = FormWindowState.Maximized;
             }
             else
             {
                 this.WindowState = FormWindowState.Normal;
-                if (searchEngine.Dialog.GetCenterScreen())
+                if (searchEngine.Dialog.StartPos)
                 {
-                    if (searchEngine.Dialog.GetTop() <= 0)
+                    if (searchEngine.Dialog.Top <= 0)
                     {
-                        int top1 = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height / 2 - searchEngine.Dialog.GetDefaultHeight() / 2;
+                        int top1 = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height / 2 - searchEngine.Dialog.DefaultHeight / 2;
                         
-                        searchEngine.Dialog.SetTop(top1);
+                        searchEngine.Dialog.Top = top1;
 
-                        int top2 = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width / 2 - searchEngine.Dialog.GetDefaultWidth() / 2;
+                        int top2 = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width / 2 - searchEngine.Dialog.DefaultWidth / 2;
 
-                        searchEngine.Dialog.SetLeft(top2);
+                        searchEngine.Dialog.Left = top2;
                     }
-                    this.Top = searchEngine.Dialog.GetTop();
-                    this.Left = searchEngine.Dialog.GetLeft();
+                    this.Top = searchEngine.Dialog.Top;
+                    this.Left = searchEngine.Dialog.Left;
 
 
-                    this.Width = searchEngine.Dialog.GetWidth();
-                    this.Height = searchEngine.Dialog.GetHeight();
+                    this.Width = searchEngine.Dialog.Width;
+                    this.Height = searchEngine.Dialog.Height;
 
 
 
@@ -43,25 +43,25 @@ namespace BrameRia.RedDog
                 }
                 else
                 {
-                    this.Top = searchEngine.Dialog.GetTop();
-                    this.Left = searchEngine.Dialog.GetLeft();
-                    this.Width = searchEngine.Dialog.GetWidth();
-                    this.Height = searchEngine.Dialog.GetHeight();
+                    this.Top = searchEngine.Dialog.Top;
+                    this.Left = searchEngine.Dialog.Left;
+                    this.Width = searchEngine.Dialog.Width;
+                    this.Height = searchEngine.Dialog.Height;
 
                 }
             }
 
-            BodyFont = searchEngine.GetBodyFont();
-            BodyColor = searchEngine.GetBodyColor();
+            BodyFont = searchEngine.FontDesktopDescription;
+            BodyColor = searchEngine.FontColorDesktopDescription;
 
-            HeadingFont = searchEngine.GetHeadingFont();
-            HeadingColor = searchEngine.GetHeadingColor();
+            HeadingFont = searchEngine.FontDesktopHeadline;
+            HeadingColor = searchEngine.FontColorDesktopHeadline;
 
-            SmallFont = searchEngine.GetSmallFont();
-            SmallColor = searchEngine.GetSmallColor();
+            SmallFont = searchEngine.FontDesktopPath;
+            SmallColor = searchEngine.FontColorDesktopPath;
 
 
-            if (searchEngine.Menubar.GetShowFirstContent())
+            if (searchEngine.Menubar.ViewShowFilter)
             {
                 dockingManager.ShowContent(firstDockContent);
             }
@@ -69,9 +69,9 @@ namespace BrameRia.RedDog
             {
                 dockingManager.HideContent(firstDockContent);
             }
-            MatchCaseMenu.Checked = searchEngine.Menubar.GetShowFirstContent();
+            MatchCaseMenu.Checked = searchEngine.Menubar.ViewShowFilter;
            
-            if (searchEngine.Menubar.GetShowOutput())
+            if (searchEngine.Menubar.ViewShowPath)
             {
                 dockingManager.ShowContent(outputContent);
             }
@@ -79,10 +79,10 @@ namespace BrameRia.RedDog
             {
                 dockingManager.HideContent(outputContent);
             }
-            MatchWholeWordMenu.Checked = searchEngine.Menubar.GetShowOutput();
+            MatchWholeWordMenu.Checked = searchEngine.Menubar.ViewShowPath;
 
 
-            if (searchEngine.Menubar.GetSearchMethodAnd())
+            if (searchEngine.Menubar.MethodAnd)
             {
                 UseRegexMenu.Checked = true;
                 SearchBodyMenu.Checked = false;
@@ -90,7 +90,7 @@ namespace BrameRia.RedDog
                 cursorPanel.Text = resources.GetString("frmSearchDlgXP.SearchMethodAnd");
             }
 
-            if (searchEngine.Menubar.GetSearchMethodOr())
+            if (searchEngine.Menubar.MethodOr)
             {
                 UseRegexMenu.Checked = false;
                 SearchBodyMenu.Checked = true;
@@ -98,10 +98,10 @@ namespace BrameRia.RedDog
                 cursorPanel.Text = resources.GetString("frmSearchDlgXP.SearchMethodOr");
             }
 
-            IncludeDeletedMenu.Checked = searchEngine.Toolbars.GetShowFilterBar();
-            IncludeArchivedMenu.Checked = searchEngine.Toolbars.GetExpandedLayout();
+            IncludeDeletedMenu.Checked = searchEngine.Toolbars.ShowQuickBox;
+            IncludeArchivedMenu.Checked = searchEngine.Toolbars.QuickBoxAutoResize;
 
-            if (searchEngine.Toolbars.GetShowFilterBar()==false)
+            if (searchEngine.Toolbars.ShowQuickBox==false)
             {
                 advancedPanel.Visible = false;
                 advancedContainer.Visible = false;
@@ -126,12 +126,12 @@ namespace BrameRia.RedDog
                 IncludeDeletedMenu.Checked = true;
             }
 
-            LayoutSearchControls(searchEngine.Toolbars.GetExpandedLayout());
+            LayoutSearchControls(searchEngine.Toolbars.QuickBoxAutoResize);
 
-            ReadingPaneMenu.Checked = searchEngine.Menubar.GetReadingPane();
-            CompactViewState.ShowReadingPane = searchEngine.Menubar.GetReadingPane();
+            ReadingPaneMenu.Checked = searchEngine.Menubar.NoResultsAss;
+            CompactViewState.ShowReadingPane = searchEngine.Menubar.NoResultsAss;
             
-            ReadingPaneVisible = searchEngine.Menubar.GetReadingPane();
+            ReadingPaneVisible = searchEngine.Menubar.NoResultsAss;
 
             Results10Menu.Checked = false;
             Results25Menu.Checked = false;
@@ -144,7 +144,7 @@ namespace BrameRia.RedDog
 
 
 
-            switch (searchEngine.Menubar.GetResultCount())
+            switch (searchEngine.Menubar.ResultCount)
             {
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.Ten:
                     Results10Menu.Checked = true;
@@ -178,14 +178,14 @@ namespace BrameRia.RedDog
             }
 
 
-            if (searchEngine.Toolbars.GetAdvancedMode() == true)
+            if (searchEngine.Toolbars.DesktopSearch == true)
             {
                 SortAscendingCommand.Pushed = true;
                 SortDescendingCommand.Pushed = false;
                 EnterAdvancedSearchMode(null, null);
 
             }
-            if (searchEngine.Toolbars.GetBasicMode() == true)
+            if (searchEngine.Toolbars.WebSearch == true)
             {
                 SortDescendingCommand.Pushed = true;
                 SortAscendingCommand.Pushed = false;
@@ -193,9 +193,9 @@ namespace BrameRia.RedDog
 
             }
 
-            ImportanceFilter.highCheckBox.Checked = searchEngine.Filters.GetHighPriority();
-            ImportanceFilter.normalCheckBox.Checked = searchEngine.Filters.GetNormalPriority();
-            ImportanceFilter.lowCheckBox.Checked = searchEngine.Filters.GetLowPriority();
+            ImportanceFilter.highCheckBox.Checked = searchEngine.Filters.Importance;
+            ImportanceFilter.normalCheckBox.Checked = searchEngine.Filters.Neutral;
+            ImportanceFilter.lowCheckBox.Checked = searchEngine.Filters.Unimportance;
 
             FileTypeFilter.TitleBarControl.Active = false;
             ImportanceFilter.TitleBar.Active = false;
@@ -207,7 +207,7 @@ namespace BrameRia.RedDog
             TimeFilter.TitleBarControl.Active = false;
 
 
-            switch (searchEngine.Filters.GetActiveFilter())
+            switch (searchEngine.Filters.ActiveFilter)
             {
                 case SearchDlg.SearchSettings.FilterSettings.eActiveFilter.FILES:
                     FileTypeFilter.TitleBarControl.Active = true;
@@ -243,9 +243,9 @@ namespace BrameRia.RedDog
 
 
 
-            ContactFilter.includeSubfoldersCheckBox.Checked = searchEngine.Path.GetIncludeSubfolders();
+            ContactFilter.includeSubfoldersCheckBox.Checked = searchEngine.Path.PathActivated;
 
-            if (searchEngine.Filters.GetTimeFilterActive() == true)
+            if (searchEngine.Filters.TimeFilterActivated == true)
             {
                 TimeFilter.activeCheckBox.Checked = true;
                 sideButtonFour.Pushed = true;
@@ -258,7 +258,7 @@ namespace BrameRia.RedDog
                 isReadOnly = false;
             }
 
-            switch (searchEngine.Filters.GetTimeDayRange())
+            switch (searchEngine.Filters.TimeDayRange)
             {
                 case SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.TODAY:
                     TimeFilter.todayRadio.Checked = true;
@@ -290,101 +290,101 @@ namespace BrameRia.RedDog
                     break;
             }
 
-            TimeFilter.userDayPicker.Value = System.Convert.ToDateTime(searchEngine.Filters.GetTimeTo());
-            TimeFilter.userTimeToPicker.Value = System.Convert.ToDateTime(searchEngine.Filters.GetTimeTo());
-            TimeFilter.userTimeFromPicker.Value = System.Convert.ToDateTime(searchEngine.Filters.GetTimeFrom());
+            TimeFilter.userDayPicker.Value = System.Convert.ToDateTime(searchEngine.Filters.TimeRangeDayEnd);
+            TimeFilter.userTimeToPicker.Value = System.Convert.ToDateTime(searchEngine.Filters.TimeRangeDayEnd);
+            TimeFilter.userTimeFromPicker.Value = System.Convert.ToDateTime(searchEngine.Filters.TimeRangeDayBegin);
 
             for (int x = 0; x < FileTypeFilter.TreeNodes.Length; x++)
             {
                 if (FileTypeFilter.TreeNodes[x].Text.ToLower() == "all" | FileTypeFilter.TreeNodes[x].Text.ToLower() == "alle")
                 {
-                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetAllTypes();
+                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeAll;
                 }
                 if (FileTypeFilter.TreeNodes[x].Text.ToLower() == "office family" | FileTypeFilter.TreeNodes[x].Text.ToLower() == "office familie")
                 {
-                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetOfficeFamily();
+                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeOffice;
                 }
                 if (FileTypeFilter.TreeNodes[x].Text.ToLower() == "outlook")
                 {
-                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetOutlook();
+                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeOutlook;
                 }
                 if (FileTypeFilter.TreeNodes[x].Text.ToLower() == "others" | FileTypeFilter.TreeNodes[x].Text.ToLower() == "andere")
                 {
-                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetOthers();
+                    FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeOthers;
                 }
 
                 if (FileTypeFilter.TreeNodes[x].Tooltip != null & FileTypeFilter.TreeNodes[x].Tooltip != "")
                 {
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.doc", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetWord();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeWord;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.xls", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetExcel();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeExcel;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.ppt", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetPowerPoint();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypePpt;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("mail", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetMails();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeMail;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("contact", 0) > 0 | FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("kontakt", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetContacts();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeContact;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.pdf", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetPdf();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypePdf;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.htm", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetHtml();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeHtml;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.txt", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetText();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeTxt;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("*.xml", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetXml();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeXml;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("note", 0) > 0 | FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("notiz", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetNotes();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeNote;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("task", 0) > 0 | FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("aufgabe", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetTasks();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeTask;
                     }
                     if (FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("appointment", 0) > 0 | FileTypeFilter.TreeNodes[x].Tooltip.ToLower().IndexOf("termin", 0) > 0)
                     {
-                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.GetAppointments();
+                        FileTypeFilter.TreeNodes[x].Checked = searchEngine.Filters.TypeAppointment;
                     }
                 }
             }
 
-            AdvancedFilter.GoogleComCheckBox.Checked = searchEngine.Web.GetGoogleCom();
-            AdvancedFilter.MsnComCheckBox.Checked = searchEngine.Web.GetMsnCom();
-            AdvancedFilter.MicrosoftComCheckBox.Checked = searchEngine.Web.GetMicrosoftCom();
-            AdvancedFilter.YahooComCheckBox.Checked = searchEngine.Web.GetYahooCom();
-            AdvancedFilter.AltavistaComCheckBox.Checked = searchEngine.Web.GetAltavistaCom();
-            AdvancedFilter.AllTheWebComCheckBox.Checked = searchEngine.Web.GetAllTheWebCom();
-            AdvancedFilter.GoogleDeCheckBox.Checked = searchEngine.Web.GetGoogleDe();
-            AdvancedFilter.MsnDeCheckBox.Checked = searchEngine.Web.GetMsnDe();
-            AdvancedFilter.MicrosoftDeCheckBox.Checked = searchEngine.Web.GetMicrosoftDe();
-            AdvancedFilter.YahooDeCheckBox.Checked = searchEngine.Web.GetYahooDe();
-            AdvancedFilter.AltavistaDeCheckBox.Checked = searchEngine.Web.GetAltavistaDe();
-            AdvancedFilter.OpenResultsInBrowserCheckBox.Checked = searchEngine.Web.GetOpenResultsInBrowser();
-            AdvancedFilter.WebResultsTextBox.Text = searchEngine.Web.GetWebResultCount().ToString();
+            AdvancedFilter.GoogleComCheckBox.Checked = searchEngine.Web.GoogleCom;
+            AdvancedFilter.MsnComCheckBox.Checked = searchEngine.Web.MsnCom;
+            AdvancedFilter.MicrosoftComCheckBox.Checked = searchEngine.Web.MicrosoftCom;
+            AdvancedFilter.YahooComCheckBox.Checked = searchEngine.Web.YahooCom;
+            AdvancedFilter.AltavistaComCheckBox.Checked = searchEngine.Web.AltavistaCom;
+            AdvancedFilter.AllTheWebComCheckBox.Checked = searchEngine.Web.AllTheWebCom;
+            AdvancedFilter.GoogleDeCheckBox.Checked = searchEngine.Web.GoogleDe;
+            AdvancedFilter.MsnDeCheckBox.Checked = searchEngine.Web.MsnDe;
+            AdvancedFilter.MicrosoftDeCheckBox.Checked = searchEngine.Web.MicrosoftDe;
+            AdvancedFilter.YahooDeCheckBox.Checked = searchEngine.Web.YahooDe;
+            AdvancedFilter.AltavistaDeCheckBox.Checked = searchEngine.Web.AltavistaDe;
+            AdvancedFilter.OpenResultsInBrowserCheckBox.Checked = searchEngine.Web.ResultsToBrowser;
+            AdvancedFilter.WebResultsTextBox.Text = searchEngine.Web.Hits.ToString();
 
-            ScopeComboBox.Text = searchEngine.Statements.GetCurrentStatement();
+            ScopeComboBox.Text = searchEngine.Statements.LastRequest;
             ScopeComboBox.Items.Clear();
             ArrayList doclist = new ArrayList();
-            doclist = searchEngine.Statements.GetStatements();
-            for (int j = 0; j < searchEngine.Statements.GetStatementCount(); j++)
+            doclist = searchEngine.Statements.Requests;
+            for (int j = 0; j < searchEngine.Statements.RequestCount; j++)
             {
                 ScopeComboBox.Items.Add(doclist[j].ToString());
             }
@@ -392,17 +392,17 @@ namespace BrameRia.RedDog
 
             if (AppState.StartIndex > 3)
             {
-                DatabaseFilter.SingleDbModeCheckBox.Checked = searchEngine.Filters.GetSingleDbMode();
+                DatabaseFilter.SingleDbModeCheckBox.Checked = searchEngine.Filters.SingleDbMode;
             }
 
 
 
-            EmailFilter.emailSenderNameTextBox.Text = searchEngine.Filters.GetEmailFrom();
-            EmailFilter.emailToTextBox.Text = searchEngine.Filters.GetEmailTo();
-            EmailFilter.emailCCTextBox.Text = searchEngine.Filters.GetEmailCc();
-            EmailFilter.emailSubjectTextBox.Text = searchEngine.Filters.GetEmailSubject();
-            EmailFilter.emailMessageTextBox.Text = searchEngine.Filters.GetEmailBody();
-            if (searchEngine.Filters.GetEmailFilterActive() == true)
+            EmailFilter.emailSenderNameTextBox.Text = searchEngine.Filters.MailFrom;
+            EmailFilter.emailToTextBox.Text = searchEngine.Filters.MailTo;
+            EmailFilter.emailCCTextBox.Text = searchEngine.Filters.MailCc;
+            EmailFilter.emailSubjectTextBox.Text = searchEngine.Filters.MailSubject;
+            EmailFilter.emailMessageTextBox.Text = searchEngine.Filters.MailContent;
+            if (searchEngine.Filters.MailFilterActivated == true)
             {
                 emailButton.Pushed = true;
                 EmailFilter.emailFieldsCheckBox.Checked = true;

@@ -1685,6 +1685,7 @@ namespace BrameRia.RedDog.SearchDlg
 				}
 
 				XmlNode statements = root.SelectSingleNode("SearchStatements");
+				this.Statements.ClearRequests();
 				foreach (XmlNode statementItem in statements)
 				{
 					switch(statementItem.Name.ToLower())
