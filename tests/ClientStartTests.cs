@@ -1,24 +1,30 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Resources;
 using System.Windows.Forms;
 using BrameRia.RedDog;
 using BrameRia.RedDog.PrioList;
+using BrameRia.RedDog.SearchDlg;
 using Crownwood.DotNetMagic.Controls;
+using Crownwood.DotNetMagic.Menus;
 using DalbeLia.SearchServer;
 using Xunit;
 
 namespace BrameRia.Tests
 {
+	/// <summary>
+	/// The RedDog main window (SearchForm) as Main starts it, against the engine's HTTP command service on a free
+	/// loopback port (started as the server does after its licence check) holding three text documents; AppState.Connection
+	/// points at it as a logged-in server entry. Searches are typed into the search line and sent with Enter.
+	/// </summary>
 	[Collection("SearchServer")]
 	public class ClientStartTests : IDisposable
 	{
 		string root;
 		XmlEscaper service;
+		SearchForm form;
 		// written by the main window when it closes (SearchSettings.Save)
 		string settingsFile = Application.StartupPath + "\\Settings.xml";
 
@@ -27,55 +33,19 @@ namespace BrameRia.Tests
 			root = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(root);
 			File.Delete(settingsFile);
-			File.WriteAllText(root + "accounts.xml", "<accounts><user name='" + System.Security.Principal.WindowsIdentity.GetCurrent().Name + "' sid='S-1-5-21-7-7-7-500' password='' />"
-				+ "<acl path='\\\\srv\\share\\'><allow sid='S-1-1-0' /></acl></accounts>");
-			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", root + "accounts.xml");
 			Settings.ClearAll();
 			Settings.ProductCode = root;
 			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
 			ServerUtilities.CreateDataFolders();
 			Directory.CreateDirectory(Settings.DataFolder);
 			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			((Control)typeof(LoadDatabaseForm).GetField("txtLoad", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = "testdb";
+			Field(dialog, "txtLoad").Text = "testdb";
+			Field(dialog, "txtIPPort").Text = FreePort().ToString();
+			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
 			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
 			dialog.Dispose();
 			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-			Settings.AccessControl = new DalbeLia.SearchServer.ACEStructControl.AccessControlEntries();
-			Settings.glbUserACLClass = new DalbeLia.SearchServer.ACEStructControl.AccessControlManager(Environment.UserDomainName);
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			Settings.PrimaryPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-		}
-
-		public void Dispose()
-		{
-			File.Delete(settingsFile);
-			if (service != null)
-				service.thWatcher.Abort();
-			AppState.PriorityList = null;
-			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", null);
-			Settings.AccessControl = null;
-			Settings.glbUserACLClass = null;
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
-		}
-
-		static string Insert(string data)
-		{
-			return XmlText.ExtractXmlElement("NewHandle", CommandDispatcher.ExecuteCommand("insertdata <root><InsertData>" + data + "</InsertData></root>", 1, "g10_intern").ToString());
-		}
-
-		static string Doc(string name, DateTime lastWrite, string text)
-		{
-			return Insert("<InsertDefaultProps><ImportedFrom>" + SystemInformation.ComputerName + "</ImportedFrom><Directory>\\\\srv\\share</Directory><FileName>" + name + "</FileName><Extension>.txt</Extension>"
-				+ "<FileUNC>\\\\srv\\share\\" + name + "</FileUNC><LastWrite>" + lastWrite.ToString("yyyy-MM-dd HH:mm:ss") + "</LastWrite><LastWriteUtc>" + lastWrite.ToUniversalTime().ToString("s") + "</LastWriteUtc></InsertDefaultProps>"
-				+ "<Text><TheText>" + text + "</TheText></Text>");
-		}
-
-		SearchForm Start()
-		{
+			Settings.PrimaryPort = FreePort();
 			service = new XmlEscaper(false);
 			service.Start();
 			AppState.Connection.SetSelectedIndex(0);
@@ -85,77 +55,125 @@ namespace BrameRia.Tests
 			AppState.PendingItems.Clear();
 			AppState.IsStopRequested = false;
 			AppState.PriorityList = new PriorityStore();
-			SearchForm form = new SearchForm("de");
+		}
+
+		public void Dispose()
+		{
+			foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+				if (f != form)
+					f.Close();
+			if (form != null)
+			{
+				form.KeepTempFiles = true;
+				form.Dispose();
+			}
+			File.Delete(settingsFile);
+			service.thWatcher.Abort();
+			AppState.PriorityList = null;
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			Directory.Delete(root, true);
+		}
+
+		static Control Field(object owner, string name)
+		{
+			return (Control)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		static void Doc(string name, DateTime lastWrite, string text)
+		{
+			CommandDispatcher.ExecuteCommand("insertdata <root><InsertData><InsertDefaultProps><ImportedFrom>" + SystemInformation.ComputerName + "</ImportedFrom>"
+				+ "<Directory>\\\\srv\\share</Directory><FileName>" + name + "</FileName><Extension>.txt</Extension><FileUNC>\\\\srv\\share\\" + name + "</FileUNC>"
+				+ "<LastWrite>" + lastWrite.ToString("yyyy-MM-dd HH:mm:ss") + "</LastWrite><LastWriteUtc>" + lastWrite.ToUniversalTime().ToString("s") + "</LastWriteUtc>"
+				+ "</InsertDefaultProps><Text><TheText>" + text + "</TheText></Text></InsertData></root>", 1, "g10_intern");
+		}
+
+		// the three documents, then the main window as Main opens it
+		void Start(bool withDocuments)
+		{
+			if (withDocuments)
+			{
+				Doc("Angebot.txt", DateTime.Now, "Angebot Preisliste");
+				Doc("Bericht.txt", new DateTime(2019, 3, 1, 10, 0, 0), "Bericht zum Angebot");
+				Doc("Notiz.txt", DateTime.Now.AddDays(-1), "Termin Notiz");
+			}
+			form = new SearchForm("de");
 			form.Show();
-			return form;
 		}
 
-		static T F<T>(object owner, string name)
+		T F<T>(string name)
 		{
-			return (T)typeof(SearchForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+			return (T)typeof(SearchForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		// typed into the search line and Enter
-		static void Search(SearchForm form, string text)
+		// typed into the search line, then Enter
+		void Search(string text)
 		{
-			ComboBox line = F<ComboBox>(form, "ScopeComboBox");
+			ComboBox line = F<ComboBox>("ScopeComboBox");
 			line.Text = text;
 			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(line, new object[] { new KeyPressEventArgs('\r') });
 		}
 
-		[Fact]
-		public void SearchLineShowsTheHitsGroupedByDate()
+		// closes the first message box or dialog with this title that opens while action runs; its title, or null
+		static string Answer(string title, Action action)
 		{
-			Doc("Angebot.txt", DateTime.Now, "Angebot Preisliste");
-			Doc("Bericht.txt", new DateTime(2019, 3, 1, 10, 0, 0), "Bericht zum Angebot");
-			Doc("Notiz.txt", DateTime.Now.AddDays(-1), "Termin Notiz");
-			SearchForm form = Start();
+			string seen = null;
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.Text == title) { seen = f.Text; answer.Stop(); f.Close(); return; }
+			};
+			answer.Start();
+			action();
+			answer.Dispose();
+			return seen;
+		}
 
-			Search(form, "angebot");
+		[Fact]
+		public void SearchLineShowsTheMatchingHitsGroupedByDate()
+		{
+			Start(true);
 
-			TreeControl tree = F<TreeControl>(form, "itemTree");
-			Assert.Equal(2, tree.Nodes.Count);
-			Assert.StartsWith("Heute  ( 1 Treffer )", tree.Nodes[0].Text);
-			Assert.EndsWith("    Angebot.txt", tree.Nodes[0].Nodes[0].Text);
-			Assert.StartsWith("Älter  ( 1 Treffer )", tree.Nodes[1].Text);
-			Assert.Equal("2019-03-01 10:00:00    Bericht.txt", tree.Nodes[1].Nodes[0].Text);
-			form.KeepTempFiles = true;
-			form.Dispose();
+			Search("angebot");
+
+			NodeCollection groups = F<TreeControl>("itemTree").Nodes;
+			Assert.Equal(2, groups.Count);
+			Assert.Equal("Heute  ( 1 Treffer )  (Aktionen mit der rechten Maustaste)", groups[0].Text);
+			Assert.EndsWith("    Angebot.txt", groups[0].Nodes[0].Text);
+			Assert.Equal("Älter  ( 1 Treffer )", groups[1].Text);
+			Assert.Equal("2019-03-01 10:00:00    Bericht.txt", groups[1].Nodes[0].Text);
+			Assert.Equal("1 bis 2 von 2 in Local Server gefunden", F<Label>("displayCountLabel").Text);
 		}
 
 		[Fact]
 		public void SearchWithoutMatchShowsNoHitsAndSaysSo()
 		{
-			Doc("Angebot.txt", DateTime.Now, "Angebot Preisliste");
-			SearchForm form = Start();
-			Search(form, "angebot");
-			string notice = null;
-			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-			answer.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-					if (f.Text == "Hinweis") { notice = f.Text; answer.Stop(); f.Close(); return; }
-			};
-			answer.Start();
+			Start(true);
+			Search("angebot");
 
-			Search(form, "zebra");
+			Assert.Equal("Hinweis", Answer("Hinweis", () => Search("zebra")));
 
-			answer.Dispose();
-			Assert.Equal("Hinweis", notice);
-			Assert.Empty(F<TreeControl>(form, "itemTree").Nodes);
-			Assert.Equal("0 von 0", F<Label>(form, "displayCountLabel").Text);
-			form.KeepTempFiles = true;
-			form.Dispose();
+			Assert.Empty(F<TreeControl>("itemTree").Nodes);
+			Assert.Equal("0 von 0", F<Label>("displayCountLabel").Text);
 		}
 
 		[Fact]
-		public void DoubleClickOnAHitOpensTheViewer()
+		public void DoubleClickOnAHitOpensItInTheViewer()
 		{
-			Doc("Angebot.txt", DateTime.Now, "Angebot Preisliste");
-			SearchForm form = Start();
-			Search(form, "angebot");
-			TreeControl tree = F<TreeControl>(form, "itemTree");
-			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Start(true);
+			Search("angebot");
+			TreeControl tree = F<TreeControl>("itemTree");
+			tree.SelectedNode = tree.Nodes[1].Nodes[0];
 
 			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
 
@@ -164,9 +182,60 @@ namespace BrameRia.Tests
 				if (f is BrameRia.RedDog.ViewContent_V2.ViewContentForm)
 					viewer = f;
 			Assert.NotNull(viewer);
-			viewer.Close();
+			Assert.Equal("2 / 2", ((Label)viewer.GetType().GetField("sortLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer)).Text);
+		}
+
+		[Fact]
+		public void SearchMethodOrFindsEitherWordAndOnlyWordsMatchingAllWithAnd()
+		{
+			Start(true);
+
+			Assert.Equal("Hinweis", Answer("Hinweis", () => Search("preisliste termin")));
+			Assert.Empty(F<TreeControl>("itemTree").Nodes);
+
+			typeof(SearchForm).GetMethod("OnOrLinkClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+			Search("preisliste termin");
+
+			NodeCollection groups = F<TreeControl>("itemTree").Nodes;
+			Assert.Equal(2, groups.Count);
+			Assert.EndsWith("Angebot.txt", groups[0].Nodes[0].Text);
+			Assert.EndsWith("Notiz.txt", groups[1].Nodes[0].Text);
+		}
+
+		[Fact]
+		public void UncheckedFileTypeLeavesItsHitsOut()
+		{
+			Start(true);
+			Search("angebot");
+			Node text = form.FileTypeFilter.TreeNodes[16];
+
+			text.Checked = false;
+
+			Assert.Empty(F<TreeControl>("itemTree").Nodes);
+		}
+
+		[Fact]
+		public void WithNothingImportedASearchOpensTheStartAssistant()
+		{
+			// the server says so while the window loads the document types
+			Assert.Equal("Hinweis", Answer("Hinweis", () => Start(false)));
+
+			Assert.NotNull(Answer(new System.Resources.ResourceManager("BrameRia.RedDog.strings", typeof(AppState).Assembly).GetString("frmStartAssistent.WinTitle"), () => Search("angebot")));
+		}
+
+		[Fact]
+		public void ClosingTheWindowSavesTheSettingsItSearchedWith()
+		{
+			Start(true);
+			Search("angebot");
+
 			form.KeepTempFiles = true;
 			form.Dispose();
+			form = null;
+
+			SearchSettings saved = new SearchSettings();
+			saved.Load();
+			Assert.Equal("angebot", saved.Statements.LastRequest);
 		}
 	}
 }
