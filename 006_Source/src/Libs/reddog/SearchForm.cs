@@ -49,7 +49,7 @@ namespace BrameRia.RedDog
             catch
             {
                 ButtonWithStyle styledButton = (ButtonWithStyle)sender;
-                command = (string)styledButton.Tag;
+                command = styledButton.Name;
             }
             if (!SortDescendingCommand.Pushed)
             {
@@ -403,6 +403,7 @@ namespace BrameRia.RedDog
                     break;
                 case 21:
                     OnSearchClick(null, null);
+                    args.Handled = true;
                     break;
             }
         }
