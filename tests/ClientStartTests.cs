@@ -27,12 +27,15 @@ namespace BrameRia.Tests
 		SearchForm form;
 		// written by the main window when it closes (SearchSettings.Save)
 		string settingsFile = Application.StartupPath + "\\Settings.xml";
+		// the priority list (PriorityStore.Save)
+		string priorities = Application.StartupPath + "\\" + Application.ProductName + ".prl";
 
 		public ClientStartTests()
 		{
 			root = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(root);
 			File.Delete(settingsFile);
+			File.Delete(priorities);
 			Settings.ClearAll();
 			Settings.ProductCode = root;
 			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
@@ -68,6 +71,7 @@ namespace BrameRia.Tests
 				form.Dispose();
 			}
 			File.Delete(settingsFile);
+			File.Delete(priorities);
 			service.thWatcher.Abort();
 			AppState.PriorityList = null;
 			Settings.ClearAll();
@@ -183,6 +187,29 @@ namespace BrameRia.Tests
 					viewer = f;
 			Assert.NotNull(viewer);
 			Assert.Equal("2 / 2", ((Label)viewer.GetType().GetField("sortLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer)).Text);
+		}
+
+		static void Click(Control control)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
+		[Fact]
+		public void HitMarkedImportantIsListedByTheAllButtonOfHighPriority()
+		{
+			Start(true);
+			Search("angebot");
+			TreeControl tree = F<TreeControl>("itemTree");
+			tree.SelectedNode = tree.Nodes[1].Nodes[0];
+			Click(tree);
+			Click(F<ButtonWithStyle>("primaryButton"));
+			Search("preisliste");
+
+			Click(F<ButtonWithStyle>("cancelButton"));
+
+			NodeCollection groups = tree.Nodes;
+			Assert.Single(groups);
+			Assert.Equal("2019-03-01 10:00:00    Bericht.txt", groups[0].Nodes[0].Text);
 		}
 
 		[Fact]
