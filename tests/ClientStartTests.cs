@@ -242,6 +242,21 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
+		public void TimeFilterTodayLeavesOlderHitsOut()
+		{
+			Start(true);
+			Search("angebot");
+			TimeFilterForm time = F<TimeFilterForm>("TimeFilter");
+			time.todayRadio.Checked = true;
+
+			time.activeCheckBox.Checked = true;
+
+			NodeCollection groups = F<TreeControl>("itemTree").Nodes;
+			Assert.Single(groups);
+			Assert.EndsWith("    Angebot.txt", groups[0].Nodes[0].Text);
+		}
+
+		[Fact]
 		public void WithNothingImportedASearchOpensTheStartAssistant()
 		{
 			// the server says so while the window loads the document types

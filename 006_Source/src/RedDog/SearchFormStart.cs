@@ -312,7 +312,7 @@ namespace BrameRia.RedDog
 				{
 					record.Count = AppState.PriorityList.FindOwner(record.Location, record.Sender, record.WindowHandle, record.Comment, hasSavedResults);
 					ResultLookup.SetByIndex(index, record);
-					DateTime time = new DateTime(record.Timestamp);
+					DateTime time = new DateTime(record.Timestamp, DateTimeKind.Utc).ToLocalTime();
 					if (time < from || time >= to)
 						continue;
 				}
