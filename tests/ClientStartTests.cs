@@ -24,7 +24,7 @@ namespace BrameRia.Tests
 	{
 		string root;
 		XmlEscaper service;
-		SearchForm form;
+		BrameRia.RedDog.SearchForm form;
 		// written by the main window when it closes (SearchSettings.Save)
 		string settingsFile = Application.StartupPath + "\\Settings.xml";
 		// the priority list (PriorityStore.Save)
@@ -110,13 +110,13 @@ namespace BrameRia.Tests
 				Doc("Bericht.txt", new DateTime(2019, 3, 1, 10, 0, 0), "Bericht zum Angebot");
 				Doc("Notiz.txt", DateTime.Now.AddDays(-1), "Termin Notiz");
 			}
-			form = new SearchForm("de");
+			form = new BrameRia.RedDog.SearchForm("de");
 			form.Show();
 		}
 
 		T F<T>(string name)
 		{
-			return (T)typeof(SearchForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			return (T)typeof(BrameRia.RedDog.SearchForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		// typed into the search line, then Enter
@@ -220,7 +220,7 @@ namespace BrameRia.Tests
 			Assert.Equal("Hinweis", Answer("Hinweis", () => Search("preisliste termin")));
 			Assert.Empty(F<TreeControl>("itemTree").Nodes);
 
-			typeof(SearchForm).GetMethod("OnOrLinkClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+			typeof(BrameRia.RedDog.SearchForm).GetMethod("OnOrLinkClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 			Search("preisliste termin");
 
 			NodeCollection groups = F<TreeControl>("itemTree").Nodes;
