@@ -136,6 +136,8 @@ namespace BrameRia.Tests
 			Assert.Equal("1", Tag("_g10_HitCount", byField));
 			Assert.Equal(handle, Tag("_g10_Handles", byField));
 			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where sender=overdue", null, null)));
+			// a word whose first letter no indexed word has
+			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where xylophon", null, null)));
 
 			string fetched = Command("fetch " + handle, null, null);
 			Assert.Equal("Paul Meier", Tag("Sender", fetched));

@@ -438,6 +438,7 @@ namespace DalbeLia.SearchServer
             char chara = lower_word[0];
             int ascii = Convert.ToInt32(chara);
             if (ascii > (WordBuckets - 1)) { ascii = (WordBuckets - 1); }
+            if (arrWords[ascii] == null) { arrWords[ascii] = new SortedList(); }
             int wild = lower_word.IndexOf("*");
             if (wild > -1 && lower_word.Substring(0, 1) != "'" && lower_word.Substring(lower_word.Length - 1, 1) != "'")
                 {
