@@ -37,8 +37,11 @@ namespace BrameRia.Tests
 		MainConsoleForm console;
 		ServerConnection serverLink = Settings.ServerLink;
 
-		public ServerStartTests()
+		readonly ServerAccessControl access;
+
+		public ServerStartTests(ServerAccessControl access)
 		{
+			this.access = access;
 			// the shipped SearchServer.xml beside the test host, its data folder (as setup writes it) a new root
 			// holding the shipped stoplists
 			string program = AppDomain.CurrentDomain.BaseDirectory;
@@ -99,12 +102,10 @@ namespace BrameRia.Tests
 			Settings.Scheduler = null;
 			Settings.ServerLink = serverLink;
 			Settings.LogLevel = 1;
-			Settings.AccessControl = null;
-			Settings.glbUserACLClass = null;
 			Settings.WordlistStore.Stoplist.Clear();
 			Settings.ClearAll();
 			IndexBuilder.ResetIndexes();
-			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", null);
+			access.Start();
 			File.Delete(config);
 			Directory.Delete(root, true);
 		}

@@ -24,7 +24,7 @@ namespace DalbeLia.SearchServer
 				{
 					file = Settings.ConnectionStatus.MailFiles[result.GetKey(i)];
 				}
-				if (file != null && Settings.glbUserACLClass != null && !Settings.glbUserACLClass.CheckSessionAccess(session, AccessControlHelper.GetAccessControlList((string)file)))
+				if (file != null && !Settings.glbUserACLClass.CheckSessionAccess(session, AccessControlHelper.GetAccessControlList((string)file)))
 				{
 					result.RemoveAt(i);
 				}
