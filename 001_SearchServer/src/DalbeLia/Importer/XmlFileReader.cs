@@ -16,9 +16,22 @@ namespace DalbeLia.Importer
 		private System.Windows.Forms.RichTextBox rtBox;
 		private System.Windows.Forms.OpenFileDialog fdlXML;
 
-		public XmlFileReader()
+		private string subFolder;
+
+		public XmlFileReader() : this("XmlFileReader", "XML Import", "XML-File (*.xml)|*.xml", "xml")
+		{
+		}
+
+		/// <summary>
+		/// The same dialog for the other file importers of the console (ImportForm, PdfImportForm).
+		/// </summary>
+		protected XmlFileReader(string name, string title, string filter, string folder)
 		{
 			InitializeComponent();
+			this.Name = name;
+			this.Text = title;
+			this.fdlXML.Filter = filter;
+			subFolder = folder;
 		}
 
 		private void InitializeComponent()
@@ -50,7 +63,6 @@ namespace DalbeLia.Importer
 			this.rtBox.Size = new System.Drawing.Size(464, 200);
 			this.rtBox.TabIndex = 3;
 			this.rtBox.Text = "";
-			this.fdlXML.Filter = "XML-File (*.xml)|*.xml";
 			this.fdlXML.Multiselect = true;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(480, 276);
@@ -58,16 +70,14 @@ namespace DalbeLia.Importer
 			this.Controls.Add(this.cmdFiledia);
 			this.Controls.Add(this.cmdImport);
 			this.Controls.Add(this.rtBox);
-			this.Name = "XmlFileReader";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = "XML Import";
 			this.ResumeLayout(false);
 		}
 
 		private void cmdFiledia_Click(object sender, System.EventArgs e)
 		{
 			ImportConfig.Attributes.Clear();
-			fdlXML.InitialDirectory = ImportConfig.WorkingDirectory + "xml";
+			fdlXML.InitialDirectory = ImportConfig.WorkingDirectory + subFolder;
 			fdlXML.ShowDialog();
 			for (int i = 0; i < fdlXML.FileNames.Length; i++)
 			{
@@ -94,7 +104,7 @@ namespace DalbeLia.Importer
 		/// <summary>
 		/// Sends one XML file to the server; the server's answer is left in ImportConfig.LastError. Returns the error, "" if none.
 		/// </summary>
-		public string ImportFile(string fileName)
+		public virtual string ImportFile(string fileName)
 		{
 			try
 			{
