@@ -1,13 +1,12 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using BrameRia.Connection;
 using DalbeLia.SearchServer;
 using DalbeLia.SearchServer.ACEStructControl;
 using Xunit;
+using static BrameRia.Tests.TestServer;
 
 namespace BrameRia.Tests
 {
@@ -32,8 +31,7 @@ namespace BrameRia.Tests
 		public AclTests(ServerAccessControl access)
 		{
 			this.access = access;
-			root = Path.Combine(Path.GetTempPath(), "acl-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
+			root = TestServer.Root("acl");
 			File.WriteAllText(root + "accounts.xml", "<accounts>"
 				+ "<user name='" + starter + "' sid='S-1-5-21-7-7-7-500' password='' />"
 				+ "<user domain='BRAVO' name='anna' sid='" + Anna + "' password='anna01' fullname='Anna Berger' />"
@@ -46,19 +44,9 @@ namespace BrameRia.Tests
 				+ "</accounts>");
 			Environment.SetEnvironmentVariable("BRAMERIA_ACCOUNTS", root + "accounts.xml");
 
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Field(dialog, "txtLoad").Text = "testdb";
-			Field(dialog, "txtIPPort").Text = FreePort().ToString();
-			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-			Settings.PrimaryPort = FreePort();
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
+			Settings.PrimaryPort = TestServer.FreePort();
 
 			// SearchServerConsole.cs:152-153
 			Settings.AccessControl = new AccessControlEntries();
@@ -72,23 +60,7 @@ namespace BrameRia.Tests
 		{
 			service.thWatcher.Abort();
 			access.Start();
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
-		}
-
-		static Control Field(object form, string name)
-		{
-			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
+			TestServer.Stop(null, root);
 		}
 
 		bool Login(string user, string password)

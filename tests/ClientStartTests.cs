@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using BrameRia.RedDog;
@@ -32,29 +30,13 @@ namespace BrameRia.Tests
 
 		public ClientStartTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
+			root = TestServer.Root("start");
 			File.Delete(settingsFile);
 			File.Delete(priorities);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Field(dialog, "txtLoad").Text = "testdb";
-			Field(dialog, "txtIPPort").Text = FreePort().ToString();
-			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-			Settings.PrimaryPort = FreePort();
-			service = new XmlEscaper(false);
-			service.Start();
-			AppState.Connection.SetSelectedIndex(0);
-			AppState.Connection.TheServer[0].sServerName = "127.0.0.1";
-			AppState.Connection.TheServer[0].iPort = Settings.PrimaryPort;
-			AppState.Connection.TheServer[0].bIsLoggedIn = true;
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
+			service = TestServer.StartService();
+			TestServer.ConnectClient();
 			AppState.PendingItems.Clear();
 			AppState.IsStopRequested = false;
 			AppState.PriorityList = new PriorityStore();
@@ -72,25 +54,8 @@ namespace BrameRia.Tests
 			}
 			File.Delete(settingsFile);
 			File.Delete(priorities);
-			service.thWatcher.Abort();
 			AppState.PriorityList = null;
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
-		}
-
-		static Control Field(object owner, string name)
-		{
-			return (Control)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
+			TestServer.Stop(service, root);
 		}
 
 		static void Doc(string name, DateTime lastWrite, string text)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
@@ -31,38 +29,16 @@ namespace BrameRia.Tests
 
 		public ClientServerTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			((Control)typeof(LoadDatabaseForm).GetField("txtLoad", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = "testdb";
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			Settings.PrimaryPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			service = new XmlEscaper(false);
-			service.Start();
-
-			AppState.Connection.SetSelectedIndex(0);
-			AppState.Connection.TheServer[0].sServerName = "127.0.0.1";
-			AppState.Connection.TheServer[0].iPort = Settings.PrimaryPort;
-			AppState.Connection.TheServer[0].bIsLoggedIn = true;
+			root = TestServer.Root("client");
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
+			service = TestServer.StartService();
+			TestServer.ConnectClient();
 		}
 
 		public void Dispose()
 		{
-			service.thWatcher.Abort();
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
+			TestServer.Stop(service, root);
 		}
 
 		static ArrayList Labels(SearchResultLoader.ResultNode type)

@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using BrameRia.Connection;
 using DalbeLia.SearchServer;
 using Xunit;
@@ -23,45 +20,18 @@ namespace BrameRia.Tests
 
 		public ConnectionTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "connection-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Control(dialog, "txtLoad").Text = "testdb";
-			Control(dialog, "txtIPPort").Text = FreePort().ToString();
-			Control(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-			Settings.PrimaryPort = FreePort();
-			Settings.SecondaryPort = FreePort();
+			root = TestServer.Root("connection");
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
+			Settings.PrimaryPort = TestServer.FreePort();
+			Settings.SecondaryPort = TestServer.FreePort();
 			// as Settings.ServerLink and the client's AppState.Connection are made: one entry, this computer
 			connection = new ServerConnection("", 0, 0, true);
 		}
 
 		public void Dispose()
 		{
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
-		}
-
-		static System.Windows.Forms.Control Control(object form, string name)
-		{
-			return (System.Windows.Forms.Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
+			TestServer.Stop(null, root);
 		}
 
 		string Request(string cmd, string name, string value)

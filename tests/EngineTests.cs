@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using DalbeLia.SearchServer;
@@ -55,50 +53,16 @@ namespace BrameRia.Tests
 
 		public EngineTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			// what SetDriveRoot makes of the product folder, and the folders the constructor creates
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			DatabaseDialog("cmdCreateGM_Click");
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			root = TestServer.Root("engine");
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
 			bridge = new BridgeForm();
 		}
 
 		public void Dispose()
 		{
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
 			bridge.Dispose();
-			Directory.Delete(root, true);
-		}
-
-		// the database dialog with the name "testdb" and free ports, one of its buttons pressed
-		static void DatabaseDialog(string button)
-		{
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Control(dialog, "txtLoad").Text = "testdb";
-			Control(dialog, "txtIPPort").Text = FreePort().ToString();
-			Control(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			typeof(LoadDatabaseForm).GetMethod(button, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-		}
-
-		static System.Windows.Forms.Control Control(object form, string name)
-		{
-			return (System.Windows.Forms.Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
+			TestServer.Stop(null, root);
 		}
 
 		string Command(string cmd, string name, string value)
@@ -174,12 +138,7 @@ namespace BrameRia.Tests
 			string handle = Insert(Letter);
 			string before = Command("select * where subject=invoice", null, null);
 
-			Settings.SaveAll(true);
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			DatabaseDialog("cmdLoadGM_Click");
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			TestServer.Restart(root);
 
 			string after = Command("select * where subject=invoice", null, null);
 			Assert.Equal(handle, Tag("_g10_Handles", after));
@@ -191,9 +150,7 @@ namespace BrameRia.Tests
 		public void HttpServiceAnswersSelectAndErrors()
 		{
 			string handle = Insert(Letter);
-			Settings.PrimaryPort = FreePort();
-			XmlEscaper service = new XmlEscaper(false);
-			service.Start();
+			XmlEscaper service = TestServer.StartService();
 			try
 			{
 				string url = "http://127.0.0.1:" + Settings.PrimaryPort + "/g10_wsc.htm";

@@ -2,14 +2,12 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using BrameRia.Connection;
 using BrameRia.FileWatcher;
 using DalbeLia.SearchServer;
 using Xunit;
+using static BrameRia.Tests.TestServer;
 
 namespace BrameRia.Tests
 {
@@ -29,21 +27,11 @@ namespace BrameRia.Tests
 
 		public FileWatcherTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "filewatcher-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+			root = TestServer.Root("filewatcher");
 			watched = root + "Watched";
 			Directory.CreateDirectory(watched);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Control(dialog, "txtLoad").Text = "testdb";
-			Control(dialog, "txtIPPort").Text = FreePort().ToString();
-			Control(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
 			bridge = new BridgeForm();
 			connection = new ServerConnection("", 0, 0, true);
 			connection.TheServer[0].bServerRunsAtDLL = true;
@@ -67,24 +55,8 @@ namespace BrameRia.Tests
 			}
 			Environment.SetEnvironmentVariable("OUTLOOK_STORE", null);
 			ImportRegistry.watchEntries.Clear();
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
 			bridge.Dispose();
-			Directory.Delete(root, true);
-		}
-
-		static Control Control(object form, string name)
-		{
-			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
+			TestServer.Stop(null, root);
 		}
 
 		static int Hits(string word)
@@ -193,25 +165,25 @@ namespace BrameRia.Tests
 			ImportRegistry.Save();
 			FirstImportForm form = new FirstImportForm(connection);
 			form.Show();
-			Button next = (Button)Control(form, "btnNextStep");
+			Button next = (Button)Field(form, "btnNextStep");
 
 			Assert.Equal(4, form.tabControl.TabPages.Count);
 			Assert.Equal("1. Start", form.tabControl.TabPages[0].Title);
 			Assert.Equal("4. Import", form.tabControl.TabPages[3].Title);
 			Assert.Equal(0, form.tabControl.SelectedIndex);
 			next.PerformClick();
-			ListBox paths = (ListBox)Control(form, "lstJobNames");
+			ListBox paths = (ListBox)Field(form, "lstJobNames");
 			Assert.Equal(watched, paths.Items[0]);
 			// an Outlook folder chosen in SelectPathForm joins the list
-			((Button)Control(form, "btnBrowse")).PerformClick();
-			((RadioButton)Control(form.watcherService, "mailSystemRadio")).Checked = true;
-			TreeView tree = (TreeView)Control(form.watcherService, "folderTree");
+			((Button)Field(form, "btnBrowse")).PerformClick();
+			((RadioButton)Field(form.watcherService, "mailSystemRadio")).Checked = true;
+			TreeView tree = (TreeView)Field(form.watcherService, "folderTree");
 			tree.SelectedNode = tree.Nodes[0].Nodes[0];
-			((Button)Control(form.watcherService, "okButton")).PerformClick();
+			((Button)Field(form.watcherService, "okButton")).PerformClick();
 			Assert.Contains("EMail:Personal/Inbox", paths.Items.Cast<string>());
 			next.PerformClick();
 			Assert.Equal(2, form.tabControl.SelectedIndex);
-			Assert.True(((CheckBox)Control(form, "chkRecursive")).Checked);
+			Assert.True(((CheckBox)Field(form, "chkRecursive")).Checked);
 			next.PerformClick();
 			Assert.Equal(3, form.tabControl.SelectedIndex);
 			Assert.True(form.btnConfirm.Enabled);

@@ -1,13 +1,12 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DalbeLia.Importer;
 using DalbeLia.SearchServer;
 using Xunit;
+using static BrameRia.Tests.TestServer;
 
 namespace BrameRia.Tests
 {
@@ -24,14 +23,10 @@ namespace BrameRia.Tests
 
 		public ImporterTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
+			root = TestServer.Root("import");
+			TestServer.DataFolders(root);
 			Directory.CreateDirectory(Settings.DataFolder + "Archiv");
-			Database("cmdCreateGM_Click");
+			TestServer.Database("cmdCreateGM_Click");
 			// menu Screen -> Import of the server
 			console = new ImportConsoleForm();
 			ImportConfig.WorkingDirectory = root;
@@ -40,31 +35,7 @@ namespace BrameRia.Tests
 		public void Dispose()
 		{
 			console.Dispose();
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
-		}
-
-		// the database dialog with the name "testdb" and free ports, one of its buttons pressed; then the side indexes
-		static void Database(string button)
-		{
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Field(dialog, "txtLoad").Text = "testdb";
-			Field(dialog, "txtIPPort").Text = FreePort().ToString();
-			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			Invoke(dialog, button);
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-		}
-
-		// the server saved, stopped and started again with the database
-		void Restart()
-		{
-			Settings.SaveAll(true);
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			Database("cmdLoadGM_Click");
+			TestServer.Stop(null, root);
 		}
 
 		// File System Import of the folder root/docs with the types checked ("chkHtml", ...), as its buttons run it
@@ -77,34 +48,11 @@ namespace BrameRia.Tests
 			{
 				((CheckBox)Field(import, type)).Checked = true;
 			}
-			Invoke(import, "btnCheckDirectory_Click");
+			Call(import, "btnCheckDirectory_Click");
 			int found = FileImportForm.WorkingList.Count;
-			Invoke(import, "btnImport_Click");
+			Call(import, "btnImport_Click");
 			import.Dispose();
 			return found + " files found\n" + File.ReadAllText(root + "testdb_G10ImportPrtk.txt");
-		}
-
-		static Control Field(object form, string name)
-		{
-			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static object Invoke(object target, string method, params object[] arguments)
-		{
-			if (arguments.Length == 0)
-			{
-				arguments = new object[] { null, EventArgs.Empty };
-			}
-			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, arguments);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 
 		// the handles a select finds ("2 Hits 3;5;")
@@ -130,7 +78,7 @@ namespace BrameRia.Tests
 		static string ImportFile(string file)
 		{
 			ImportProgressForm progress = new ImportProgressForm();
-			string error = (string)Invoke(progress, "ImportFile", file, Path.GetExtension(file), true);
+			string error = (string)Call(progress, "ImportFile", file, Path.GetExtension(file), true);
 			progress.Dispose();
 			return error;
 		}
@@ -171,7 +119,7 @@ namespace BrameRia.Tests
 			HtmlWwwImportForm www = new HtmlWwwImportForm();
 			Field(www, "txtAddress").Text = "127.0.0.1:" + port + "/volcano.htm";
 
-			Invoke(www, "cmdImport_Click");
+			Call(www, "cmdImport_Click");
 			web.Stop();
 			www.Dispose();
 
@@ -228,11 +176,11 @@ namespace BrameRia.Tests
 		public void FolderImportIntoALoadedDatabaseKeepsItsWordsAcrossARestart()
 		{
 			new HtmlImportForm().ImportHtmlText(Write("html/page.htm", "<html><body><p>Glacier survey</p></body></html>"));
-			Restart();
+			Restart(root);
 			Write("docs/note.txt", "Lighthouse lens polished");
 
 			ImportFolder("chkTxt");
-			Restart();
+			Restart(root);
 
 			Assert.Single(Select("glacier"));
 			Assert.Single(Select("lighthouse"));
@@ -266,7 +214,7 @@ namespace BrameRia.Tests
 
 			ImportConfig.Attributes.Clear();
 			ImportConfig.Attributes.Add(0, root + "batch.xml");
-			Invoke(new BatchImportForm(), "cmdImport2_Click");
+			Call(new BatchImportForm(), "cmdImport2_Click");
 
 			string[] hits = Select("glacier");
 			Assert.Equal(2, hits.Length);
@@ -296,7 +244,7 @@ namespace BrameRia.Tests
 
 			foreach (string button in buttons)
 			{
-				Invoke(console, button);
+				Call(console, button);
 			}
 
 			foreach (Type form in forms)

@@ -1,12 +1,12 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DalbeLia.Importer;
 using DalbeLia.SearchServer;
 using Xunit;
+using static BrameRia.Tests.TestServer;
 
 namespace BrameRia.Tests
 {
@@ -22,32 +22,16 @@ namespace BrameRia.Tests
 
 		public OfficeImportTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "office-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Field(dialog, "txtLoad").Text = "testdb";
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			root = TestServer.Root("office");
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
 			// the import console's property editor (made with the console) sets the default properties the importers send
 			PropertiesForm properties = ImportConsoleForm.CProp;
 		}
 
 		public void Dispose()
 		{
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
-		}
-
-		static Control Field(object form, string name)
-		{
-			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			TestServer.Stop(null, root);
 		}
 
 		static string Select(string words)

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Security.Principal;
@@ -17,6 +16,7 @@ using BrameRia.TaskList;
 using DalbeLia.SearchServer;
 using DalbeLia.SearchServer.ACEStructControl;
 using Xunit;
+using static BrameRia.Tests.TestServer;
 
 namespace BrameRia.Tests
 {
@@ -128,20 +128,6 @@ namespace BrameRia.Tests
 		object Call(string method, params object[] arguments)
 		{
 			return typeof(MainConsoleForm).GetMethod(method, Private).Invoke(console, arguments);
-		}
-
-		static Control Field(object form, string name)
-		{
-			return (Control)form.GetType().GetField(name, Private).GetValue(form);
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 
 		static string Post(string cmd, string xml)

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
@@ -33,29 +31,11 @@ namespace BrameRia.Tests
 
 		public ViewerTests()
 		{
-			root = Path.Combine(Path.GetTempPath(), "viewer-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			((Control)typeof(LoadDatabaseForm).GetField("txtLoad", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = "testdb";
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			Settings.PrimaryPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			service = new XmlEscaper(false);
-			service.Start();
-			AppState.Connection.SetSelectedIndex(0);
-			AppState.Connection.TheServer[0].sServerName = "127.0.0.1";
-			AppState.Connection.TheServer[0].iPort = Settings.PrimaryPort;
-			AppState.Connection.TheServer[0].bIsLoggedIn = true;
+			root = TestServer.Root("viewer");
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
+			service = TestServer.StartService();
+			TestServer.ConnectClient();
 			// the client's start creates the priority list
 			AppState.PriorityList = new PriorityStore();
 
@@ -76,10 +56,7 @@ namespace BrameRia.Tests
 		{
 			Environment.SetEnvironmentVariable("OUTLOOK_STORE", null);
 			AppState.PriorityList = null;
-			service.thWatcher.Abort();
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
+			TestServer.Stop(service, root);
 		}
 
 		static string Insert(string data)

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,6 +9,7 @@ using BrameRia.Connection;
 using BrameRia.WebWatcher;
 using DalbeLia.SearchServer;
 using Xunit;
+using static BrameRia.Tests.TestServer;
 
 namespace BrameRia.Tests
 {
@@ -34,22 +33,11 @@ namespace BrameRia.Tests
 		public WebWatcherTests()
 		{
 			ServerStartTests.ProvideProgramIcons();
-			root = Path.Combine(Path.GetTempPath(), "webwatcher-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(root);
-			Settings.ClearAll();
-			Settings.ProductCode = root;
-			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
-			ServerUtilities.CreateDataFolders();
-			Directory.CreateDirectory(Settings.DataFolder);
-			LoadDatabaseForm dialog = new LoadDatabaseForm();
-			Field(dialog, "txtLoad").Text = "testdb";
-			Field(dialog, "txtIPPort").Text = FreePort().ToString();
-			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
-			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			dialog.Dispose();
-			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
-			Settings.PrimaryPort = FreePort();
-			Settings.SecondaryPort = FreePort();
+			root = TestServer.Root("webwatcher");
+			TestServer.DataFolders(root);
+			TestServer.Database("cmdCreateGM_Click");
+			Settings.PrimaryPort = TestServer.FreePort();
+			Settings.SecondaryPort = TestServer.FreePort();
 			Settings.MailServerHost = "127.0.0.1";
 			connection = new ServerConnection("", 0, 0, true);
 			ftp = new FtpServerHost();
@@ -72,9 +60,7 @@ namespace BrameRia.Tests
 		{
 			site.Close();
 			ftp.Shutdown();
-			Settings.ClearAll();
-			IndexBuilder.ResetIndexes();
-			Directory.Delete(root, true);
+			TestServer.Stop(null, root);
 		}
 
 		void ServeSite()
@@ -95,25 +81,6 @@ namespace BrameRia.Tests
 			catch (Exception)
 			{
 			}
-		}
-
-		static Control Field(object form, string name)
-		{
-			return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
-		}
-
-		static void Call(object form, string method)
-		{
-			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(form, new object[] { null, EventArgs.Empty });
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 
 		// step 2 of the dialog: the address typed in and "Add" pressed
