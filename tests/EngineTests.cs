@@ -133,12 +133,29 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
+		public void AssoListsTheWordsOfHitsThatHoldAWordWithAnUnusedFirstCharacter()
+		{
+			Insert(Letter.Replace("Paul Meier", "Paul Meier (anna@berg.example)"));
+
+			string asso = Command("asso invoice", null, null);
+			Assert.Equal("0", Tag("_g10_ErrorCode", asso));
+			Assert.Contains(">example<", Tag("_g10_Words", asso));
+		}
+
+		[Fact]
 		public void SavedIndexIsLoadedAgainAndAnswersTheSameSelect()
 		{
 			string handle = Insert(Letter);
 			string before = Command("select * where subject=invoice", null, null);
+			// one archive entry, as the AutoImporter makes it (the shipped SearchServer.xml has IsArchiveEnabled true)
+			Settings.IsArchiveEnabled = true;
+			File.WriteAllText(root + "memo.txt", "Walrus census");
+			File.WriteAllText(root + "memo.txt.ipi", "ImportedFrom=PC1;\nDirectory=C:\\Docs;\nFileName=memo.txt;\n");
+			new AutoImporter().ImportFile(root, "memo.txt.ipi", "memo.txt", "", "");
 
 			TestServer.Restart(root);
+
+			Assert.StartsWith("<Versions>1</Versions>", CommandDispatcher.ExecuteCommand("versioninarchiv pc1|c:\\docs\\memo.txt", 1, "g10_intern").ToString());
 
 			string after = Command("select * where subject=invoice", null, null);
 			Assert.Equal(handle, Tag("_g10_Handles", after));
@@ -167,6 +184,10 @@ namespace BrameRia.Tests
 
 				string broken = Encoding.UTF8.GetString(new WebClient().DownloadData(url));
 				Assert.Equal("10", Tag("_g10_ErrorCode", broken));
+
+				// a select without where, or without its condition: the engine's own error
+				Assert.Equal("151", Tag("_g10_ErrorCode", client.DownloadString(url + "?cmd=select")));
+				Assert.Equal("152", Tag("_g10_ErrorCode", client.DownloadString(url + "?cmd=" + Uri.EscapeDataString("select * where"))));
 			}
 			finally
 			{

@@ -612,6 +612,7 @@ namespace DalbeLia.SearchServer
             char cchar = current_word[0];
             int ascii = Convert.ToInt32(cchar);
             if (ascii > (WordBuckets - 1)) { ascii = (WordBuckets - 1); }
+            if (arrWords[ascii] == null) { arrWords[ascii] = new SortedList(); }
             int wordarrposition = arrWords[ascii].IndexOfKey(current_word);
             if (wordarrposition < 0) { return 0; }
             EinWort tewort;

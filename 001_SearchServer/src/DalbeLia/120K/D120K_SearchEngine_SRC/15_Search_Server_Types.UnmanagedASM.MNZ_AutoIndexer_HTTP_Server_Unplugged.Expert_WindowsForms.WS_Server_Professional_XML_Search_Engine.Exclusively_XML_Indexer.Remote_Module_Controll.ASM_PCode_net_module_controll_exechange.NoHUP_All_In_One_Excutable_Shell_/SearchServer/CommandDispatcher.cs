@@ -121,6 +121,7 @@ namespace DalbeLia.SearchServer {
                         string hitText = stringBuilder.ToString();
                         stringBuilder = new StringBuilder();
                         int hitsIndex = hitText.IndexOf(" Hits");
+                        if (hitsIndex < 0) break;
                         hitText = hitText.Substring(hitsIndex + 6);
                         arrList.Clear();
                         arrList = ServerUtilities.SplitToInt64List(hitText, ';', true);
