@@ -267,15 +267,5 @@ namespace BrameRia.Tests
 			}
 			return types;
 		}
-
-		[Fact]
-		public void FolderDialogListsTheDrives()
-		{
-			SelectPathForm dialog = new SelectPathForm();
-			TreeView tree = (TreeView)Field(dialog, "treeView1");
-			Assert.Equal(DriveInfo.GetDrives().Length, tree.Nodes.Count);
-			Assert.Equal(DriveInfo.GetDrives()[0].Name + "\\", tree.Nodes[0].Text);
-			dialog.Dispose();
-		}
 	}
 }

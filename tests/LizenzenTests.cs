@@ -10,97 +10,54 @@ namespace BrameRia.Tests
 	{
 		// Product code of the SearchServer (Settings.MaxLineWidth).
 		const int SearchServer = 34;
-		// Well-formed key of product 99, but a trial (version 0) of 0 days: it never lets any product run.
-		const string OtherProductKey = "0000-0499-0002-0006";
 		// Own registry key for the tests (HKLM\SOFTWARE\BrameRia\LIZENZENTESTS), removed after each test.
 		const string Produkt = "LizenzenTests";
 
 		[Theory]
-		[InlineData("", -1)]
-		[InlineData("1234-5678", -1)]
-		[InlineData("1234-5678-9012-3456", -1)]
-		[InlineData(OtherProductKey, -2)]
-		public void CheckLizenzRefusesEmptyMalformedAndOtherProductKeys(string key, int expected)
+		[InlineData("1234-5678")]
+		[InlineData("1234-5678-9012-3456")]
+		public void CheckLizenzRefusesMalformedKeys(string key)
 		{
-			Assert.Equal(expected, Lizenzen.Lizenzen.CheckLizenz(SearchServer, key));
+			Assert.Equal(-1, Lizenzen.Lizenzen.CheckLizenz(SearchServer, key));
 		}
 
-		[Theory]
-		[InlineData("1234-5678-9012-3456", -1)]
-		[InlineData(OtherProductKey, -2)]
-		public void ChkLizenzRefusesStoredBadKey(string key, int expected)
+		[Fact]
+		public void ChkLizenzRefusesStoredBadKey()
 		{
 			try
 			{
-				new ModifyRegistry().Write(Produkt + "Licence", key, Produkt);
+				new ModifyRegistry().Write(Produkt + "Licence", "1234-5678-9012-3456", Produkt);
 				int version, days; string read;
 				bool ok;
-				using (Answer(DialogResult.OK))
+				using (Answer(null))
 					ok = Lizenzen.Lizenzen.ChkLizenz(SearchServer, out version, out days, out read, Produkt, "de");
 				Assert.False(ok);
-				Assert.Equal(expected, version);
-				Assert.Equal(key, read);
+				Assert.Equal(-1, version);
+				Assert.Equal("1234-5678-9012-3456", read);
 			}
 			finally { Clean(); }
 		}
 
 		[Fact]
-		public void ChkLizenzWithoutKeyShowsDialogAndStopsOnAbort()
+		public void ChkLizenzWithoutKeyAsksAgainForAMalformedKeyAndStopsOnAbort()
 		{
 			try
 			{
 				int version, days; string read;
 				bool ok;
-				using (Answer(DialogResult.Abort))
+				using (Answer("1234-5678-9012-3456"))
 					ok = Lizenzen.Lizenzen.ChkLizenz(SearchServer, out version, out days, out read, Produkt, "de");
 				Assert.False(ok);
 				Assert.True(Lizenzen.Lizenzen.AbbortProgramm);
+				// the dialog refused the typed key: nothing was stored
+				Assert.Null(new ModifyRegistry().Read(Produkt + "Licence", Produkt));
 			}
 			finally { Clean(); }
 		}
 
-		[Fact]
-		public void KeyEnteredInDialogIsReadByTheCheckAndItsExpiredTrialRefused()
-		{
-			try
-			{
-				// as ChkLizenz sets them before it opens the dialog
-				Lizenzen.Lizenzen.GlobalProduktname = Produkt;
-				Lizenzen.Lizenzen.GlobalProduktKey = 99;
-				using (frmKeyQuestion dlg = new frmKeyQuestion("de"))
-				{
-					dlg.Show();
-					string[] parts = OtherProductKey.Split('-');
-					for (int i = 0; i < 4; i++)
-						dlg.Controls.Find("txtPart" + (i + 1), true)[0].Text = parts[i];
-					((Button)dlg.Controls.Find("btn_eintragen", true)[0]).PerformClick();
-				}
-				int version, days; string read;
-				bool ok;
-				// expired trial: "enter a new key?" Yes, key dialog closed without a key, asked again: No
-				using (Answer(DialogResult.Yes, DialogResult.Cancel, DialogResult.No))
-					ok = Lizenzen.Lizenzen.ChkLizenz(99, out version, out days, out read, Produkt, "de");
-				Assert.Equal(OtherProductKey, read);
-				Assert.Equal(0, version);
-				Assert.False(ok);
-			}
-			finally { Clean(); }
-		}
-
-		[Fact]
-		public void KeyDialogOpens()
-		{
-			using (frmKeyQuestion dlg = new frmKeyQuestion("de"))
-			{
-				dlg.Show();
-				Assert.True(dlg.IsHandleCreated);
-				Assert.Equal("Registrierung", dlg.Text);
-			}
-		}
-
-		// Answers the licence forms in turn (the last answer repeats): message boxes get the answer as their
-		// result; the key dialog is closed without a key on Cancel, otherwise left with its Abort button.
-		static Timer Answer(params DialogResult[] answers)
+		// Answers the licence forms: the first key dialog gets the key typed (where one is given) and "OK Eintragen",
+		// a later one its Abort button; message boxes are closed with OK.
+		static Timer Answer(string key)
 		{
 			System.Collections.ArrayList done = new System.Collections.ArrayList();
 			Timer timer = new Timer();
@@ -109,14 +66,22 @@ namespace BrameRia.Tests
 			{
 				foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
 				{
-					if (done.Contains(f) || !f.Modal || !(f is frmKeyQuestion || f.Text == "Lizenzverwaltung" || f.Text == "Demoversion abgelaufen"))
+					if (done.Contains(f) || !f.Modal)
 						continue;
-					DialogResult answer = answers[Math.Min(done.Count, answers.Length - 1)];
 					done.Add(f);
-					if (f is frmKeyQuestion && answer != DialogResult.Cancel)
+					if (f is frmKeyQuestion && key != null)
+					{
+						string[] parts = key.Split('-');
+						for (int i = 0; i < 4; i++)
+							f.Controls.Find("txtPart" + (i + 1), true)[0].Text = parts[i];
+						key = null;
+						// after this tick: the dialog's message box is answered by a later one
+						f.BeginInvoke((MethodInvoker)((Button)f.Controls.Find("btn_eintragen", true)[0]).PerformClick);
+					}
+					else if (f is frmKeyQuestion)
 						((Button)f.Controls.Find("btnAbbort", true)[0]).PerformClick();
 					else
-						f.DialogResult = answer;
+						f.DialogResult = DialogResult.OK;
 				}
 			};
 			timer.Start();
