@@ -566,7 +566,6 @@ namespace DalbeLia.SearchServer
             // 
             this.mniImport.Index = 0;
             this.mniImport.Text = "Import";
-            this.mniImport.Visible = false;
             this.mniImport.Click += new System.EventHandler(this.mniImport_Click);
             // 
             // mnu_optFileWatcherImport
