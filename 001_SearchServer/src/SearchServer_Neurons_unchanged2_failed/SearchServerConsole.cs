@@ -1289,7 +1289,7 @@ namespace DalbeLia.SearchServer
             this.mniAdmin.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.mniTestScreen,
             this.mniShowUser});
-            this.mniAdmin.Text = BrameRia.Connection.LocalizedText.Decode("", 242271318);
+            this.mniAdmin.Text = "Admin";
             // 
             // mniTestScreen
             // 
