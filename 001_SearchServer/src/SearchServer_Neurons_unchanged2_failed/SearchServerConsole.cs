@@ -178,8 +178,8 @@ namespace DalbeLia.SearchServer
                 bool bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
 				if(bLic == false)
 				{
-                    frmKeyQuestion nFrm = new frmKeyQuestion(myLanguage);
-                    nFrm.ShowDialog();
+                    using (frmKeyQuestion nFrm = new frmKeyQuestion(myLanguage))
+                        nFrm.ShowDialog();
                     bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
                     if (bLic == false)
                     { 

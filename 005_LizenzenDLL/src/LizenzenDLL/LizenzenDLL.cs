@@ -219,8 +219,8 @@ namespace BrameRia.Lizenzen
 			{
 				while(TempString == null)
 				{
-					frmKeyQuestion frmKeyQ = new frmKeyQuestion(Language);
-					frmKeyQ.ShowDialog();
+					using (frmKeyQuestion frmKeyQ = new frmKeyQuestion(Language))
+						frmKeyQ.ShowDialog();
 					//Wenn Programm abgebrochen wird, Programm wird beendet.
 					if(AbbortProgramm==true)
 						return false;
@@ -332,8 +332,8 @@ namespace BrameRia.Lizenzen
 					//Wenn Neuer Lizenschlüssel gewünscht, lies ihn ein.
 					if(Antwort == DialogResult.Yes) 
 					{
-						frmKeyQuestion frmKeyQ = new frmKeyQuestion(Language);
-						frmKeyQ.ShowDialog();
+						using (frmKeyQuestion frmKeyQ = new frmKeyQuestion(Language))
+							frmKeyQ.ShowDialog();
 						//Wenn Programm abgebrochen wird, Programm wird beendet.
 						if(AbbortProgramm==true)
 							return false;
