@@ -200,12 +200,18 @@ namespace DalbeLia.SearchServer
 			RefreshClientList();
 		}
 
+		private delegate void OutputHandler(int code, string message);
+
 		public static void AppendOutput(int code, string message)
 		{
 			try
 			{
 				Control outputControl = Control.FromChildHandle (outputHandle);
-				if (outputControl != null)
+				if (outputControl != null && outputControl.InvokeRequired)
+				{
+					outputControl.BeginInvoke (new OutputHandler (AppendOutput), new object[] { code, message });
+				}
+				else if (outputControl != null)
 				{
 					if (outputControl.Text.Length > 800)
 					{
@@ -224,7 +230,11 @@ namespace DalbeLia.SearchServer
         public static void RefreshClientList()
 		{
             ListBox listBox = (ListBox)Control.FromChildHandle (clientListHandle);
-			if (listBox != null && listBox.Enabled)
+			if (listBox != null && listBox.InvokeRequired)
+			{
+				listBox.BeginInvoke (new MethodInvoker (RefreshClientList));
+			}
+			else if (listBox != null && listBox.Enabled)
 			{
 				listBox.Items.Clear ();
                 foreach (string clientName in DalbeLia.SearchServer.MainConsoleForm.ftpSessions.Values)
