@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using DalbeLia.SearchServer;
 using Xunit;
 
@@ -144,6 +145,61 @@ namespace BrameRia.Tests
 			Assert.Equal(handle, Tag("_g10_Handles", after));
 			Assert.Equal(Tag("_g10_HitCount", before), Tag("_g10_HitCount", after));
 			Assert.Equal("Paul Meier", Tag("Sender", Command("fetch " + handle, null, null)));
+		}
+
+		[Fact]
+		public void BrowseGivesTheUnixFolderOfTheDatabaseWhichThenLoads()
+		{
+			string handle = Insert(Letter);
+			Settings.SaveAll(true);
+			string folder = root + "Data/testdb";
+			string picked = null;
+			LoadDatabaseForm dialog = new LoadDatabaseForm();
+			TestServer.Field(dialog, "txtIPPort").Text = TestServer.FreePort().ToString();
+			TestServer.Field(dialog, "txtIPPortFTP").Text = TestServer.FreePort().ToString();
+			// the user in the folder picker: the drive "/", then folder by folder down to the database's, then OK
+			Timer user = new Timer();
+			user.Interval = 100;
+			user.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is PathSelectDialog && form.Visible)
+					{
+						user.Stop();
+						TreeView tree = (TreeView)TestServer.Field(form, "treeView1");
+						TreeNodeCollection nodes = tree.Nodes;
+						foreach (string name in folder.Split('/'))
+						{
+							foreach (TreeNode node in nodes)
+							{
+								if (node.Text == (name.Length == 0 ? "/" : name))
+								{
+									tree.SelectedNode = node;
+									node.Expand();
+									nodes = node.Nodes;
+									break;
+								}
+							}
+						}
+						picked = ((PathSelectDialog)form).SelectedPath;
+						((Button)TestServer.Field(form, "bOK")).PerformClick();
+						return;
+					}
+				}
+			};
+			user.Start();
+			TestServer.Call(dialog, "cmdBrowse_Click");
+			Assert.Equal(folder, picked);
+			Assert.Equal("testdb", TestServer.Field(dialog, "txtLoad").Text);
+
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			Settings.DataFolder = root + "Data/";
+			TestServer.Call(dialog, "cmdLoadGM_Click");
+			dialog.Dispose();
+			IndexBuilder.BuildIndexes(false, Settings.DataFolder + Settings.SavePath);
+			Assert.Equal(handle, Tag("_g10_Handles", Command("select * where invoice", null, null)));
 		}
 
 		[Fact]

@@ -708,11 +708,7 @@ namespace DalbeLia.SearchServer
 				{
 					textused = textused.Substring(0,intname);
 				}
-				intname = textused.LastIndexOf("\\");
-				if (intname > -1)
-				{
-					textused = textused.Substring(intname+1);
-				}
+				textused = Path.GetFileName(textused);
 				this.txtLoad.Text = textused;
 			}
 		}

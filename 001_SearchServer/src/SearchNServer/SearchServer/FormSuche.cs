@@ -34,7 +34,7 @@ namespace DalbeLia.SearchServer
 			ManagementObjectCollection querycollection=GetLogicalDrives();	
 			foreach(ManagementObject mo in querycollection)
 			{	
-				string strName = mo["Name"].ToString() + "\\";
+				string strName = mo["Name"].ToString().TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 				int i=int.Parse(mo["DriveType"].ToString());
 				TreeNode DirNode = new TreeNode(strName, i, i);
 				treeView1.Nodes.Add(DirNode);
@@ -116,7 +116,7 @@ namespace DalbeLia.SearchServer
 		}
 		private void ExpandDirectory(TreeNode directoryInfo)
 		{
-			string dir=directoryInfo.FullPath;
+			string dir=directoryInfo.FullPath.Replace(Path.DirectorySeparatorChar + "\\", Path.DirectorySeparatorChar.ToString());
 			DirectoryInfo di = new DirectoryInfo(dir);
 			directoryInfo.Nodes.Clear(); //remove the "dummy" node
 			// For each directory in the current directory.
@@ -126,8 +126,7 @@ namespace DalbeLia.SearchServer
 				TreeNode directoryNode = new TreeNode();
 				try
 				{
-					int ib = d.LastIndexOf('\\');
-					string part = d.Substring(ib+1);
+					string part = Path.GetFileName(d);
 					directoryNode = new TreeNode(part);
 					// Add this directory node to the parent node.
 					directoryInfo.Nodes.Add(directoryNode);
@@ -249,11 +248,7 @@ namespace DalbeLia.SearchServer
 		}
 		private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			string directory= e.Node.FullPath;
-			if(directory.Length > 3)
-			{
-				directory = directory.Substring(0,2) + directory.Substring(3);
-			}
+			string directory= Path.GetFullPath(e.Node.FullPath.Replace(Path.DirectorySeparatorChar + "\\", Path.DirectorySeparatorChar.ToString()));
 			textBox1.Text = directory;
 			baum = (TreeNode)e.Node;
 		}
