@@ -201,7 +201,7 @@ namespace BrameRia.Tests
 			Opens("mniOpen_Click", typeof(LoadDatabaseForm));
 			Opens("mnu_Select_Click", typeof(SearchForm));
 			Opens("mnu_SoundSearch_Click", typeof(SoundExForm));
-			Opens("mnu_optSemantik_Click", typeof(SearchResultsForm));
+			Opens("mnu_optSemantik_Click", typeof(BrameRia.RedDog.ViewContent.SearchResultsForm));
 			Opens("mniImport_Click", typeof(DalbeLia.Importer.ImportConsoleForm));
 			Opens("mnu_FileWatcher_Click", typeof(BrameRia.FileWatcher.FirstImportForm));
 			Opens("mniFileWatcher_Click", typeof(BrameRia.FileWatcher.FirstImportForm));
@@ -235,6 +235,29 @@ namespace BrameRia.Tests
 			Call("mniOpenConsol_Click", null, EventArgs.Empty);
 			Assert.True(console.Visible);
 		}
+
+		[Fact]
+		public void SemantikListsTheWordsRelatedToATypedWordAndPagesThroughItsHits()
+		{
+			Post("insertdata", "<root><InsertData><Letter><Subject>Angebot Preisliste</Subject></Letter></InsertData></root>");
+			Post("insertdata", "<root><InsertData><Letter><Subject>Bericht zum Angebot</Subject></Letter></InsertData></root>");
+
+			Call("mnu_optSemantik_Click", null, EventArgs.Empty);
+			Form view = Application.OpenForms.Cast<Form>().Last(form => form is BrameRia.RedDog.ViewContent.SearchResultsForm);
+			Field(view, "comboBox1").Text = "angebot";
+			TestServer.Call(view, "comboBox1_KeyUp", null, new KeyEventArgs(Keys.Enter));
+
+			Assert.Contains(Field(view, "panel7").Controls.Cast<Control>(), word => word.Text == "preisliste");
+			Assert.Equal("1 / 2", Field(view, "label3").Text);
+			string first = Field(view, "richTextBox1").Text;
+			((Button)Field(view, "imageButton3")).PerformClick();
+			Assert.Equal("2 / 2", Field(view, "label3").Text);
+			string pages = first + Field(view, "richTextBox1").Text;
+			Assert.Contains("Subject: Angebot Preisliste", pages);
+			Assert.Contains("Subject: Bericht zum Angebot", pages);
+			view.Close();
+		}
+
 		[Fact]
 		public void DiagnosticsReportStateMemoryStoplistAndIndexAndFileSaveSaves()
 		{

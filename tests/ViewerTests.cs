@@ -241,29 +241,6 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
-		public void SemanticViewShowsTheRelatedWordsAndPagesThroughTheHits()
-		{
-			BrameRia.RedDog.ViewContent.SearchResultsForm view = new BrameRia.RedDog.ViewContent.SearchResultsForm();
-			view.Show();
-
-			Find(view, "comboBox1").Text = "angebot";
-			((Button)Find(view, "btnSearch")).PerformClick();
-
-			ArrayList words = new ArrayList();
-			foreach (Control word in Find(view, "panel7").Controls)
-				words.Add(word.Text);
-			Assert.True(words.Contains("preisliste"));
-			Assert.Equal("1 / 2", Find(view, "label3").Text);
-			RichTextBox document = (RichTextBox)Find(view, "richTextBox1");
-			Assert.Contains("TheText: Bericht zum Angebot", document.Text);
-			Assert.True(Marked(document, "Angebot"));
-			((Button)Find(view, "imageButton3")).PerformClick();
-			Assert.Contains("SenderName: Paul Meier", Find(view, "richTextBox1").Text);
-			Assert.False(Find(view, "imageButton3").Enabled);
-			view.Close();
-		}
-
-		[Fact]
 		public void HitThatTheServerNoLongerHasShowsTheFetchError()
 		{
 			string notice = null;

@@ -1559,7 +1559,7 @@ namespace DalbeLia.SearchServer
 
 		private void mnu_optSemantik_Click(object sender, System.EventArgs e)
 		{
-			SearchResultsForm resultsForm = new SearchResultsForm();
+			BrameRia.RedDog.ViewContent.SearchResultsForm resultsForm = new BrameRia.RedDog.ViewContent.SearchResultsForm();
 			resultsForm.Show();
 		}
 

@@ -22,7 +22,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 	{
 		#region Deklarationsteil
 
-		private SearchCommunicator searchCommunicator = new SearchCommunicator();
+		private SearchCommunicator searchCommunicator = new SearchCommunicator(AppState.Connection);
 		private ResultTree            dataItems = new ResultTree();
 		private ResourceManager resourceManager;
         private SortedList dieHandles;

@@ -157,9 +157,9 @@ namespace BrameRia.RedDog.ViewContent
         public SearchResultsForm()
         {
             _resources = new System.Resources.ResourceManager(typeof(SearchResultsForm));
-            _communicator = new SearchCommunicator();
+            _communicator = new SearchCommunicator(DalbeLia.SearchServer.Settings.ServerLink);
             _resultTree = new ResultTree();
-            _indexName = AppState.Connection.GetSelectedIndex().ToString();
+            _indexName = DalbeLia.SearchServer.Settings.ServerLink.GetSelectedIndex().ToString();
             _pageSize = 100;
             _rowHeight = 20;
             _hitList = new ArrayList();

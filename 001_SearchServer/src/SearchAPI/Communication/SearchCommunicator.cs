@@ -7,11 +7,16 @@ namespace BrameRia.SearchAPI.Communication
 {
 	/// <summary>
 	/// Holt Treffer, Dokumente, verwandte Wörter und Archivversionen vom Suchserver, über die Serververbindung
-	/// des Programms (AppState.Connection); serverIndex wählt den Server der Liste.
+	/// des Programms (RedDog: AppState.Connection, der Server: Settings.ServerLink); serverIndex wählt den Server der Liste.
 	/// </summary>
 	public class SearchCommunicator
 	{
-		private ServerConnection connection = BrameRia.RedDog.AppState.Connection;
+		private ServerConnection connection;
+
+		public SearchCommunicator(ServerConnection connection)
+		{
+			this.connection = connection;
+		}
 
 		/// <summary>
 		/// fetch: lädt das Dokument mit seinen Eigenschaften in result. false, wenn der Server einen Fehler meldet
