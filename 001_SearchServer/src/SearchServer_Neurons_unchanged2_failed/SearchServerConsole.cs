@@ -178,8 +178,8 @@ namespace DalbeLia.SearchServer
                 bool bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
 				if(bLic == false)
 				{
-                    frmKeyQuestion nFrm = new frmKeyQuestion(myLanguage);
-                    nFrm.ShowDialog();
+                    using (frmKeyQuestion nFrm = new frmKeyQuestion(myLanguage))
+                        nFrm.ShowDialog();
                     bLic = Lizenzen.ChkLizenz(Settings.MaxLineWidth, out Settings.LogLevel, out Settings.ReconnectDelaySeconds, out Settings.StatusMessage, Settings.ServiceName, myLanguage);
                     if (bLic == false)
                     { 
@@ -566,7 +566,6 @@ namespace DalbeLia.SearchServer
             // 
             this.mniImport.Index = 0;
             this.mniImport.Text = "Import";
-            this.mniImport.Visible = false;
             this.mniImport.Click += new System.EventHandler(this.mniImport_Click);
             // 
             // mnu_optFileWatcherImport
@@ -1290,7 +1289,7 @@ namespace DalbeLia.SearchServer
             this.mniAdmin.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.mniTestScreen,
             this.mniShowUser});
-            this.mniAdmin.Text = BrameRia.Connection.LocalizedText.Decode("", 242271318);
+            this.mniAdmin.Text = "Admin";
             // 
             // mniTestScreen
             // 
@@ -1560,7 +1559,7 @@ namespace DalbeLia.SearchServer
 
 		private void mnu_optSemantik_Click(object sender, System.EventArgs e)
 		{
-			SearchResultsForm resultsForm = new SearchResultsForm();
+			BrameRia.RedDog.ViewContent.SearchResultsForm resultsForm = new BrameRia.RedDog.ViewContent.SearchResultsForm();
 			resultsForm.Show();
 		}
 
