@@ -334,6 +334,7 @@ namespace BrameRia.FileWatcher
             // pathTextBox: a path written into it (also by SelectPathForm) joins the watch list
             this.pathTextBox.Location = new System.Drawing.Point(8, 20);
             this.pathTextBox.Name = "pathTextBox";
+            this.pathTextBox.ReadOnly = true;
             this.pathTextBox.Size = new System.Drawing.Size(432, 20);
             this.pathTextBox.TextChanged += new System.EventHandler(this.AddPath);
             this.btnBrowse.Location = new System.Drawing.Point(448, 18);
