@@ -159,6 +159,7 @@ namespace BrameRia.FileWatcher
         private void LoadSubDirectories(TreeNode parentNode)
         {
             string uu = parentNode.FullPath;
+            if (uu.Length > Path.GetPathRoot(uu).Length) uu = uu.Remove(Path.GetPathRoot(uu).Length, 1);
             DirectoryInfo i = new DirectoryInfo(uu);
             parentNode.Nodes.Clear();
 
@@ -171,7 +172,7 @@ namespace BrameRia.FileWatcher
                 nd = new TreeNode();
                 try
                 {
-                    it = dir.LastIndexOf('\\');
+                    it = dir.LastIndexOf(Path.DirectorySeparatorChar);
                     key = dir.Substring(it + 1);
                     nd = new TreeNode(key);
                     parentNode.Nodes.Add(nd);
@@ -508,7 +509,7 @@ namespace BrameRia.FileWatcher
             }
             if (fileSystemRadio.Checked)
             {
-                if (str1.Length > 3) str1 = str1.Substring(0, 2) + str1.Substring(3);
+                if (str1.Length > Path.GetPathRoot(str1).Length) str1 = str1.Remove(Path.GetPathRoot(str1).Length, 1);
                 SelectedPathBox.Text = str1;
             }
             currentNode = e.Node;
