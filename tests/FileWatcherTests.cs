@@ -2,9 +2,11 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using BrameRia.Connection;
 using BrameRia.FileWatcher;
+using BrameRia.RedDog;
 using DalbeLia.SearchServer;
 using Xunit;
 using static BrameRia.Tests.TestServer;
@@ -13,8 +15,9 @@ namespace BrameRia.Tests
 {
 	/// <summary>
 	/// The FileWatcher (FirstImportForm.RunImport, as the menu "Refresh FW index" and the scheduler run it: btnConfirm.Tag 3)
-	/// and the AutoImporter, against a database made as in the engine tests; the server is reached through the
-	/// connection's bridge (server in the process).
+	/// and the AutoImporter, against a database made as in the engine tests; the console's Settings.ServerLink reaches
+	/// the server through the connection's bridge (server in the process). RedDog's "Index aktualisieren" reaches it
+	/// through the HTTP command service and the FTP service.
 	/// </summary>
 	[Collection("SearchServer")]
 	public class FileWatcherTests : IDisposable
@@ -23,6 +26,7 @@ namespace BrameRia.Tests
 		string watched;
 		ServerConnection connection;
 		BridgeForm bridge;
+		ServerConnection serverLink = Settings.ServerLink;
 		string[] icons;
 
 		public FileWatcherTests()
@@ -36,6 +40,7 @@ namespace BrameRia.Tests
 			connection = new ServerConnection("", 0, 0, true);
 			connection.TheServer[0].bServerRunsAtDLL = true;
 			connection.SetTheBridge(new BridgeHandle(bridge.HandleCommand));
+			Settings.ServerLink = connection;
 			ImportRegistry.watchEntries.Clear();
 			// the forms load their icon from the program folder, by the path they name
 			icons = new string[] { Application.StartupPath + "\\RedDog.ico", Application.StartupPath + "\\EVVAREL.ico", Application.StartupPath + "\\G10.ico" };
@@ -55,6 +60,7 @@ namespace BrameRia.Tests
 			}
 			Environment.SetEnvironmentVariable("OUTLOOK_STORE", null);
 			ImportRegistry.watchEntries.Clear();
+			Settings.ServerLink = serverLink;
 			bridge.Dispose();
 			TestServer.Stop(null, root);
 		}
@@ -68,13 +74,44 @@ namespace BrameRia.Tests
 		// as mnu_RefreshFWIndex_Click: the wizard on its last step, the index update unattended
 		void RefreshIndex()
 		{
-			FirstImportForm form = new FirstImportForm(connection);
-			form.SetServerConnection(connection);
+			FirstImportForm form = new FirstImportForm(Settings.ServerLink);
+			form.SetServerConnection(Settings.ServerLink);
 			form.Show();
 			form.btnConfirm.Tag = 3;
 			form.tabControl.SelectedIndex = 3;
 			form.RunImport(null, null);
 			Assert.True(form.IsDisposed);
+		}
+
+		// as the console's timer starts the Auto-Importer: the form imports on its first tick and closes
+		static void AutoImport()
+		{
+			AutoImportForm form = new AutoImportForm();
+			form.Show();
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!form.IsDisposed && DateTime.Now < end)
+			{
+				Application.DoEvents();
+			}
+		}
+
+		// RedDog's menu entry "Index aktualisieren" (its handler reads only AppState.Connection), the FileWatcher's
+		// message answered; then the server's console timer runs the Auto-Importer the client asked for
+		static void IndexUpdateFromRedDog()
+		{
+			object redDog = FormatterServices.GetUninitializedObject(typeof(BrameRia.RedDog.SearchForm));
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.Text == "FileWatcher") { answer.Stop(); f.Close(); return; }
+			};
+			answer.Start();
+			Call(redDog, "OnIndexUpdateClick");
+			answer.Dispose();
+			Assert.True(Settings.IsConfigLoaded);
+			Settings.IsConfigLoaded = false;
+			AutoImport();
 		}
 
 		[Fact]
@@ -135,14 +172,7 @@ namespace BrameRia.Tests
 			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc"), "binary");
 			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc.ipi"), "ImportedFrom=PC1;\nFileName=plan.doc;\n");
 
-			// as the console's timer starts it: the form imports on its first tick and closes
-			AutoImportForm form = new AutoImportForm();
-			form.Show();
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!form.IsDisposed && DateTime.Now < end)
-			{
-				Application.DoEvents();
-			}
+			AutoImport();
 
 			Assert.Equal(1, Hits("walrus"));
 			Assert.Empty(Directory.GetFiles(import));
@@ -154,6 +184,36 @@ namespace BrameRia.Tests
 			// deletebyarchiv finds the record by computer and file
 			Assert.Contains("deleted", CommandDispatcher.ExecuteCommand("deletebyarchiv PC1 C:\\Docs\\memo.txt", 1, "g10_intern").ToString());
 			Assert.Equal(0, Hits("walrus"));
+		}
+
+		[Fact]
+		public void RedDogsIndexUpdateSendsNewFilesToTheServerAndTakesDeletedOnesOut()
+		{
+			XmlEscaper service = TestServer.StartService();
+			Settings.SecondaryPort = FreePort();
+			FtpServerHost ftp = new FtpServerHost();
+			ftp.StartClientThread();
+			ftp.HomeFolder = Settings.DataFolder + "Import";
+			TestServer.ConnectClient();
+			AppState.Connection.TheServer[0].iFTPPort = Settings.SecondaryPort;
+			string a = Path.Combine(watched, "a.txt");
+			File.WriteAllText(a, "Zebra crossing at the corner");
+			ImportRegistry.AddEntry(watched, 0);
+			ImportRegistry.Save();
+			try
+			{
+				IndexUpdateFromRedDog();
+
+				Assert.Equal(1, Hits("zebra"));
+				File.Delete(a);
+				IndexUpdateFromRedDog();
+				Assert.Equal(0, Hits("zebra"));
+			}
+			finally
+			{
+				ftp.Shutdown();
+				service.thWatcher.Abort();
+			}
 		}
 
 		[Fact]

@@ -136,6 +136,19 @@ namespace BrameRia.FileWatcher
                     // Letzte Prüfung am/Ergebnis
                     currentEntry.LastFileCheck = System.DateTime.Now.ToUniversalTime();
                     currentEntry.CheckAfterStart = true;
+                    // gelöschte Dateien aus dem Index des Servers nehmen
+                    for (int wcdel = currentEntry.ImportedFiles.Count - 1; wcdel >= 0; wcdel--)
+                    {
+                        if (currentEntry.LogErrors && !System.IO.File.Exists((String)currentEntry.ImportedFiles[wcdel]))
+                        {
+                            serverConnection.ResetServerParameter();
+                            serverConnection.AddServerParameter("cmd", "deletebyarchiv");
+                            serverConnection.AddServerParameter("computer", SystemInformation.ComputerName);
+                            serverConnection.AddServerParameter("filename", (String)currentEntry.ImportedFiles[wcdel]);
+                            serverConnection.HttpAutoRequest(serverConnection.GetServerCall());
+                            currentEntry.ImportedFiles.RemoveAt(wcdel);
+                        }
+                    }
 
                 } // if watchtype=0=normal
 

@@ -90,6 +90,14 @@ namespace BrameRia.FileWatcher
 
         public void RunImport(object sender, EventArgs e)
         {
+            // im Client (RedDog): die Dateien per FTP mit .ipi zum Server, der sie dann selbst importiert
+            if (this.serverConnection != DalbeLia.SearchServer.Settings.ServerLink) {
+                this.RunFirstImport(sender, e);
+                this.serverConnection.ResetServerParameter();
+                this.serverConnection.AddServerParameter("cmd", "_g10startautoimporter");
+                this.serverConnection.HttpAutoRequest(this.serverConnection.GetServerCall());
+                return;
+            }
             this.btnCancel.Enabled = true;
             IsImportInProgress = true;
             this.searchContext = new DalbeLia.SearchServer.AutoImporter();
