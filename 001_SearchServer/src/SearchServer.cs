@@ -173,6 +173,7 @@ namespace DalbeLia.SearchServer
             IsLanguageDetect = bool.Parse(server["IsLanguageDetect"].InnerText);
             SourcePath = server["SourcePath"].InnerText;
             LastError = server["LastError"].InnerText;
+            MailServerHost = server["MailServerHost"].InnerText;
         }
 
         public static void WriteDebugLog(string message)
