@@ -5,6 +5,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using BrameRia.Connection;
 using BrameRia.WebWatcher;
 using DalbeLia.SearchServer;
@@ -16,8 +17,9 @@ namespace BrameRia.Tests
 	/// <summary>
 	/// The WebWatcher as the server runs it after the licence check: SiteIndexForm adds a site served on loopback,
 	/// OnStartIndexing crawls it with LinkCrawler, uploads the pages over the server's FTP service and imports them;
-	/// report mails go to the SMTP stand-in (stubs/SmtpSink) on 127.0.0.1. LinkCrawler builds its file names with "\\"
-	/// (FileInfo.Name of the page): these tests need MONO_IOMAP=all, which tests/mono.runsettings sets for the test run.
+	/// report mails go to the SMTP stand-in (stubs/SmtpSink) on 127.0.0.1, named by MailServerHost in SearchServer.xml.
+	/// LinkCrawler builds its file names with "\\" (FileInfo.Name of the page): these tests need MONO_IOMAP=all, which
+	/// tests/mono.runsettings sets for the test run.
 	/// </summary>
 	[Collection("SearchServer")]
 	public class WebWatcherTests : IDisposable
@@ -38,7 +40,6 @@ namespace BrameRia.Tests
 			TestServer.Database("cmdCreateGM_Click");
 			Settings.PrimaryPort = TestServer.FreePort();
 			Settings.SecondaryPort = TestServer.FreePort();
-			Settings.MailServerHost = "127.0.0.1";
 			connection = new ServerConnection("", 0, 0, true);
 			ftp = new FtpServerHost();
 			ftp.StartClientThread();
@@ -125,25 +126,45 @@ namespace BrameRia.Tests
 		[Fact]
 		public void SecondRunMarksTheChangedPageAndTheReportMailListsIt()
 		{
+			// the mail server as the administrator sets it in SearchServer.xml, read at start
+			string config = Path.Combine(Application.StartupPath, "SearchServer.xml");
+			XmlDocument shipped = new XmlDocument();
+			shipped.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SearchServer.xml"));
+			shipped.SelectSingleNode("/ApplicationSettings/System/SystemDataDir").InnerText = root;
+			shipped.SelectSingleNode("/ApplicationSettings/Server/MailServerHost").InnerText = "127.0.0.1";
+			shipped.Save(config);
+			Settings.LoadConfiguration();
 			SmtpSink.SmtpSink mailServer = new SmtpSink.SmtpSink(root + "mails", 25);
 			mailServer.Start();
 			try
 			{
+				// step 3: "Bericht per Mail", and the address in the options dialog that the button beside it opens
 				SiteIndexForm form = AddSite(siteUrl + "index.htm");
+				Call(form, "OnNextStep");
+				Call(form, "OnNextStep");
+				((TabControl)Field(form, "optionsTabControl")).SelectedIndex = 1;
+				((CheckBox)Field(form, "notifyCheckBox")).Checked = true;
+				System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+				answer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f is SiteOptionsForm) { answer.Stop(); Field(f, "txtActionMail").Text = "webmaster@harbour.example"; f.Close(); return; }
+				};
+				answer.Start();
+				((Button)Field(form, "reportAddressButton")).PerformClick();
+				answer.Dispose();
+				Call(form, "OnNextStep");
 				form.OnStartIndexing(null, null);
 				form.Close();
-				// the report is asked for in the site's options dialog
-				SiteOptionsForm options = new SiteOptionsForm();
-				((CheckBox)Field(options, "chkActionMail")).Checked = true;
-				Field(options, "txtActionMail").Text = "webmaster@harbour.example";
-				options.Dispose();
 				pages["/page3.htm"] = "<html><body><p>Regatta cancelled, storm warning</p></body></html>";
 
 				RefreshIndex();
 
 				string[] mails = Directory.GetFiles(root + "mails");
-				Assert.Single(mails);
-				string mail = File.ReadAllText(mails[0]);
+				Array.Sort(mails);
+				Assert.Equal(2, mails.Length);
+				Assert.Contains(siteUrl + "page3.htm  new", File.ReadAllText(mails[0]));
+				string mail = File.ReadAllText(mails[1]);
 				Assert.Contains("X-Rcpt-To: <webmaster@harbour.example>", mail);
 				Assert.Contains(siteUrl + "page3.htm changed", mail);
 				Assert.DoesNotContain("page2.htm changed", mail);
@@ -153,6 +174,7 @@ namespace BrameRia.Tests
 			finally
 			{
 				mailServer.Stop();
+				File.Delete(config);
 			}
 		}
 

@@ -14,6 +14,7 @@ namespace BrameRia.WebWatcher
 		// LinkCrawler.DownloadLinks stops when it is set
 		public static bool CancelRequested = false;
 		private bool isIndexing = false;
+		private Button reportAddressButton;
 
 		private Uri CreateUri(string url)
 		{
@@ -77,6 +78,7 @@ namespace BrameRia.WebWatcher
 			this.notifyCheckBox = new CheckBox();
 			this.logCheckBox = new CheckBox();
 			this.verboseCheckBox = new CheckBox();
+			this.reportAddressButton = new Button();
 			this.scheduleTab = new TabPage();
 			this.serverLabel = new Label();
 			this.serverTextBox = new TextBox();
@@ -345,6 +347,7 @@ namespace BrameRia.WebWatcher
 			this.logTab.Controls.Add(this.notifyCheckBox);
 			this.logTab.Controls.Add(this.logCheckBox);
 			this.logTab.Controls.Add(this.verboseCheckBox);
+			this.logTab.Controls.Add(this.reportAddressButton);
 			this.logTab.Name = "logTab";
 			this.logTab.Text = "Speichern";
 			SetOption(this.saveHtmlCheckBox, "saveHtmlCheckBox", "HTML speichern", 0);
@@ -353,6 +356,12 @@ namespace BrameRia.WebWatcher
 			SetOption(this.notifyCheckBox, "notifyCheckBox", "Bericht per Mail", 3);
 			SetOption(this.logCheckBox, "logCheckBox", "Protokoll schreiben", 4);
 			SetOption(this.verboseCheckBox, "verboseCheckBox", "Ausführliches Protokoll", 5);
+			// the report address is entered in the options dialog of the sites
+			this.reportAddressButton.Location = new Point(12, 180);
+			this.reportAddressButton.Name = "reportAddressButton";
+			this.reportAddressButton.Size = new Size(160, 24);
+			this.reportAddressButton.Text = "Mail-Adresse ...";
+			this.reportAddressButton.Click += new EventHandler(this.OnReportAddressClick);
 			// connection
 			this.scheduleTab.Controls.Add(this.serverLabel);
 			this.scheduleTab.Controls.Add(this.serverTextBox);
@@ -464,6 +473,13 @@ namespace BrameRia.WebWatcher
 			this.optionsTabControl.ResumeLayout(false);
 			this.optionsTab.ResumeLayout(false);
 			this.ResumeLayout(false);
+		}
+
+		private void OnReportAddressClick(object sender, EventArgs e)
+		{
+			SiteOptionsForm options = new SiteOptionsForm();
+			options.ShowDialog();
+			options.Dispose();
 		}
 
 		// one check box of the options pages, in row "row"
