@@ -178,7 +178,7 @@ namespace BrameRia.WebWatcher
 			this.cancelButton.Name = "cancelButton";
 			this.cancelButton.Size = new Size(80, 24);
 			this.cancelButton.Text = "Abbrechen";
-			this.cancelButton.Click += new EventHandler(this.OnPlaceholderEvent);
+			this.cancelButton.Click += new EventHandler(this.OnCancelClick);
 			this.btnEnde.DialogResult = DialogResult.OK;
 			this.btnEnde.Location = new Point(352, 10);
 			this.btnEnde.Name = "btnEnde";
@@ -473,6 +473,11 @@ namespace BrameRia.WebWatcher
 			this.optionsTabControl.ResumeLayout(false);
 			this.optionsTab.ResumeLayout(false);
 			this.ResumeLayout(false);
+		}
+
+		private void OnCancelClick(object sender, EventArgs e)
+		{
+			CancelRequested = true;
 		}
 
 		private void OnReportAddressClick(object sender, EventArgs e)

@@ -575,6 +575,7 @@ namespace BrameRia.WebWatcher
       public void OnStartIndexing(object sender, EventArgs e)
       {
          isIndexing = true;
+         CancelRequested = false;
          this.btnConfirm.Enabled = false;
          btnEnde.Visible = false;
          cancelButton.Enabled = true;
