@@ -509,7 +509,7 @@ namespace BrameRia.FileWatcher
             }
             if (fileSystemRadio.Checked)
             {
-                if (str1.Length > Path.GetPathRoot(str1).Length) str1 = str1.Remove(Path.GetPathRoot(str1).Length, 1);
+                if (str1.Length > Path.GetPathRoot(str1).Length) str1 = str1.Remove(Path.GetPathRoot(str1).Length, 1).Replace(folderTree.PathSeparator, Path.DirectorySeparatorChar.ToString());
                 SelectedPathBox.Text = str1;
             }
             currentNode = e.Node;
