@@ -92,6 +92,7 @@ namespace BrameRia.FileWatcher
         {
             // im Client (RedDog): die Dateien per FTP mit .ipi zum Server, der sie dann selbst importiert
             if (this.serverConnection != DalbeLia.SearchServer.Settings.ServerLink) {
+                AppSettings.processedCount = 0;
                 this.RunFirstImport(sender, e);
                 this.serverConnection.ResetServerParameter();
                 this.serverConnection.AddServerParameter("cmd", "_g10startautoimporter");
