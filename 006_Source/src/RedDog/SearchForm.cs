@@ -592,6 +592,7 @@ namespace BrameRia.RedDog
 				ApplyHitFilters();
 				FileTypeFilter.ApplyVisibilityFilter();
 				hitCount = ResultLookup.Count;
+				ShowResults();
 				UpdateResultCount();
 			}
 			this.Cursor = Cursors.Default;
@@ -669,7 +670,7 @@ namespace BrameRia.RedDog
 					}
 					else 
 					{
-						seenDomains.Add(domain, resultId); 
+						seenDomains.Add(domain, i); 
 						i++;
 					}
 					
