@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using BrameRia.RedDog;
@@ -13,15 +14,31 @@ namespace BrameRia.Tests
 	/// <summary>
 	/// The web search workers as RunSearch (RedDog/SearchForm.cs) starts them, one per engine, against the stand-in
 	/// engines (stubs/SearchEngines) on a free loopback port, reached as the HTTP proxy (WebRequest.DefaultWebProxy,
-	/// the setting http_proxy fills under Mono). Five of the stand-in's pages hold "reddog" and "suche", three to a page.
+	/// the setting http_proxy fills under Mono), serving the pages below from a temporary folder. Five of them hold
+	/// "reddog" and "suche", three to a result page.
 	/// </summary>
 	public class WebSearchTests : IDisposable
 	{
+		// one file each: address, title, text, type
+		static readonly string[] Pages = {
+			"http://www.brameria.de/reddog/\nRedDog Desktop Suche\nRedDog durchsucht Dokumente, E-Mails und Kontakte auf dem Desktop und im Netz.",
+			"http://www.brameria.de/reddog/handbuch.pdf\nRedDog Handbuch\nDas Handbuch beschreibt die Suche mit RedDog: Filter, Websuche und Einstellungen.\nPDF",
+			"http://www.example.com/tipps.html\nTipps &amp; Tricks zur RedDog Suche\nSo findet die Suche mit &quot;und&quot; und &quot;oder&quot; genau, was gemeint ist.",
+			"http://www.example.com/vorstellung.ppt\nRedDog Vorstellung\nFolien zur Suche im Unternehmen mit RedDog und dem DalbeLia Server.\nPPT",
+			"http://www.example.org/vergleich.doc\nDesktop-Programme im Vergleich\nEin Vergleich von RedDog mit anderen Programmen zur Suche auf dem Desktop.\nWord",
+			"http://www.example.org/server.html\nDalbeLia Search Server\nThe server indexes files, mails and web pages for desktop search clients.",
+			"http://www.example.net/hund.html\nDer rote Hund\nEin Bilderbuch über einen roten Hund und seine Freunde.",
+			"http://www.example.net/news.html\nRedDog 2.0 erschienen\nDie neue Version von RedDog bringt die Websuche." };
+
 		EngineServer engines = new EngineServer(0);
 		IWebProxy proxy = WebRequest.DefaultWebProxy;
+		string folder = TestServer.Root("pages");
 
 		public WebSearchTests()
 		{
+			for (int i = 0; i < Pages.Length; i++)
+				File.WriteAllText(folder + i, Pages[i]);
+			ResultPages.Read(folder);
 			engines.Start();
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + engines.Port + "/");
 			AppState.PriorityList = new PriorityStore();
@@ -37,6 +54,7 @@ namespace BrameRia.Tests
 		{
 			WebRequest.DefaultWebProxy = proxy;
 			engines.Stop();
+			Directory.Delete(folder, true);
 		}
 
 		// the engines' checkboxes; each worker names its hits' host "www." + engine

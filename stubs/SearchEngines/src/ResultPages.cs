@@ -1,8 +1,9 @@
-// Stand-in for the outside web search engines (see EngineServer.cs): the result pages. A handful of web pages
-// is held here; a query matches the pages that contain all its words (whole words, any case). Each engine gets
+// Stand-in for the outside web search engines (see EngineServer.cs): the result pages. The web pages are read
+// from a folder (Read); a query matches the pages that contain all its words (whole words, any case). Each engine gets
 // its hits, three to a page, in the markup its RedDog worker reads, with a link to the next page while more follow.
 using System;
 using System.Collections;
+using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -13,15 +14,21 @@ namespace SearchEngines
 		public const int PageSize = 3;
 
 		// url, title, abstract (HTML text), type ("" = web page, PDF, Word, PPT)
-		static readonly string[][] Pages = new string[][] {
-			new string[] { "http://www.brameria.de/reddog/", "RedDog Desktop Suche", "RedDog durchsucht Dokumente, E-Mails und Kontakte auf dem Desktop und im Netz.", "" },
-			new string[] { "http://www.brameria.de/reddog/handbuch.pdf", "RedDog Handbuch", "Das Handbuch beschreibt die Suche mit RedDog: Filter, Websuche und Einstellungen.", "PDF" },
-			new string[] { "http://www.example.com/tipps.html", "Tipps &amp; Tricks zur RedDog Suche", "So findet die Suche mit &quot;und&quot; und &quot;oder&quot; genau, was gemeint ist.", "" },
-			new string[] { "http://www.example.com/vorstellung.ppt", "RedDog Vorstellung", "Folien zur Suche im Unternehmen mit RedDog und dem DalbeLia Server.", "PPT" },
-			new string[] { "http://www.example.org/vergleich.doc", "Desktop-Programme im Vergleich", "Ein Vergleich von RedDog mit anderen Programmen zur Suche auf dem Desktop.", "Word" },
-			new string[] { "http://www.example.org/server.html", "DalbeLia Search Server", "The server indexes files, mails and web pages for desktop search clients.", "" },
-			new string[] { "http://www.example.net/hund.html", "Der rote Hund", "Ein Bilderbuch über einen roten Hund und seine Freunde.", "" },
-			new string[] { "http://www.example.net/news.html", "RedDog 2.0 erschienen", "Die neue Version von RedDog bringt die Websuche.", "" } };
+		static string[][] Pages = new string[0][];
+
+		/// <summary>Reads the pages: each file of the folder, in name order, is one page; its lines are the four above
+		/// (the type line may be left out).</summary>
+		public static void Read(string folder)
+		{
+			string[] files = Directory.GetFiles(folder);
+			Array.Sort(files);
+			Pages = new string[files.Length][];
+			for (int i = 0; i < files.Length; i++)
+			{
+				string[] lines = File.ReadAllLines(files[i]);
+				Pages[i] = new string[] { lines[0], lines[1], lines[2], lines.Length > 3 ? lines[3] : "" };
+			}
+		}
 
 		/// <summary>The page an engine address gives, or null where no engine stands at that address.</summary>
 		public static string Answer(Uri uri)
