@@ -2,10 +2,12 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using BrameRia.RedDog;
 using BrameRia.RedDog.PrioList;
 using BrameRia.RedDog.SearchDlg;
+using Crownwood.DotNetMagic.Controls;
 using SearchEngines;
 using Xunit;
 
@@ -126,6 +128,37 @@ namespace BrameRia.Tests
 			Assert.StartsWith("RedDog Handbuch\nDas Handbuch beschreibt die Suche mit RedDog: Filter, Websuche und Einstellungen.\nwww.brameria.de", Hit(1).Subject);
 			Assert.StartsWith("Tipps & Tricks zur RedDog Suche\nSo findet die Suche mit \"und\" und \"oder\" genau, was gemeint ist.", Hit(2).Subject);
 			Assert.Equal(SearchForm.ErrorMessages.Count, SearchForm.ScannedPaths.Count);
+		}
+
+		// RedDog as Main opens it, without a server: its first search a web search on Google.com and Msn.com
+		[Fact]
+		public void FirstWebSearchShowsTheHitsOfBothEnginesMergedPerPage()
+		{
+			AppState.PendingItems.Clear();
+			AppState.Connection.TheServer[0].iPort = TestServer.FreePort();
+			AppState.Connection.TheServer[0].bIsLoggedIn = false;
+			SearchForm form = new SearchForm("de");
+			form.Show();
+			TestServer.Call(form, "EnterBasicSearchMode");
+			WebSearchDialog web = (WebSearchDialog)TestServer.Field(form, "AdvancedFilter");
+			web.GoogleComCheckBox.Checked = true;
+			web.MsnComCheckBox.Checked = true;
+			ComboBox line = (ComboBox)TestServer.Field(form, "ScopeComboBox");
+			line.Text = "RedDog Suche";
+
+			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(line, new object[] { new KeyPressEventArgs('\r') });
+
+			NodeCollection groups = ((TreeControl)TestServer.Field(form, "itemTree")).Nodes;
+			Assert.Single(groups);
+			Assert.Equal(5, groups[0].Nodes.Count);
+			foreach (Node hit in groups[0].Nodes)
+			{
+				Assert.Contains("www.google.com", hit.Nodes[3].Text);
+				Assert.Contains("www.msn.com", hit.Nodes[3].Text);
+			}
+			form.KeepTempFiles = true;
+			form.Dispose();
+			File.Delete(Application.StartupPath + "\\Settings.xml");
 		}
 
 		[Theory]
