@@ -21,7 +21,7 @@ namespace BrameRia.Tests
 	public class ClientServerTests : IDisposable
 	{
 		const string Mail = "insertdata <root><InsertData><Mail><Subject>Angebot</Subject><Body>Preisliste anbei</Body></Mail></InsertData></root>";
-		const string Report = "insertdata <root><InsertData><InsertDefaultProps><FileUNC>\\\\srv\\share\\Projekte\\Bericht.txt</FileUNC></InsertDefaultProps><Text><TheText>Bericht</TheText></Text></InsertData></root>";
+		const string Report = "insertdata <root><InsertData><InsertDefaultProps><ImportedFrom>PC1</ImportedFrom><Directory>\\\\srv\\share\\Projekte</Directory><FileName>Bericht.txt</FileName><FileUNC>\\\\srv\\share\\Projekte\\Bericht.txt</FileUNC></InsertDefaultProps><Text><TheText>Bericht</TheText></Text></InsertData></root>";
 
 		string root;
 		XmlEscaper service;
@@ -150,6 +150,25 @@ namespace BrameRia.Tests
 			AppState.Connection.AddServerParameter("cmd", "getfrompath " + path);
 			string hits = AppState.Connection.HttpAutoRequest(AppState.Connection.GetServerCall());
 			Assert.StartsWith(handle + ":", XmlText.ExtractXmlElement("_g10_Handles", hits));
+
+			// the main window's path pane: "Inhalt der markierten Ordner zeigen" twice in a row lists the folder's document
+			AppState.PendingItems.Clear();
+			AppState.PriorityList = new PriorityStore();
+			BrameRia.RedDog.SearchForm form = new BrameRia.RedDog.SearchForm("de");
+			form.Show();
+			form.ContactFilter.PathTree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+			for (int i = 0; i < 2; i++)
+			{
+				TestServer.Call(TestServer.Field(form.ContactFilter, "searchPathButton"), "OnClick", EventArgs.Empty);
+
+				NodeCollection groups = ((TreeControl)TestServer.Field(form, "itemTree")).Nodes;
+				Assert.Single(groups);
+				Assert.Single(groups[0].Nodes);
+				Assert.EndsWith("Bericht.txt", groups[0].Nodes[0].Text);
+			}
+			form.KeepTempFiles = true;
+			form.Dispose();
+			File.Delete(Application.StartupPath + "\\Settings.xml");
 		}
 	}
 

@@ -472,6 +472,7 @@ namespace BrameRia.RedDog
         private void OnSearchFromPath(object sender, EventArgs args)
         {
             Cursor = Cursors.WaitCursor;
+            currentPath.Clear();
             var path = ContactFilter.QueryBuilderQuery(ref currentPath);
             ContactFilter.QueryBuilderQueryTextBox.Tag = "getfrompath " + path;
             autoSaveEnabled = true;
