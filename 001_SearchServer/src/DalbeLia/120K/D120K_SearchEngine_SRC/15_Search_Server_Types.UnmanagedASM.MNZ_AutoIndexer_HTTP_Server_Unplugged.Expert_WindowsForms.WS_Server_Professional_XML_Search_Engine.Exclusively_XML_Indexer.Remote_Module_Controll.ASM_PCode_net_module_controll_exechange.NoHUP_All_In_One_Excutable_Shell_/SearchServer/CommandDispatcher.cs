@@ -178,7 +178,11 @@ namespace DalbeLia.SearchServer {
                     {
                         ArrayList handles = new ArrayList();
                         Neuronen.FatherEntry fatherEntry = new Neuronen.FatherEntry(0);
-                        handles = Settings.AuxiliaryData.e115022add7eea49(arguments, true);
+                        string[] folders = arguments.Split(';');
+                        for (int index = 0; index < folders.Length; index++)
+                        {
+                            handles.AddRange(Settings.AuxiliaryData.e115022add7eea49(folders[index], true));
+                        }
                         handles = Settings.TimeIndexer.cgf(handles);
                         stringBuilder = new StringBuilder();
                         stringBuilder.Append(string.Concat(handles.Count.ToString(), " Hits "));
