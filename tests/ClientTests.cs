@@ -154,6 +154,7 @@ namespace BrameRia.Tests
 			// the main window's path pane: "Inhalt der markierten Ordner zeigen" twice in a row lists the folder's document
 			AppState.PendingItems.Clear();
 			AppState.PriorityList = new PriorityStore();
+			File.Delete(Application.StartupPath + "\\Settings.xml");
 			BrameRia.RedDog.SearchForm form = new BrameRia.RedDog.SearchForm("de");
 			form.Show();
 			form.ContactFilter.PathTree.Nodes[0].Nodes[0].Nodes[0].Checked = true;

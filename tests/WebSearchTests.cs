@@ -137,6 +137,7 @@ namespace BrameRia.Tests
 			AppState.PendingItems.Clear();
 			AppState.Connection.TheServer[0].iPort = TestServer.FreePort();
 			AppState.Connection.TheServer[0].bIsLoggedIn = false;
+			File.Delete(Application.StartupPath + "\\Settings.xml");
 			SearchForm form = new SearchForm("de");
 			form.Show();
 			TestServer.Call(form, "EnterBasicSearchMode");
