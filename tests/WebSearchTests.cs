@@ -1,10 +1,13 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using BrameRia.RedDog;
 using BrameRia.RedDog.PrioList;
 using BrameRia.RedDog.SearchDlg;
+using Crownwood.DotNetMagic.Controls;
 using SearchEngines;
 using Xunit;
 
@@ -13,15 +16,31 @@ namespace BrameRia.Tests
 	/// <summary>
 	/// The web search workers as RunSearch (RedDog/SearchForm.cs) starts them, one per engine, against the stand-in
 	/// engines (stubs/SearchEngines) on a free loopback port, reached as the HTTP proxy (WebRequest.DefaultWebProxy,
-	/// the setting http_proxy fills under Mono). Five of the stand-in's pages hold "reddog" and "suche", three to a page.
+	/// the setting http_proxy fills under Mono), serving the pages below from a temporary folder. Five of them hold
+	/// "reddog" and "suche", three to a result page.
 	/// </summary>
 	public class WebSearchTests : IDisposable
 	{
+		// one file each: address, title, text, type
+		static readonly string[] Pages = {
+			"http://www.brameria.de/reddog/\nRedDog Desktop Suche\nRedDog durchsucht Dokumente, E-Mails und Kontakte auf dem Desktop und im Netz.",
+			"http://www.brameria.de/reddog/handbuch.pdf\nRedDog Handbuch\nDas Handbuch beschreibt die Suche mit RedDog: Filter, Websuche und Einstellungen.\nPDF",
+			"http://www.example.com/tipps.html\nTipps &amp; Tricks zur RedDog Suche\nSo findet die Suche mit &quot;und&quot; und &quot;oder&quot; genau, was gemeint ist.",
+			"http://www.example.com/vorstellung.ppt\nRedDog Vorstellung\nFolien zur Suche im Unternehmen mit RedDog und dem DalbeLia Server.\nPPT",
+			"http://www.example.org/vergleich.doc\nDesktop-Programme im Vergleich\nEin Vergleich von RedDog mit anderen Programmen zur Suche auf dem Desktop.\nWord",
+			"http://www.example.org/server.html\nDalbeLia Search Server\nThe server indexes files, mails and web pages for desktop search clients.",
+			"http://www.example.net/hund.html\nDer rote Hund\nEin Bilderbuch über einen roten Hund und seine Freunde.",
+			"http://www.example.net/news.html\nRedDog 2.0 erschienen\nDie neue Version von RedDog bringt die Websuche." };
+
 		EngineServer engines = new EngineServer(0);
 		IWebProxy proxy = WebRequest.DefaultWebProxy;
+		string folder = TestServer.Root("pages");
 
 		public WebSearchTests()
 		{
+			for (int i = 0; i < Pages.Length; i++)
+				File.WriteAllText(folder + i, Pages[i]);
+			ResultPages.Read(folder);
 			engines.Start();
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + engines.Port + "/");
 			AppState.PriorityList = new PriorityStore();
@@ -37,6 +56,7 @@ namespace BrameRia.Tests
 		{
 			WebRequest.DefaultWebProxy = proxy;
 			engines.Stop();
+			Directory.Delete(folder, true);
 		}
 
 		// the engines' checkboxes; each worker names its hits' host "www." + engine
@@ -108,6 +128,38 @@ namespace BrameRia.Tests
 			Assert.StartsWith("RedDog Handbuch\nDas Handbuch beschreibt die Suche mit RedDog: Filter, Websuche und Einstellungen.\nwww.brameria.de", Hit(1).Subject);
 			Assert.StartsWith("Tipps & Tricks zur RedDog Suche\nSo findet die Suche mit \"und\" und \"oder\" genau, was gemeint ist.", Hit(2).Subject);
 			Assert.Equal(SearchForm.ErrorMessages.Count, SearchForm.ScannedPaths.Count);
+		}
+
+		// RedDog as Main opens it, without a server: its first search a web search on Google.com and Msn.com
+		[Fact]
+		public void FirstWebSearchShowsTheHitsOfBothEnginesMergedPerPage()
+		{
+			AppState.PendingItems.Clear();
+			AppState.Connection.TheServer[0].iPort = TestServer.FreePort();
+			AppState.Connection.TheServer[0].bIsLoggedIn = false;
+			File.Delete(Application.StartupPath + "\\Settings.xml");
+			SearchForm form = new SearchForm("de");
+			form.Show();
+			TestServer.Call(form, "EnterBasicSearchMode");
+			WebSearchDialog web = (WebSearchDialog)TestServer.Field(form, "AdvancedFilter");
+			web.GoogleComCheckBox.Checked = true;
+			web.MsnComCheckBox.Checked = true;
+			ComboBox line = (ComboBox)TestServer.Field(form, "ScopeComboBox");
+			line.Text = "RedDog Suche";
+
+			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(line, new object[] { new KeyPressEventArgs('\r') });
+
+			NodeCollection groups = ((TreeControl)TestServer.Field(form, "itemTree")).Nodes;
+			Assert.Single(groups);
+			Assert.Equal(5, groups[0].Nodes.Count);
+			foreach (Node hit in groups[0].Nodes)
+			{
+				Assert.Contains("www.google.com", hit.Nodes[3].Text);
+				Assert.Contains("www.msn.com", hit.Nodes[3].Text);
+			}
+			form.KeepTempFiles = true;
+			form.Dispose();
+			File.Delete(Application.StartupPath + "\\Settings.xml");
 		}
 
 		[Theory]
