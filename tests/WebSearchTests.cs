@@ -59,10 +59,11 @@ namespace BrameRia.Tests
 			Directory.Delete(folder, true);
 		}
 
-		// the engines' checkboxes; each worker names its hits' host "www." + engine
+		// the engines' checkboxes, one for each worker class (MSN, Microsoft and Google run the same class for .com and .de);
+		// each worker names its hits' host "www." + engine
 		public static TheoryData<string> Engines()
 		{
-			return new TheoryData<string> { "Yahoo.com", "Yahoo.de", "Msn.com", "Msn.de", "Microsoft.com", "Microsoft.de", "Google.com", "Google.de" };
+			return new TheoryData<string> { "Yahoo.com", "Yahoo.de", "Msn.com", "Microsoft.com", "Google.com" };
 		}
 
 		// the worker RunSearch starts for the engine's checkbox, run to its end; returns its result flag
@@ -81,12 +82,10 @@ namespace BrameRia.Tests
 					yahooDe.Search();
 					return yahooDe.HasMoreResults;
 				case "Msn.com":
-				case "Msn.de":
 					SearchJob msn = new SearchJob(site, false, hits, term, "and", box, false);
 					msn.Execute();
 					return msn.Completed;
 				case "Microsoft.com":
-				case "Microsoft.de":
 					SearchWorker2 microsoft = new SearchWorker2(site, false, hits, term, "and", box, false);
 					microsoft.Search();
 					return microsoft.HasResults;

@@ -11,8 +11,7 @@ namespace DalbeLia.SearchServer
 	{
 		/// <summary>
 		/// Gives the hit list back at its exact size (the capacity does not shrink with the removals),
-		/// without the hits of files and mails that the user of the session may not read (their ACL); all of them
-		/// where no access control is set up (tests of the parts that the console starts after it).
+		/// without the hits of files and mails that the user of the session may not read (their ACL).
 		/// </summary>
 		public SortedList ArrayCapacity(SortedList hits, int session)
 		{
