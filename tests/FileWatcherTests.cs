@@ -199,12 +199,18 @@ namespace BrameRia.Tests
 			string a = Path.Combine(watched, "a.txt");
 			File.WriteAllText(a, "Zebra crossing at the corner");
 			ImportRegistry.AddEntry(watched, 0);
+			string inbox = root + "Store" + Path.DirectorySeparatorChar + "Personal" + Path.DirectorySeparatorChar + "Inbox";
+			Directory.CreateDirectory(inbox);
+			File.WriteAllText(Path.Combine(inbox, "001.xml"), "<Mail><Subject>Review</Subject><Body>Penguin parade at noon</Body></Mail>");
+			Environment.SetEnvironmentVariable("OUTLOOK_STORE", root + "Store");
+			ImportRegistry.AddEntry("EMail:Personal/Inbox", 1);
 			ImportRegistry.Save();
 			try
 			{
 				IndexUpdateFromRedDog();
 
 				Assert.Equal(1, Hits("zebra"));
+				Assert.Equal(1, Hits("penguin"));
 				File.Delete(a);
 				IndexUpdateFromRedDog();
 				Assert.Equal(0, Hits("zebra"));

@@ -86,8 +86,6 @@ namespace BrameRia.Tests
 			Field(dialog, "txtIPPort").Text = FreePort().ToString();
 			Field(dialog, "txtIPPortFTP").Text = FreePort().ToString();
 			typeof(LoadDatabaseForm).GetMethod("cmdCreateGM_Click", Private).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			// the FileWatcher and WebWatcher reach the server through Settings.ServerLink, made with the ports at start
-			Settings.ServerLink = new ServerConnection("", 0, 0, true);
 
 			// shown as Application.Run shows it: its Load (without the dialog, as with /auto)
 			Settings.IsIconEnabled = true;

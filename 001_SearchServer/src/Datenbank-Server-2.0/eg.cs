@@ -478,6 +478,8 @@ namespace DalbeLia.SearchServer
 			s = txtLoad.Text;
 			Settings.PrimaryPort = Int32.Parse(this.txtIPPort.Text);
 			Settings.SecondaryPort = Int32.Parse(this.txtIPPortFTP.Text);
+			// die Verbindung der Konsole (FileWatcher, WebWatcher, Semantik) auf diese Ports, wenn keine RedDogDB.xml Server nennt
+			Settings.ServerLink = new BrameRia.Connection.ServerConnection("", 0, 0, true);
 			String sGraphMode = "";
 			bool fileFound = false;
 			bool PortFreeWS = false;
@@ -782,6 +784,8 @@ namespace DalbeLia.SearchServer
 
 			Settings.PrimaryPort = Int32.Parse(this.txtIPPort.Text);
 			Settings.SecondaryPort = Int32.Parse(this.txtIPPortFTP.Text);
+			// die Verbindung der Konsole (FileWatcher, WebWatcher, Semantik) auf diese Ports, wenn keine RedDogDB.xml Server nennt
+			Settings.ServerLink = new BrameRia.Connection.ServerConnection("", 0, 0, true);
 
 			//	test ob Port hinüberkommt und frei ist.
 			if (Settings.IsSpellCheckEnabled)

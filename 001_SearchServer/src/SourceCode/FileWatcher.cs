@@ -190,7 +190,7 @@ namespace BrameRia.FileWatcher
                                     }
                                 }
 
-                                searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                                ImportItemFile(tempFile);
                                 System.IO.File.Delete(tempFile + ".xtxt");
                                 System.IO.File.Delete(tempFile + ".xtxt.ipi");
 
@@ -361,7 +361,7 @@ namespace BrameRia.FileWatcher
                             writer.Write(info.ToString());
                             writer.Close();
 
-                            searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                            ImportItemFile(tempFile);
 
                             System.IO.File.Delete(tempFile + ".xtxt");
                             System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -519,7 +519,7 @@ namespace BrameRia.FileWatcher
                         writer.Write(info.ToString());
                         writer.Close();
 
-                        searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                        ImportItemFile(tempFile);
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -755,7 +755,7 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                        ImportItemFile(tempFile);
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -999,7 +999,7 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
+                        ImportItemFile(tempFile);
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
@@ -1026,6 +1026,20 @@ namespace BrameRia.FileWatcher
                     ImportFolderItems(subFolder, doImport, includeSubfolders, subFolder.Folders, folderPath + "/" + subFolder.Name);
                     subFolder = subFolders.GetNext();
                 }
+            }
+        }
+
+        // im Client (RedDog) geht der Eintrag wie die Dateien per FTP mit seiner .ipi zum Server
+        private void ImportItemFile(string tempFile)
+        {
+            if (serverConnection != Settings.ServerLink)
+            {
+                serverConnection.UploadFileForImport(tempFile + ".xtxt", false, false);
+                serverConnection.UploadFileForImport(tempFile + ".xtxt.ipi", false, false);
+            }
+            else
+            {
+                searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
             }
         }
     }
