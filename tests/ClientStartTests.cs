@@ -195,6 +195,20 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
+		public void HitOfADocumentTypeImportedAfterTheStartIsListed()
+		{
+			Start(true);
+			CommandDispatcher.ExecuteCommand("insertdata <root><InsertData><InsertDefaultProps><Extension>xtxt</Extension><Type>Mail</Type></InsertDefaultProps>"
+				+ "<Mail><SenderName>Paul Meier</SenderName><Subject>Harpsichord repair</Subject><Body>The harpsichord needs new quills</Body></Mail></InsertData></root>", 1, "g10_intern");
+
+			Search("harpsichord");
+
+			NodeCollection groups = F<TreeControl>("itemTree").Nodes;
+			Assert.Single(groups);
+			Assert.Contains("Harpsichord repair", groups[0].Nodes[0].Text);
+		}
+
+		[Fact]
 		public void UncheckedFileTypeLeavesItsHitsOut()
 		{
 			Start(true);

@@ -373,6 +373,11 @@ namespace BrameRia.RedDog
 				bool found = ExecuteQuery(query, builderQuery);
 				if (found) 
 				{
+					// die Strukturen jedes Servers neu lesen: seit dem Start können Dokumentarten in den Index gekommen sein
+					for (int server = 0; server < AppState.PendingItems.Count; server++)
+						AppState.PendingItems[server] = SearchResultLoader.LoadSearchResults(server, resources);
+					ApplyHitFilters();
+					FileTypeFilter.ApplyVisibilityFilter();
 					ShowResults();
 					UpdateResultCount();
 				}
