@@ -92,6 +92,8 @@ namespace BrameRia.Tests
 			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(line, new object[] { new KeyPressEventArgs('\r') });
 		}
 
+		static readonly string Assistant = new System.Resources.ResourceManager("BrameRia.RedDog.strings", typeof(AppState).Assembly).GetString("frmStartAssistent.WinTitle");
+
 		// closes the first message box or dialog with this title that opens while action runs; its title, or null
 		static string Answer(string title, Action action)
 		{
@@ -241,7 +243,23 @@ namespace BrameRia.Tests
 			// the server says so while the window loads the document types
 			Assert.Equal("Hinweis", Answer("Hinweis", () => Start(false)));
 
-			Assert.NotNull(Answer(new System.Resources.ResourceManager("BrameRia.RedDog.strings", typeof(AppState).Assembly).GetString("frmStartAssistent.WinTitle"), () => Search("angebot")));
+			// the search reads the document types again, the server says so again, then the assistant opens
+			string opened = null;
+			Assert.Equal("Hinweis", Answer("Hinweis", () => opened = Answer(Assistant, () => Search("angebot"))));
+			Assert.Equal(Assistant, opened);
+		}
+
+		[Fact]
+		public void DocumentImportedAfterAStartOnAnEmptyDatabaseIsListed()
+		{
+			Answer("Hinweis", () => Start(false));
+			Doc("Angebot.txt", DateTime.Now, "Angebot Preisliste");
+
+			Assert.Null(Answer(Assistant, () => Search("angebot")));
+
+			NodeCollection groups = F<TreeControl>("itemTree").Nodes;
+			Assert.Single(groups);
+			Assert.EndsWith("Angebot.txt", groups[0].Nodes[0].Text);
 		}
 
 		[Fact]

@@ -322,6 +322,17 @@ namespace BrameRia.RedDog
 			AppState.PendingItems[0] = resultNodes;
 		}
 
+		/// <summary>
+		/// Liest die Strukturen jedes Servers neu: seit dem Start können Dokumentarten in den Index gekommen sein.
+		/// </summary>
+		private void ReloadStructures()
+		{
+			for (int server = 0; server < AppState.PendingItems.Count; server++)
+				AppState.PendingItems[server] = SearchResultLoader.LoadSearchResults(server, resources);
+			ApplyHitFilters();
+			FileTypeFilter.ApplyVisibilityFilter();
+		}
+
 		#region Suchstart
 
 		private void OnSearchClick(object sender, System.EventArgs e) 
@@ -373,11 +384,7 @@ namespace BrameRia.RedDog
 				bool found = ExecuteQuery(query, builderQuery);
 				if (found) 
 				{
-					// die Strukturen jedes Servers neu lesen: seit dem Start können Dokumentarten in den Index gekommen sein
-					for (int server = 0; server < AppState.PendingItems.Count; server++)
-						AppState.PendingItems[server] = SearchResultLoader.LoadSearchResults(server, resources);
-					ApplyHitFilters();
-					FileTypeFilter.ApplyVisibilityFilter();
+					ReloadStructures();
 					ShowResults();
 					UpdateResultCount();
 				}
@@ -746,6 +753,8 @@ namespace BrameRia.RedDog
 			if (!autoSaveEnabled) 
 			{
 				//Falls keine Dateitypen ausgewählt sind
+				if (FileTypeFilter.CheckedCount < 1)
+					ReloadStructures();
 				if (FileTypeFilter.CheckedCount < 1)
 				{
 					Form assistant = new BrameRia.RedDog.StartAssistent.StartAssistantForm(resources,  lastQuery);
