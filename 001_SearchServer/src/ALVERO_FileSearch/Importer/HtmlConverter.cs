@@ -259,6 +259,8 @@ namespace DalbeLia.Importer
 			{
 
 				CloseOfClosePos = fragment_0.IndexOf(">", ClosePos);
+				if (CloseOfClosePos < 0)
+					break;
 
 				// who is the type of next tag
 				tag = fragment_0.Substring(ClosePos, CloseOfClosePos - ClosePos + 1);
@@ -339,6 +341,8 @@ namespace DalbeLia.Importer
 							string strLinkHref = HtmlConverter.ExtractHref(dummyTag);
 							// the content of the link runs up to the closing </a>
 							int PosClosingA = fragment_0.ToLower().IndexOf("</a>", CloseOfClosePos);
+							if (PosClosingA < 0)
+								PosClosingA = CloseOfClosePos + 1;
 							string strLinkContent = fragment_0.Substring(CloseOfClosePos + 1, PosClosingA - CloseOfClosePos - 1);
 
 							// remove all odd characters
@@ -360,7 +364,7 @@ namespace DalbeLia.Importer
 							}
 							else
 							{
-								iHashPos = -1;
+								iHashPos = Links.IndexOfKey(strLinkHref);
 							}
 
 							// prevent duplication of links
@@ -514,6 +518,7 @@ namespace DalbeLia.Importer
 			string S3 = S2.ToString();
 
 			int TighteningIndex = 0;
+            OpenTags.Clear();
             BalanceTags(ref S3, ref TighteningIndex, "");
             S3 = (HtmlConverter.UnescapeHtml(S3));
 
@@ -617,6 +622,8 @@ namespace DalbeLia.Importer
             {
                 OpenOfOpenTagPos = CloseStartPos;
                 CloseOfOpenTagPos = strInputXML.IndexOf(">", CloseStartPos);
+                if (CloseOfOpenTagPos < 0)
+                    break;
 
                 // the tag without leading '<' and trailing '>'
                 dummyTag = strInputXML.Substring(CloseStartPos + 1, CloseOfOpenTagPos - CloseStartPos - 1);
