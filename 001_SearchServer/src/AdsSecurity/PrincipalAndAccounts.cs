@@ -80,9 +80,12 @@ namespace DalbeLia.SearchServer.ACEStructControl
                 catch
                 {
                     byte[] byteSource = new byte[1024];
-                    byteSource = (byte[])OpenedKey.GetValue(sValueNames[i]);
-                    ra.BinaryValue = byteSource;
-                    ra.ValueType = 1;//binary value
+                    byteSource = OpenedKey.GetValue(sValueNames[i]) as byte[];
+                    if (byteSource != null)
+                    {
+                        ra.BinaryValue = byteSource;
+                        ra.ValueType = 1;//binary value
+                    }
                 }
                 returnList.Add(ra);
             }
