@@ -60,7 +60,9 @@ namespace DalbeLia.SearchServer
 					throw;
 				}
 				Console.WriteLine("AutoImporter: " + fileName + " not imported: " + e.Message);
+				File.Delete(Path.Combine(notPossibleFolder, Path.GetFileName(fileName)));
 				File.Move(fileName, Path.Combine(notPossibleFolder, Path.GetFileName(fileName)));
+				File.Delete(Path.Combine(notPossibleFolder, Path.GetFileName(ipiFile)));
 				File.Move(ipiFile, Path.Combine(notPossibleFolder, Path.GetFileName(ipiFile)));
 				return -1;
 			}
