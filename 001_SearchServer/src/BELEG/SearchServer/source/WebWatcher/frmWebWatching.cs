@@ -32,7 +32,7 @@ namespace BrameRia.WebWatcher
             this.Cursor = Cursors.Default;
             return;
          }
-         if (urlTextBox.Text.ToLower().IndexOf("http://") < 0) {
+         if (urlTextBox.Text.ToLower().IndexOf("http://") < 0 && urlTextBox.Text.ToLower().IndexOf("https://") < 0) {
             cmfort = "http://" + cmfort;
          }
 
