@@ -67,6 +67,7 @@ InitializeComponent();
 			string new_path = structPath + ".nfa";
 			Stream new_file = File.Open(new_path , FileMode.OpenOrCreate , FileAccess.ReadWrite );
 			BinaryWriter new_bw = new BinaryWriter(new_file);
+			try {
 
 			// Deserialize the number of neurons from the file
 			int arrays = (int)formatter.Deserialize(stream);
@@ -89,6 +90,12 @@ InitializeComponent();
 				this.progressBar.Value = j;
 				this.labelProgress.Text = j.ToString() + " / " + arrays.ToString();
 				this.labelProgress.Refresh();
+			}
+			} catch {
+				stream.Close();
+				new_file.Close();
+				File.Delete(new_path);
+				throw;
 			}
 			stream.Close();
 
