@@ -288,7 +288,7 @@ InitializeComponent();
 		    string line;
 		    FileInfo scriptFile = new FileInfo( this.textBoxScriptFile.Text );
 		    if ( scriptFile.Exists ) {
-		        StreamReader sr = new StreamReader( this.textBoxScriptFile.Text , System.Text.Encoding.UTF7 );
+		        StreamReader sr = new StreamReader( this.textBoxScriptFile.Text , System.Text.Encoding.Default );
 
                 while ( (line = sr.ReadLine()) != null ) {
 
