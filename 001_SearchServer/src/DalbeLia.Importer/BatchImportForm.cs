@@ -292,7 +292,7 @@ namespace DalbeLia.Importer
 			ServerClient.PostMethodCount=0;
 			ImportConfig.ImportMsg=null;
 			ImportConfig.ImportMsg=new StringBuilder();
-			SleepSeconds=Double.Parse(txtSleep.Text);
+			SleepSeconds=Double.Parse(txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
 			rtBox.Text="";
 			ServerClient.PacketSize=int.Parse(txtPaketsize.Text); 
 			
