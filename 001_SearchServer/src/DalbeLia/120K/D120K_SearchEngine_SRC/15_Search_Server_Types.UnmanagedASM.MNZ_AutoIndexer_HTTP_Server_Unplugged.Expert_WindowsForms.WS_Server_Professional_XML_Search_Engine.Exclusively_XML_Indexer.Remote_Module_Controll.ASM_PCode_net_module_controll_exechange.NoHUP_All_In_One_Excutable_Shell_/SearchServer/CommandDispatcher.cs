@@ -150,6 +150,8 @@ namespace DalbeLia.SearchServer {
                     {
                         bool previousPdfMode = Settings.IsPdfMode;
                         Settings.IsPdfMode = true;
+                        try
+                        {
                         Outputmode = 1;
                         stringBuilder = SearchIndexer.RunFilteredSearch(arguments, Outputmode);
                         XmlDocument document = new XmlDocument();
@@ -171,7 +173,11 @@ namespace DalbeLia.SearchServer {
                         stringBuilder.Append(string.Concat("<Subject>", ServerUtilities.EscapeXmlText(subject), "</Subject>"));
                         stringBuilder.Append(string.Concat("<EMail>", ServerUtilities.EscapeXmlText(email), "</EMail>"));
                         stringBuilder.Append(string.Concat("<g10_props>", props, "</g10_props>"));
-                        Settings.IsPdfMode = previousPdfMode;
+                        }
+                        finally
+                        {
+                            Settings.IsPdfMode = previousPdfMode;
+                        }
                         break;
                     }
 
