@@ -42,6 +42,12 @@ namespace Word
 			get { return selection; }
 		}
 
+		// Ends the program; Word's save, format and routing arguments are taken and ignored.
+		public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+		{
+			active = null;
+		}
+
 		// Makes the document the active one, with the selection at its start (as after opening it).
 		internal void Activate(Document document)
 		{

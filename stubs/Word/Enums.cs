@@ -1,4 +1,4 @@
-// Stand-in for the enums Word.WdWindowState and Word.WdFindWrap of the Word type library interop
+// Stand-in for the enums Word.WdWindowState, Word.WdFindWrap and Word.WdSaveOptions of the Word type library interop
 // (type library values of the members used).
 namespace Word
 {
@@ -10,5 +10,10 @@ namespace Word
 	public enum WdFindWrap
 	{
 		wdFindContinue = 1
+	}
+
+	public enum WdSaveOptions
+	{
+		wdDoNotSaveChanges = 0
 	}
 }

@@ -40,6 +40,13 @@ namespace DalbeLia.Importer
 		protected override void Dispose(bool disposing)
 		{
 			ImportConsoleForm.CProp.Hide();
+			if (disposing && wordApp != null)
+			{
+				object saveChanges = Word.WdSaveOptions.wdDoNotSaveChanges;
+				object missing = Type.Missing;
+				wordApp.Quit(ref saveChanges, ref missing, ref missing);
+				wordApp = null;
+			}
 			base.Dispose(disposing);
 		}
 
