@@ -418,10 +418,15 @@ namespace DalbeLia.Importer
           Excel.XlSaveAsAccessMode m_Acccess=Excel.XlSaveAsAccessMode.xlExclusive;
           object m_Missing="";
     
+          try
+          {
           m_objWorkbook.SaveAs(SaveAsFilePath,m_Format,m_objFalse,m_Missing,m_objFalse,m_objFalse,m_Acccess,
             m_objMissing,m_objMissing,m_objMissing,m_objMissing);
-
+          }
+          finally
+          {
           m_objWorkbook.Close(m_objFalse,m_objMissing,m_objMissing);
+          }
           
           string sFileListXML=sFolderName+@"\filelist.xml";
           FileInfo fi=new FileInfo(sFileListXML);
@@ -514,6 +519,7 @@ namespace DalbeLia.Importer
             this.txtErrorCounter.Text=FailedCount.ToString();
             this.txtErrorCounter.Refresh();
           }
+          iSendCounterOut+=1;
           ServerClient.ClearQuestionParameters();	
           ServerClient.AddQuestionParameter("xml",ImportConfig.XmlHeader+sBigstring+ImportConfig.XmlFooter); 
           ServerClient.AddQuestionParameter("cmd",ImportConfig.InsertDataName);
@@ -680,11 +686,14 @@ namespace DalbeLia.Importer
           m_objMissing,m_objMissing,m_objMissing  );
 
         m_objWorkbook.Activate(); 
+        try
+        {
         Excel.Workbooks m_Wbks=xlsApp.Workbooks;
-        Excel._Workbook  m_Wbk = m_Wbks.get_Item(1);
+        Excel._Workbook  m_Wbk = m_objWorkbook;
         Excel.Sheets m_sheets = m_Wbk.Worksheets;
         for (int i = 1; i <= m_sheets.Count; i++)
         {
+          if (ImportConfig.IsVerbose)break;
           Excel._Worksheet m_sheet =(Excel.Worksheet)(m_sheets[i]);
           if (m_sheet==null)
           {
@@ -695,7 +704,13 @@ namespace DalbeLia.Importer
 
           normalizedSheetName=sTableName.Replace(" ","_");
           Excel.Range m_usedRange = m_sheet.UsedRange;
-          object[,] m_valueArray=(object[,])m_usedRange.Value2;
+          object m_value=m_usedRange.Value2;
+          object[,] m_valueArray=m_value as object[,];
+          if (m_valueArray==null && m_value!=null)
+          {
+            m_valueArray=(object[,])Array.CreateInstance(typeof(object),new int[]{1,1},new int[]{1,1});
+            m_valueArray[1,1]=m_value;
+          }
           if (m_valueArray!=null)
           {
             string sTempString="";
@@ -735,7 +750,7 @@ namespace DalbeLia.Importer
                         while(bFindField)
                         {
 
-                          if (m_valueArray[iRow,jJCol]==null || jJCol==m_valueArray.GetUpperBound(1))
+                          if (jJCol>m_valueArray.GetUpperBound(1) || m_valueArray[iRow,jJCol]==null || jJCol==m_valueArray.GetUpperBound(1))
                           {
                             bFindField=false;
                             if (jJCol==m_valueArray.GetUpperBound(1))
@@ -820,6 +835,7 @@ namespace DalbeLia.Importer
                 sBigstring+=ImportConfig.InsertDataEnd+ImportConfig.XmlFooter;
                 if (bIndicator==true)
                 {
+                  iSendCounterOut+=1;
                   bool bXmlOk=HtmlConverter.IsValidXml(sBigstring);
                   if(bXmlOk==false)
                   {
@@ -884,7 +900,12 @@ namespace DalbeLia.Importer
             }
           }
         }
-        m_objWorkbook.Close(m_objFalse,m_objMissing,m_objMissing);
+        }
+        finally
+        {
+          m_objWorkbook.Close(m_objFalse,m_objMissing,m_objMissing);
+        }
+        if (ImportConfig.IsVerbose)break;
       }
       ImportConfig.ImportMsg.Append("\n--------------------------\nImport Results:\n");
       ImportConfig.ImportMsg.Append("Records added:"+RecordCount+"\n");
@@ -937,8 +958,10 @@ namespace DalbeLia.Importer
             m_objMissing,m_objMissing,m_objMissing  );
 
           m_objWorkbook.Activate(); 
+          try
+          {
           Excel.Workbooks m_Wbks=xlsApp.Workbooks;
-          Excel._Workbook  m_Wbk = m_Wbks.get_Item(1);
+          Excel._Workbook  m_Wbk = m_objWorkbook;
           Excel.Sheets m_sheets = m_Wbk.Worksheets;
           HTMLout="<Excel type=\"4\">\n";
           for (int i = 1; i <= m_sheets.Count; i++)
@@ -951,7 +974,13 @@ namespace DalbeLia.Importer
             string sTableName=HtmlConverter.EscapeHtml(m_sheet.Name);
             Console.WriteLine("Sheet: "+sTableName);
             Excel.Range m_usedRange = m_sheet.UsedRange;
-            object[,] m_valueArray=(object[,])m_usedRange.Value2;
+            object m_value=m_usedRange.Value2;
+            object[,] m_valueArray=m_value as object[,];
+            if (m_valueArray==null && m_value!=null)
+            {
+              m_valueArray=(object[,])Array.CreateInstance(typeof(object),new int[]{1,1},new int[]{1,1});
+              m_valueArray[1,1]=m_value;
+            }
             if (m_valueArray!=null)
             {
               HTMLout+="<Sheet type=\"4\">";
@@ -1000,7 +1029,11 @@ namespace DalbeLia.Importer
             }
           }
           HTMLout+="</Excel>";
+          }
+          finally
+          {
           m_objWorkbook.Close(m_objFalse,m_objMissing,m_objMissing);
+          }
 
           if (chkData.Checked==true)
             sBigstring+=HTMLout;
@@ -1018,6 +1051,7 @@ namespace DalbeLia.Importer
             this.txtErrorCounter.Text=FailedCount.ToString();
             this.txtErrorCounter.Refresh();
           }
+          iSendCounterOut+=1;
           ServerClient.ClearQuestionParameters();	
           ServerClient.AddQuestionParameter("xml",ImportConfig.XmlHeader+sBigstring+ImportConfig.XmlFooter); 
           ServerClient.AddQuestionParameter("cmd",ImportConfig.InsertDataName);
