@@ -471,7 +471,7 @@ namespace BrameRia.FileWatcher
                 }
             }
 
-            if (AppSettings.isVerbose) {
+            if (interrupted || AppSettings.isVerbose) {
                 this.searchContext.BuildIndex();
                 this.logBox.Text = this.resourceManager.GetString("FirstImport.Saving") + " .....\n" + this.logBox.Text;
                 this.logBox.Refresh();
