@@ -113,10 +113,13 @@ namespace BrameRia.FileWatcher
                         swo.Close();
 
                         //UPLOAD
-                        serverConnection.UploadFileForImport(itemFileName, false, false, ffi);
-                        int importResult_i = serverConnection.UploadFileForImport(impfilename001, false, false);
+                        int importResult_f = serverConnection.UploadFileForImport(itemFileName, false, false, ffi);
+                        int importResult_i = (importResult_f != 0) ? importResult_f : serverConnection.UploadFileForImport(impfilename001, false, false);
 
-                        currentEntry.ImportedFiles.Add(itemFileName);
+                        if (importResult_f == 0)
+                        {
+                            currentEntry.ImportedFiles.Add(itemFileName);
+                        }
                         System.IO.File.Delete(impfilename001);
                         if (importResult_i == 0)
                         {
