@@ -453,7 +453,8 @@ namespace DalbeLia.Importer
                         {
                             System.Console.WriteLine("Falscher XML-String " + EMailImportForm.wrongXmlCount.ToString() + "/" + EMailImportForm.processedFileCount.ToString());
                             EMailImportForm.wrongXmlCount += 1;
-                            break;
+                            timer.Stop();
+                            continue;
                         }
 
                         ServerClient.ClearQuestionParameters();
@@ -462,6 +463,7 @@ namespace DalbeLia.Importer
                         ServerClient.AddQuestionParameter("cmd", ImportConfig.InsertDataName);
 
                         string ikc = "";
+                        ok2++;
 
                         try
                         {
