@@ -279,6 +279,8 @@ namespace BrameRia.RedDog.ViewContent
             _isSearching = true;
             _state = ViewState.Searching;
             Cursor = Cursors.WaitCursor;
+            try
+            {
             if (!comboBox1.Items.Contains(_searchText))
                 comboBox1.Items.Insert(0, _searchText);
             _queryText = string.Join(" and ", _searchText.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries));
@@ -293,9 +295,13 @@ namespace BrameRia.RedDog.ViewContent
             _statusText = string.Format(_resources.GetString("HitCount"), _resultCount);
             label4.Text = _statusText;
             ShowHit();
-            Cursor = Cursors.Default;
             _state = _resultCount > 0 ? ViewState.Results : ViewState.Empty;
+            }
+            finally
+            {
+            Cursor = Cursors.Default;
             _isSearching = false;
+            }
         }
 
         // eine Zeile je verwandtem Begriff
