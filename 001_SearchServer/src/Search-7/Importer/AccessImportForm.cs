@@ -473,11 +473,11 @@ namespace DalbeLia.Importer {
                         }
                     } catch(Exception eb01) {
                         System.Console.WriteLine("Import: Caught an exception:\n{0}\n{1}",eb01.Message, strVal);
-                        errorList.Add(strTable + "\n\n StructRelation:" + ServerClient.GetErrorText(),"\nImport Request:\n" + strSql + strVal);
+                        errorList.Add(strTable + "\n\n StructRelation:" + errorList.Count.ToString() + "\n" + ServerClient.GetErrorText(),"\nImport Request:\n" + strSql + strVal);
                     }
 
                     if(ServerClient.HasError() == true) {
-                        errorList.Add(strTable + "\n\n StructRelation:\nServer Error:\n" + ServerClient.GetErrorText(), "\nImport Request:\n" + strSql + strVal);
+                        errorList.Add(strTable + "\n\n StructRelation:" + errorList.Count.ToString() + "\nServer Error:\n" + ServerClient.GetErrorText(), "\nImport Request:\n" + strSql + strVal);
                         FailedRecordCount++;
                         txtError.Text = FailedRecordCount.ToString();
                         txtError.Refresh();
@@ -583,7 +583,9 @@ namespace DalbeLia.Importer {
                     string tableName;
                     for(int ii = 0; ii < dataTable.Rows.Count; ii++) {
                         tableName = dataTable.Rows[ii].ItemArray[2].ToString();
-                        FieldNames.Add(tableName, dbp);
+                        if(!FieldNames.Contains(tableName)) {
+                            FieldNames.Add(tableName, dbp);
+                        }
                     }
                 }
                 conn.Close();
@@ -599,7 +601,7 @@ namespace DalbeLia.Importer {
             System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand();
             conn.Open();
             cmd.Connection = conn;
-            cmd.CommandText = "SELECT * FROM " + tablename; 
+            cmd.CommandText = "SELECT * FROM [" + tablename + "]"; 
             System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
             reader.Read();
             for(short index = 0; index < reader.FieldCount; index++) {
@@ -627,9 +629,9 @@ namespace DalbeLia.Importer {
             conn.Open();
             cmd.Connection = conn;
             if(whereValue.Length > 0) {
-                cmd.CommandText = "SELECT * FROM " + tableName + " where " + whereValue;
+                cmd.CommandText = "SELECT * FROM [" + tableName + "] where " + whereValue;
             } else {
-                cmd.CommandText = "SELECT * FROM " + tableName;
+                cmd.CommandText = "SELECT * FROM [" + tableName + "]";
             }
 
             System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
@@ -642,6 +644,7 @@ namespace DalbeLia.Importer {
                     txtCounter.Refresh();
                 }
                 strVal = "";
+                uniVa = "";
                 strVal = strVal + "<" + tableName + " Type=\"0\">";
 
                 for(short index = 0; index < reader.FieldCount; index++) {
@@ -723,9 +726,9 @@ namespace DalbeLia.Importer {
             conn.Open();
             cmd.Connection = conn;
             if(whereValue.Length > 0) {
-                cmd.CommandText = "SELECT * FROM " + tableName + " where " + whereValue;
+                cmd.CommandText = "SELECT * FROM [" + tableName + "] where " + whereValue;
             } else {
-                cmd.CommandText = "SELECT * FROM " + tableName;
+                cmd.CommandText = "SELECT * FROM [" + tableName + "]";
             }
             System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
 
@@ -791,9 +794,9 @@ namespace DalbeLia.Importer {
             conn.Open();
             cmd.Connection = conn;
             if(whereValue.Length > 0) {
-                cmd.CommandText = "SELECT * FROM " + tableName + " where " + whereValue;
+                cmd.CommandText = "SELECT * FROM [" + tableName + "] where " + whereValue;
             } else {
-                cmd.CommandText = "SELECT * FROM " + tableName;
+                cmd.CommandText = "SELECT * FROM [" + tableName + "]";
             }
          
             System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
@@ -896,7 +899,7 @@ namespace DalbeLia.Importer {
 
             conn.Open();
             cmd.Connection = conn;
-            cmd.CommandText = "SELECT * FROM " + tableName;
+            cmd.CommandText = "SELECT * FROM [" + tableName + "]";
 
             System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
             reader.Read();
