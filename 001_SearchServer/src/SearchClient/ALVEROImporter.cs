@@ -384,8 +384,8 @@ namespace DalbeLia.Importer
 			for(int i=0;i < ImportConfig.Attributes.Count; i++)
 			{
 				string ScanFileName= ImportConfig.Attributes.GetByIndex(i).ToString();
-				string PathName=ScanFileName.Substring(0,ScanFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
-				PathName=PathName.Substring(0,PathName.LastIndexOf(System.IO.Path.DirectorySeparatorChar))+ @"\Attachment\";
+				string PathName=ScanFileName.Substring(0,Math.Max(0,ScanFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)));
+				PathName=PathName.Substring(0,Math.Max(0,PathName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)))+ @"\Attachment\";
 				string	  FName="";
 				string	  requestXml="";
 				ImportConfig.FileNames.Clear();
@@ -403,6 +403,7 @@ namespace DalbeLia.Importer
 					
 					if(chkData.Checked)
 					{
+						recordNumber++;
 						SingleScan="<Text type=\"9\">" +
 							"<TheText>"+ HtmlConverter.EscapeHtml(SingleScan) +"</TheText>" +
 							"</Text>";
