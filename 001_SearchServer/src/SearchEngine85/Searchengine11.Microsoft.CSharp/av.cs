@@ -108,7 +108,7 @@ namespace DalbeLia.Importer
             if (Props[3].IsChecked == true)
             {
                 dotIndex = fileName.LastIndexOf(".");
-                xml = xml + "<" + Props[3].TagName + ">" + fileName.Substring(dotIndex) + "</" + Props[3].TagName + ">";
+                xml = xml + "<" + Props[3].TagName + ">" + (dotIndex >= 0 ? fileName.Substring(dotIndex) : "") + "</" + Props[3].TagName + ">";
             }
 
             if (tagName.Length > 0)
