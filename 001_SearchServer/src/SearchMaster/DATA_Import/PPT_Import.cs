@@ -44,6 +44,7 @@ namespace DalbeLia.Importer
         private System.Windows.Forms.RadioButton rdButtonTXT;
 
 		private System.Collections.SortedList failedRecords=new SortedList();
+		private System.Collections.SortedList reportedFailedRecords=new SortedList();
 
 		public PowerPointImportForm()
 		{
@@ -657,6 +658,7 @@ namespace DalbeLia.Importer
 
                         ImportConfig.ImportMsg.Append(failedRecords.GetKey(errorIndex).ToString() + "\n" + failedRecords.GetByIndex(errorIndex).ToString() + "\n");
                     }
+                    foreach (DictionaryEntry entry in failedRecords) reportedFailedRecords[entry.Key] = entry.Value;
                     failedRecords.Clear();
                     #endregion
                 }
@@ -916,6 +918,7 @@ namespace DalbeLia.Importer
 						ImportConfig.ImportMsg.Append(failedRecords.GetKey(errorIndex).ToString() + "\n" + failedRecords.GetByIndex (errorIndex).ToString() + "\n");
 
 					}					
+					foreach(DictionaryEntry entry in failedRecords) reportedFailedRecords[entry.Key]=entry.Value;
 					failedRecords.Clear();
 				}
 				catch(System.Exception sysex)
@@ -981,9 +984,9 @@ namespace DalbeLia.Importer
             ImportConfig.Props[2].IsChecked = true;
             ImportConfig.Props[3].IsChecked = true;
             cmdImport2_Click(null, null);
-            for (int i = 0; i < failedRecords.Count; i++)
+            for (int i = 0; i < reportedFailedRecords.Count; i++)
             {
-                result += failedRecords.GetKey(i).ToString() + "\n" + failedRecords.GetByIndex(i).ToString() + "\n";
+                result += reportedFailedRecords.GetKey(i).ToString() + "\n" + reportedFailedRecords.GetByIndex(i).ToString() + "\n";
 
             }
             return result;
@@ -996,6 +999,7 @@ namespace DalbeLia.Importer
 			
 			#region clean up
 			failedRecords.Clear();
+			reportedFailedRecords.Clear();
 			FailedRecordCount=0;
 			RecordCount=0;
 			this.Cursor=Cursors.WaitCursor;
