@@ -121,8 +121,9 @@ namespace DalbeLia.SearchServer
 							and[ii]=and[ii].Trim();
 							// x) means the condititons refer to all neurons because
 							// of a select in an other statement
-							if(and[ii].Length > 3 && and[ii].Substring(0,3) == "&&R")
+							if(and[ii].Length >= 3 && and[ii].Substring(0,3) == "&&R")
 							{
+								notln = false;
 								string ors = and[ii].Substring(3);
 								string[] IDXNrs = ors.Split(';');
 								string ergs = "ggtg";
@@ -163,7 +164,7 @@ namespace DalbeLia.SearchServer
 							// Excluding conditions are collected separately and removed afterwards.
 							if (!notln) 
 							{
-								if (ii == 0 && ColList.Count == 0)
+								if (ColList.Count == 0)
 								{
 									for (int h=0; h < Hits.Count; h++) 
 									{
@@ -371,7 +372,8 @@ namespace DalbeLia.SearchServer
 			string searchinTemp="";
 			string StructureKnot="";
 			byte[] BitComp;
-			byte Base,Bit;
+			int Base;
+			byte Bit;
 			int ii;
 			BitComp = new byte[8];
 			BitComp[0] = 1;
@@ -403,7 +405,7 @@ namespace DalbeLia.SearchServer
 			Base = 2;
 			for(int i=1;i < z;i++)
 			{
-				Base = (byte)(Base * 2);
+				Base = Base * 2;
 			}
 			// build all condition combinations
 			for(int k=z;k > 0;k--)
