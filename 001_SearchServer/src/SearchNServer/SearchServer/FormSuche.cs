@@ -95,7 +95,7 @@ namespace DalbeLia.SearchServer
 				foreach(TreeNode tnode in nodes)
 				{
 					s = tnode.FullPath.ToUpper();
-					if (localPath.StartsWith(s))
+					if (localPath == s || localPath.StartsWith(s + treePath.PathSeparator))
 					{
 						tnode.Expand();
 						baum = tnode;
@@ -119,8 +119,18 @@ namespace DalbeLia.SearchServer
 			string dir=directoryInfo.FullPath.Replace(Path.DirectorySeparatorChar + "\\", Path.DirectorySeparatorChar.ToString());
 			DirectoryInfo di = new DirectoryInfo(dir);
 			directoryInfo.Nodes.Clear(); //remove the "dummy" node
+			string[] subDirs;
+			try
+			{
+				subDirs = Directory.GetDirectories(dir);
+			}
+			catch (System.Exception ex)
+			{
+				System.Console.WriteLine("Fehler aufgetreten (Search Dirs) :" + ex.Message);
+				return;
+			}
 			// For each directory in the current directory.
-			foreach (string d in Directory.GetDirectories(dir))
+			foreach (string d in subDirs)
 			{
 				// Create a TreeNode object to store the information about each directory.
 				TreeNode directoryNode = new TreeNode();
@@ -262,7 +272,14 @@ namespace DalbeLia.SearchServer
 
 		private void textBox1_Leave(object sender, System.EventArgs e)
 		{
-			SelectedPath = textBox1.Text;
+			try
+			{
+				SelectedPath = textBox1.Text;
+			}
+			catch (System.Exception ex)
+			{
+				System.Console.WriteLine("Fehler aufgetreten (Path) :" + ex.Message);
+			}
 		}
 
 		private void FormSuche_Load(object sender, System.EventArgs e)
