@@ -37,8 +37,8 @@ namespace DalbeLia.SearchServer.ACEStructControl
                 {
                     account.LName,
                     account.LDistinguishedName,
-                    account.LSID,
-                    account.LDescription
+                    account.LDescription,
+                    account.LSID
                 };
                 if (account.LUserAccountIsDisabled)
                 {
