@@ -179,7 +179,7 @@ namespace  DalbeLia.SearchServer
 			
 			doublesText = "";
 
-			for ( int Dbl = 0; neuron.Doubles[Dbl] > -1; Dbl++)
+			for ( int Dbl = 0; Dbl < neuron.Doubles.Length && neuron.Doubles[Dbl] > -1; Dbl++)
 			{
 				if ( doublesText.Length > 0) {doublesText += ";" ;}
 				doublesText += neuron.Doubles[Dbl] ; 
@@ -275,7 +275,7 @@ namespace  DalbeLia.SearchServer
 			{
 				handles.Add (hl) ;
 		
-				for (int i1 = 0; master.Doubles[i1] > -1; i1++)
+				for (int i1 = 0; i1 < master.Doubles.Length && master.Doubles[i1] > -1; i1++)
 				{		
 					handles.Add(master.Doubles[i1]) ;
 				}
@@ -641,6 +641,8 @@ namespace  DalbeLia.SearchServer
 							{
 								int start = System.Convert.ToInt32(ruleValue.Substring(0, dashPos));
 								int anzahl = System.Convert.ToInt32(ruleValue.Substring(dashPos + 1));
+								if (start > merkmal.Inhalt.Length) { start = merkmal.Inhalt.Length; }
+								if (start + anzahl > merkmal.Inhalt.Length) { anzahl = merkmal.Inhalt.Length - start; }
 								merkmal.Inhalt = merkmal.Inhalt.Substring(start, anzahl);
 								aNeuro.merkmale.RemoveAt(j);
 								aNeuro.merkmale.Insert(j, merkmal);
@@ -1495,6 +1497,7 @@ namespace  DalbeLia.SearchServer
 					if (inSentence )
 					{
 						int sentenceEnd = alcontent.IndexOfAny(sentenceEnders , pos);
+						if (sentenceEnd < 0) { sentenceEnd = alcontent.Length - 1; }
 						hcontent = alcontent.Substring(pos, sentenceEnd - pos + 1);
 						pos = hcontent.IndexOf(all , 0);
 					}
@@ -1590,6 +1593,7 @@ namespace  DalbeLia.SearchServer
 				if (inSentence && pos > -1)
 				{
 					int sentenceEnd = content.IndexOfAny(sentenceEnders , pos);
+					if (sentenceEnd < 0) { sentenceEnd = content.Length - 1; }
 					content = content.Substring(pos, sentenceEnd - pos + 1);
 					pos = content.IndexOf(all , 0);
 				}
