@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
+using System.Xml;
 
 namespace DalbeLia.SearchServer
 {
@@ -78,7 +79,7 @@ namespace DalbeLia.SearchServer
 				}
 				else
 				{
-					text.Append("<" + name + ">" + ServerUtilities.EscapeXmlText(value) + "</" + name + ">");
+					text.Append("<" + XmlConvert.EncodeName(name) + ">" + ServerUtilities.EscapeXmlText(value) + "</" + XmlConvert.EncodeName(name) + ">");
 				}
 			}
 			if (format > 0)
