@@ -438,6 +438,7 @@ namespace DalbeLia.SearchServer
 					ServerError.SetError(41, reference + " is not known.");
 					return reference;
 				}
+				if (nodeIndex == -1) { nodeIndex = Convert.ToInt32(nodeIndices.Trim('(', ')').Split(',')[0]); }
 				int bracketAt = parts[1].IndexOf("(");
 				if (bracketAt > -1)
 				{
