@@ -67,7 +67,7 @@ namespace DalbeLia.SearchServer
 						continue;
 					}
 					Wordlist.EinWort einWort = Settings.WordlistStore.GetEntry(words[j]);
-					hits += einWort.Content;
+					hits = einWort.Content.ToString();
 					string[] entries = hits.Split(';');
 					for (int k = 0; k < entries.Length - 1; k++)
 					{
@@ -93,7 +93,7 @@ namespace DalbeLia.SearchServer
 							continue;
 						}
 						Wordlist.EinWort einWort = Settings.WordlistStore.GetEntry(words[j]);
-						hits += einWort.Content;
+						hits = einWort.Content.ToString();
 						string[] entries = hits.Split(';');
 						for (int k = 0; k < entries.Length - 1; k++)
 						{
@@ -137,7 +137,7 @@ namespace DalbeLia.SearchServer
 						continue;
 					}
 					Wordlist.EinWort einWort = Settings.WordlistStore.GetEntry(words[j]);
-					hits += einWort.Content;
+					hits = einWort.Content.ToString();
 					string[] entries = hits.Split(';');
 					for (int k = 0; k < entries.Length - 1; k++)
 					{
@@ -265,7 +265,7 @@ namespace DalbeLia.SearchServer
 						string[] range = coupleParts[1].Split('-');
 						int from = Convert.ToInt32(range[0]);
 						int to = Convert.ToInt32(range[1]);
-						value = value.Substring(from - 1, to - from - 1);
+						value = value.Substring(from - 1, to - from + 1);
 						text = text + "+" + value;
 					}
 					else
@@ -332,7 +332,7 @@ namespace DalbeLia.SearchServer
 								string[] range = coupleParts[1].Split('-');
 								int from = Convert.ToInt32(range[0]);
 								int to = Convert.ToInt32(range[1]);
-								value = value.Substring(from - 1, to - from - 1);
+								value = value.Substring(from - 1, to - from + 1);
 								word = word + "+" + value;
 							}
 							else
