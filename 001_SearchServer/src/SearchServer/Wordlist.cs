@@ -162,8 +162,13 @@ namespace DalbeLia.SearchServer
             int wordarrposition = arrWords[ascii].IndexOfKey(current_word);
             if (wordarrposition > -1)
             {//Wort gefunden//
-                ew = (EinWort)arrWords[ascii].GetByIndex(wordarrposition);
-                        ew.Content.Replace(contentpos, "");
+                try { ew = (EinWort)arrWords[ascii].GetByIndex(wordarrposition); }
+                catch
+                {
+                    myFileStreamMemorySaver.Position = (long)arrWords[ascii].GetByIndex(wordarrposition);
+                    ew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
+                }
+                        if (ew.Content != null) { ew.Content.Replace(contentpos, ""); }
                 ew.Counter = ew.Counter - 1;
                 arrWords[ascii].SetByIndex(wordarrposition, ew);
                 if (ew.Counter == 0)
@@ -242,10 +247,15 @@ namespace DalbeLia.SearchServer
         public int RemoveTerms(string t, string contentpos)
         {
             int pos = 0;
-            string[] bits = t.Split(Settings.WordSeparators);
-            for (int x = 0; x < bits.Length; x++)
+            string[] bits = SplitTerms(t);
+            ArrayList temparr = new ArrayList();
+            for (int b = 0; b < bits.Length; b++)
             {
-                if (bits[x].Length > 0) { pos = DeleteWord(bits[x], contentpos); }
+                if (temparr.IndexOf(bits[b].ToLower()) < 0) { temparr.Add(bits[b].ToLower()); }
+            }
+            for (int x = 0; x < temparr.Count; x++)
+            {
+                if (((string)temparr[x]).Length > 0) { pos = DeleteWord((string)temparr[x], contentpos); }
             }
             glb_WordlistHasToBeSaved = true;
             Settings.IsCacheDirty = true;
@@ -452,12 +462,18 @@ namespace DalbeLia.SearchServer
                         returner.Add(hitPrefix);
                         if (contenttyp == "=%" || Settings.IsBackupDue)
                         {
-                            EinWort tempew = (EinWort)arrWords[ascii].GetByIndex(x);
+                            EinWort tempew;
+                            try { tempew = (EinWort)arrWords[ascii].GetByIndex(x); }
+                            catch
+                            {
+                                myFileStreamMemorySaver.Position = (long)arrWords[ascii].GetByIndex(x);
+                                tempew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
+                            }
                             string tempree = tempew.Synonym;
                             string[] synonyms = tempree.Split(new char[] { ';' });
                             for (int r = 0; r < synonyms.Length; r++)
                                 {
-                                    returner.Add(synonyms[r]);
+                                    if (synonyms[r].Length > 0) { returner.Add(synonyms[r]); }
                                 }
                         }
                     }
@@ -496,7 +512,13 @@ namespace DalbeLia.SearchServer
                 // Synonyme auflösen 2004-12-23
                 if ((contenttyp == "=%" || Settings.IsBackupDue) && position > -1)
                 {
-                    EinWort tempew = (EinWort)arrWords[ascii].GetByIndex(position);
+                    EinWort tempew;
+                    try { tempew = (EinWort)arrWords[ascii].GetByIndex(position); }
+                    catch
+                    {
+                        myFileStreamMemorySaver.Position = (long)arrWords[ascii].GetByIndex(position);
+                        tempew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
+                    }
                     string tempree = tempew.Synonym;
                     string[] synonyms = tempree.Split(new char[] { ';' });
                     for (int i = 0; i < synonyms.Length; i++)
@@ -909,22 +931,28 @@ namespace DalbeLia.SearchServer
             char chara = word[0];
             int ascii1 = Convert.ToInt32(chara);
             if (ascii1 > (WordBuckets - 1)) { ascii1 = (WordBuckets - 1); }
-            yup = arrWords[ascii1].IndexOfKey(word);
-            ewort = (EinWort)arrWords[ascii1].GetByIndex(yup);
-            if (ewort.Synonym.Length > 0) { ewort.Synonym = ewort.Synonym + ";"; }
-            ewort.Synonym = ewort.Synonym + part2.ToLower();
-            arrWords[ascii1].SetByIndex(yup, ewort);
+            yup = (arrWords[ascii1] == null) ? -1 : arrWords[ascii1].IndexOfKey(word);
+            if (yup > -1)
+            {
+                ewort = (EinWort)arrWords[ascii1].GetByIndex(yup);
+                if (ewort.Synonym.Length > 0) { ewort.Synonym = ewort.Synonym + ";"; }
+                ewort.Synonym = ewort.Synonym + part2.ToLower();
+                arrWords[ascii1].SetByIndex(yup, ewort);
+            }
             if (!singleSide)
             {
                 word = part2.ToLower();
                 chara = word[0];
                 int ascii2 = Convert.ToInt32(chara);
                 if (ascii2 > (WordBuckets - 1)) { ascii2 = (WordBuckets - 1); }
-                yup = arrWords[ascii2].IndexOfKey(word);
-                ewort = (EinWort)arrWords[ascii2].GetByIndex(yup);
-                if (ewort.Synonym.Length > 0) { ewort.Synonym = ewort.Synonym + ";"; }
-                ewort.Synonym = ewort.Synonym + part1.ToLower();
-                arrWords[ascii2].SetByIndex(yup, ewort);
+                yup = (arrWords[ascii2] == null) ? -1 : arrWords[ascii2].IndexOfKey(word);
+                if (yup > -1)
+                {
+                    ewort = (EinWort)arrWords[ascii2].GetByIndex(yup);
+                    if (ewort.Synonym.Length > 0) { ewort.Synonym = ewort.Synonym + ";"; }
+                    ewort.Synonym = ewort.Synonym + part1.ToLower();
+                    arrWords[ascii2].SetByIndex(yup, ewort);
+                }
             }
             glb_WordlistHasToBeSaved = true;
             return "OK";
