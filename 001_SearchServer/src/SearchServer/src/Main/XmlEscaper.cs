@@ -152,19 +152,21 @@ namespace DalbeLia.SearchServer
 			{
 				if (lines[i].ToLower().StartsWith("content-length:"))
 				{
-					length = Int32.Parse(lines[i].Substring(15).Trim());
+					Int32.TryParse(lines[i].Substring(15).Trim(), out length);
 				}
 			}
 			if (length > 0)
 			{
-				byte[] body = new byte[length];
+				MemoryStream body = new MemoryStream();
+				byte[] buffer = new byte[4096];
 				int read = 0;
 				int count;
-				while (read < length && (count = stream.Read(body, read, length - read)) > 0)
+				while (read < length && (count = stream.Read(buffer, 0, Math.Min(buffer.Length, length - read))) > 0)
 				{
+					body.Write(buffer, 0, count);
 					read += count;
 				}
-				AddParameters(arguments, Encoding.UTF8.GetString(body, 0, read));
+				AddParameters(arguments, Encoding.UTF8.GetString(body.ToArray()));
 			}
 			if (arguments.IndexOfKey("cmd") < 0)
 			{
