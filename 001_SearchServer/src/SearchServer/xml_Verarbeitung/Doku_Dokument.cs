@@ -620,6 +620,7 @@ namespace DalbeLia.SearchServer
 
             int sourceNeuron = -1;
             Neuronen Neu = ExtendNeuronWithChildren(myNeuronCounterpos, xmlnod, out sourceNeuron, words, lexx);
+            if (sourceNeuron == -1) { return -1; }
 
 
 
@@ -643,7 +644,7 @@ namespace DalbeLia.SearchServer
                 {
                     int occ = Convert.ToInt32(merk.StrNummer);
                     string inhalt = merk.Inhalt;
-                    lexx.AddTerms(inhalt, Neu + "." + NodeType + "." + occ + ";");
+                    lexx.AddTerms(inhalt, sourceNeuron + "." + NodeType + "." + occ + ";");
                 }
             }
 
@@ -721,13 +722,13 @@ namespace DalbeLia.SearchServer
                 {
                     //Hier muss updated werden
                     string inhalt = xmlnod.ChildNodes[i].InnerText;
-                    for (int h = 1; h < Neu.merkmale.Count; h++)
+                    for (int h = 0; h < Neu.merkmale.Count; h++)
                     {
-                        Neuronen.EinMerkmal merk = (Neuronen.EinMerkmal)Neu.merkmale[h - 1];
+                        Neuronen.EinMerkmal merk = (Neuronen.EinMerkmal)Neu.merkmale[h];
                         if (Convert.ToInt32(merk.StrNummer) == rc)
                         {
                             Neuronen.EinMerkmal xmerkmal = new Neuronen.EinMerkmal(inhalt, Convert.ToInt16(rc), false);
-                            Neu.merkmale.Insert(h, xmerkmal);
+                            Neu.merkmale[h] = xmerkmal;
                             break;
                         }
                     }
@@ -1071,7 +1072,7 @@ namespace DalbeLia.SearchServer
                         if (!merk.IsRelation)
                         {
                             string inhalt = merk.Inhalt;
-                            lexx.RemoveTerms(inhalt, nochStruktur.ToString() + "." + nstruct.ToString() + "." + merk.StrNummer.ToString() + ";");
+                            lexx.RemoveTerms(inhalt, dochandle.ToString() + "." + nstruct.ToString() + "." + merk.StrNummer.ToString() + ";");
                             Neu.merkmale.RemoveAt(i);
                             i--;
                         }
@@ -1150,7 +1151,7 @@ namespace DalbeLia.SearchServer
                             {
                                 string sn1 = newHandle.ToString("#000000000000");
                                 Neuronen.EinMerkmal xmerkmal = new Neuronen.EinMerkmal(sn1, -1, true);
-                                Neu.merkmale.Insert(i, xmerkmal);
+                                Neu.merkmale.Insert(Math.Min(i, Neu.merkmale.Count), xmerkmal);
                                 refrelations = true;
 
                                 for (int r = 0; r < Neu.merkmale.Count; r++)
