@@ -90,7 +90,7 @@ namespace DalbeLia.Importer
 				foreach (TreeNode myTreeNode in nNodecollection)
 				{	
 					nodePath = myTreeNode.FullPath.ToUpper();
-					if (Pathnde.StartsWith(nodePath))					// nun prüfen ob übergabe path mit dem Knoten überreinstimmen, term durch ToUpper definieren
+					if (Pathnde == nodePath || Pathnde.StartsWith(nodePath + nodetreeView1.PathSeparator))					// nun prüfen ob übergabe path mit dem Knoten überreinstimmen, term durch ToUpper definieren
 					{
 						myTreeNode.Expand();										//Wegen StartWith (passt auch sonst nicht)
 						mytemp = myTreeNode;										// the actual Node
@@ -267,7 +267,10 @@ namespace DalbeLia.Importer
 			treeView1.EndUpdate();
 		}
 		private void textBox1_Leave(Object sender, EventArgs e) {
-			SelectedPath = this.textBox1.Text;
+			try
+			{SelectedPath = this.textBox1.Text;}
+			catch
+			{	return;}
 		}
 		//---Beim start automatisch ausklappen-----------------
 		private void treeView1_VisibleChanged(object sender, EventArgs e) {
