@@ -96,7 +96,7 @@ namespace DalbeLia.Importer
 			FileInfo fileInfo = new FileInfo(path);
 			if (fileInfo.Exists)
 			{
-				StreamReader streamReader = new StreamReader(path, Encoding.UTF7);
+				StreamReader streamReader = new StreamReader(path, Encoding.Default, true);
 				while ((text = streamReader.ReadLine()) != null)
 				{
 					builder.Append(text + "\n");
