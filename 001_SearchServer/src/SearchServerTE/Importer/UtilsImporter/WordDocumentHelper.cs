@@ -71,7 +71,7 @@ namespace DalbeLia.Importer
 	        {
 	            endReached = true;
 	        }
-	        text = count2 != 0 ? BuildTableMarkup(text, wa, out endReached) : "<Line>" + text.Substring(0, text.Length - 1) + "</Line>\n";
+	        text = count2 != 0 ? BuildTableMarkup(text, wa, out endReached) : "<Line>" + HtmlConverter.EscapeHtml(text.Substring(0, text.Length - 1)) + "</Line>\n";
 	        return text;
 	    }
 
@@ -82,7 +82,7 @@ namespace DalbeLia.Importer
 			endReached = false;
 			bool flag = true;
 			Word.Selection selection = null;
-			text = text.Substring(0, text.Length - 2);
+			text = HtmlConverter.EscapeHtml(text.Substring(0, text.Length - 2));
 			if (!DocReader.TableAsRows)
 			{
 				text2 = "<dtable type=\"3\"><tr>" + text;
