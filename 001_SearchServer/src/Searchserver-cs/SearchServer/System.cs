@@ -173,7 +173,7 @@ namespace DalbeLia.SearchServer
 				{
 					// remove the ending karritage return and nev line 
 					line = line.Trim();
-					line = line.Substring(0, line.Length-1);
+					line = line.TrimEnd('\r', '\n');
 
 					string[] parts = line.Split(new Char [] {'='});
 
@@ -561,7 +561,7 @@ namespace DalbeLia.SearchServer
 			{
 				rest = rest.Substring(i + elementName.Length + 2);
 				i = rest.IndexOf("</" + elementName + ">");
-				value = rest.Substring(0, i);
+				value = i > -1 ? rest.Substring(0, i) : "";
 				return value;
 			}
 
@@ -571,7 +571,7 @@ namespace DalbeLia.SearchServer
 				i=rest.IndexOf(">",i + 1);
 				rest=rest.Substring(i + 1);
 				i = rest.IndexOf("</" + elementName + ">");
-				value = rest.Substring(0, i);
+				value = i > -1 ? rest.Substring(0, i) : "";
 				return value;
 
 			}
