@@ -460,6 +460,7 @@ namespace DalbeLia.Importer
       }
       foreach (string directory in Directory.GetDirectories(path))
       {
+        try {
         foreach (string file in Directory.GetFiles(directory, "*.*"))
         {
           int l = file.LastIndexOf(".");
@@ -471,6 +472,7 @@ namespace DalbeLia.Importer
           }
         }
         CollectFiles(directory, false);
+        } catch (UnauthorizedAccessException) { }
       }
     }
     private void btnCheckDirectory_Click(object sender, System.EventArgs e)
