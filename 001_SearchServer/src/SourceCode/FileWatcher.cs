@@ -48,7 +48,7 @@ namespace BrameRia.FileWatcher
                     {
                         string id = mailItem.EntryID;
                         string stamp = mailItem.ReceivedTime.ToString("yyyyMMddHHmmss");
-                        string key = stamp + id;
+                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
                         if (currentEntry.ImportedFiles.IndexOf(key) < 0)
                         {
                             WorkingList.Add(folderPath + " From:" + mailItem.SenderName + " Received:" + mailItem.ReceivedTime);
@@ -240,7 +240,7 @@ namespace BrameRia.FileWatcher
                     {
                         string stamp = contactItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = contactItem.EntryID;
-                        string key = stamp + id;
+                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
                         if (currentEntry.ImportedFiles.IndexOf(key) >= 0)
                         {
                             if (currentEntry.LastFileCheck < contactItem.LastModificationTime.ToUniversalTime())
@@ -409,7 +409,7 @@ namespace BrameRia.FileWatcher
 
                         string stamp = noteItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = noteItem.EntryID;
-                        string key = stamp + id;
+                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
                         string subject = noteItem.Subject;
                         if (noteItem.Subject.Length > 20)
                         {
@@ -556,7 +556,7 @@ namespace BrameRia.FileWatcher
 
                         string stamp = taskItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = taskItem.EntryID;
-                        string key = stamp + id;
+                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
                         string subject = taskItem.Subject;
                         if (taskItem.Subject.Length > 20)
                         {
@@ -791,7 +791,7 @@ namespace BrameRia.FileWatcher
 
                         string stamp = appointmentItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = appointmentItem.EntryID;
-                        string key = stamp + id;
+                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
                         string subject = appointmentItem.Subject;
                         if (appointmentItem.Subject.Length > 20)
                         {
