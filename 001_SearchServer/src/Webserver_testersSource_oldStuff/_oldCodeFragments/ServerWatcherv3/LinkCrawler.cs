@@ -348,7 +348,11 @@ namespace BrameRia.WebWatcher
             while (start > -1)
             {
                 end = lower.IndexOf(">", start);
-                tag = html.Substring(start + 7, end - 1 - start - 7);
+                if (end < 0)
+                {
+                    break;
+                }
+                tag = html.Substring(start + 7, Math.Max(0, end - 1 - start - 7));
                 tag = tag.Replace("'", "");
                 attributePosition = tag.ToLower().IndexOf("src=");
                 if (attributePosition > -1)
@@ -375,7 +379,7 @@ namespace BrameRia.WebWatcher
             int index;
             string result = "";
             string root = "";
-            root = "http://" + response.ResponseUri.Authority;
+            root = response.ResponseUri.Scheme + "://" + response.ResponseUri.Authority;
             pageUrl = response.ResponseUri.AbsoluteUri;
 
             if (link.Length < 2)
@@ -429,7 +433,7 @@ namespace BrameRia.WebWatcher
 
             if (link.Substring(0, 2) == "./")
             {
-                result = root + link.Substring(1);
+                result = pageUrl.Substring(0, pageUrl.LastIndexOf("/")) + link.Substring(1);
                 return result;
             }
 
@@ -452,7 +456,10 @@ namespace BrameRia.WebWatcher
             {
                 string address = response.ResponseUri.AbsoluteUri;
                 int queryPosition = address.IndexOf("?");
-                address = address.Substring(0, queryPosition);
+                if (queryPosition > -1)
+                {
+                    address = address.Substring(0, queryPosition);
+                }
                 result = address + link;
             }
             else
@@ -492,7 +499,7 @@ namespace BrameRia.WebWatcher
                 if (url.Length > 3)
                 {
                     string originalUrl = url;
-                    if (url.ToLower().Substring(0, 7) != "http://")
+                    if (!url.ToLower().StartsWith("http://") && !url.ToLower().StartsWith("https://"))
                     {
                         url = "http://" + url;
                     }
@@ -1007,6 +1014,10 @@ namespace BrameRia.WebWatcher
                 if (total > maxSize)
                 {
                     Console.WriteLine("Breche ab, kommt zuviel!");
+                    if (input != null)
+                    {
+                        input.Close();
+                    }
                     if (output != null)
                     {
                         output.Close();
