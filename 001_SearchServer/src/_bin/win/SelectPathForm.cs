@@ -137,7 +137,7 @@ namespace BrameRia.FileWatcher
                 foreach (TreeNode node in nodes)
                 {
                     nodePath = node.FullPath.ToUpper();
-                    if (path.StartsWith(nodePath))
+                    if (path == nodePath || path.StartsWith(nodePath + treeView.PathSeparator))
                     {
                         node.Expand();
                         currentNode = node;
