@@ -332,7 +332,7 @@ namespace DalbeLia.Importer
 			}
 
 			string address= this.txtAddress.Text;
-			if (!address.ToLower().StartsWith("http://"))
+			if (!address.ToLower().StartsWith("http://") && !address.ToLower().StartsWith("https://"))
 			{
                 address = "http://" + address;
 			}
