@@ -48,7 +48,7 @@ namespace PowerPoint {
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2036)]
-        public virtual extern void SaveAs([In()] [MarshalAs(UnmanagedType.BStr)] string FileName, [In()] PpSaveAsFileType FileFormat = PpSaveAsFileType.ppSaveAsPresentation, [In()] Office.MsoTriState EmbedTrueTypeFonts = Office.MsoTriState.msoTriStateMixed);
+        public virtual extern void SaveAs([In()] [MarshalAs(UnmanagedType.BStr)] string FileName, [In()] PpSaveAsFileType FileFormat = PpSaveAsFileType.ppSaveAsDefault, [In()] Office.MsoTriState EmbedTrueTypeFonts = Office.MsoTriState.msoTriStateMixed);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2037)]
