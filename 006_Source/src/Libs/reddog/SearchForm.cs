@@ -573,6 +573,10 @@ namespace BrameRia.RedDog
                     serverMenuCommands[AppState.Connection.GetSelectedIndex()].Checked = false;
                     serverMenuItems[AppState.Connection.GetSelectedIndex()].Checked = false;
                     AppState.Connection.SetSelectedIndex(previousIndex);
+                    DatabaseFilter.DatabaseCheckBoxes[serverIndex].Enabled = false;
+                    DatabaseFilter.DatabaseLabels[serverIndex].Enabled = false;
+                    DatabaseFilter.DatabaseCheckBoxes[previousIndex].Enabled = true;
+                    DatabaseFilter.DatabaseLabels[previousIndex].Enabled = true;
                     serverMenuCommands[AppState.Connection.GetSelectedIndex()].Checked = true;
                     serverMenuItems[AppState.Connection.GetSelectedIndex()].Checked = true;
                     Cursor = Cursors.Default;
