@@ -246,6 +246,9 @@ namespace BrameRia.RedDog.ViewContent_V2
 
                         string _c = "";
                         _c = dataItems.GetValue(_row);
+                        _c = _c.Replace(@"\", @"\\");
+                        _c = _c.Replace("{", "\\{");
+                        _c = _c.Replace("}", "\\}");
                         _c = _formatter.Highlight(_c, _fArray);
                         _c = _c.Replace("\n", @"\par ");
                         _tmpRtxt.Rtf = _c;
@@ -389,6 +392,9 @@ namespace BrameRia.RedDog.ViewContent_V2
                         _tmpRtxt.BackColor = Color.White;
                         string _c = "";
                         _c = dataItems.GetValue(_row);
+                        _c = _c.Replace(@"\", @"\\");
+                        _c = _c.Replace("{", "\\{");
+                        _c = _c.Replace("}", "\\}");
                         _c = _formatter.Highlight(_c, _fArray);
                         _c = _c.Replace("\n", @"\par ");
                         _tmpRtxt.Rtf = _c;
