@@ -56,7 +56,6 @@ namespace BrameRia.RedDog
 			string sOutput = sInput;
 
 			sOutput = sOutput.Replace("&nbsp;"," ");
-			sOutput = sOutput.Replace("&amp;","&");
 			sOutput = sOutput.Replace("&apos;","'");
 			sOutput = sOutput.Replace("&quot;","\"");
 			sOutput = sOutput.Replace("&gt;",">");
@@ -68,6 +67,7 @@ namespace BrameRia.RedDog
 			sOutput = sOutput.Replace("&Uuml;","Ü");
 			sOutput = sOutput.Replace("&Ouml;","Ö");
 			sOutput = sOutput.Replace("&szlig;","ß");
+			sOutput = sOutput.Replace("&amp;","&");
 
 			return sOutput;
 		} 
@@ -83,7 +83,7 @@ namespace BrameRia.RedDog
 			{
 				myStr = myStr.Substring(iPos + sNodename.Length+2);
 				iPos = myStr.IndexOf("</" + sNodename +">");
-				myValue = myStr.Substring(0,iPos);
+				if (iPos > -1) myValue = myStr.Substring(0,iPos);
 				return myValue;
 			}
 			else
@@ -96,7 +96,7 @@ namespace BrameRia.RedDog
 					myStr = myStr.Substring(iPos+1);
 		
 					iPos = myStr.IndexOf("</" + sNodename+">");
-					myValue = myStr.Substring(0,iPos);
+					if (iPos > -1) myValue = myStr.Substring(0,iPos);
 					return myValue;
 				}
 			}
