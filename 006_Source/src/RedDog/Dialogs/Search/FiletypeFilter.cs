@@ -272,6 +272,7 @@ public class FileTypeFilterPanel : System.Windows.Forms.Form {
     
     public void ApplyVisibilityFilter() {
         int test = -1;
+        CheckedCount = 0;
         for (int p = 1; (p < this.fileTypeItems.Count); p++) {
             SearchForm.CheckableItem item = ((SearchForm.CheckableItem)(this.fileTypeItems[p]));
             this.TreeNodes[p].Visible = true;
