@@ -34,7 +34,7 @@ namespace BrameRia.RedDog
             {
                 string fileName = XmlText.ExtractXmlElement("FileName", record.Description);
                 int dotIndex = fileName.LastIndexOf(".");
-                extension = fileName.Substring(dotIndex);
+                extension = dotIndex >= 0 ? fileName.Substring(dotIndex) : "";
             }
             string attachmentName = XmlText.UnescapeXml(XmlText.ExtractXmlElement("AttachmentName", record.Description));
             switch (extension.ToLower())
@@ -279,7 +279,7 @@ namespace BrameRia.RedDog
                         File.Delete(tempPath);
                         int lastDocId = resultIndex;
                         int dotIndex = fileName.LastIndexOf('.');
-                        string fileExtension = fileName.Substring(dotIndex);
+                        string fileExtension = dotIndex >= 0 ? fileName.Substring(dotIndex) : "";
                         tempPath = tempPath.Replace(".tmp", fileExtension);
                         if (File.Exists(tempPath))
                         {
@@ -528,7 +528,7 @@ namespace BrameRia.RedDog
                 File.Delete(tempPath);
                 int lastDocId = resultIndex;
                 int dotIndex = fileName.LastIndexOf('.');
-                string fileExtension = fileName.Substring(dotIndex);
+                string fileExtension = dotIndex >= 0 ? fileName.Substring(dotIndex) : "";
                 tempPath = tempPath.Replace(".tmp", fileExtension);
                 if (File.Exists(tempPath))
                 {
