@@ -20,6 +20,7 @@ namespace BrameRia.RedDog
 				loggedIn = AppState.Connection.ServerAutoLogin();
 				if(!loggedIn)
 				{
+					AppState.Connection.SetSelectedIndex(previousIndex);
 					return structures;
 				}
 			}
