@@ -332,8 +332,8 @@ namespace BrameRia.RedDog.SearchDlg
                 {
                     maxSizeUpDown.Value = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width / 2 - searchEngine.Dialog.DefaultWidth / 2;
                 }
-                minYearUpDown.Value = searchEngine.Dialog.Width;
-                maxYearUpDown.Value = searchEngine.Dialog.Height;
+                minYearUpDown.Value = Math.Max(minYearUpDown.Minimum, Math.Min(minYearUpDown.Maximum, searchEngine.Dialog.Width));
+                maxYearUpDown.Value = Math.Max(maxYearUpDown.Minimum, Math.Min(maxYearUpDown.Maximum, searchEngine.Dialog.Height));
 
                 if (searchEngine.SettingsAutoSave)
                 {
