@@ -45,6 +45,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 				#region Get Data from Outlook Object
 				if (i == 1)
 					dataItems.GetValueKind(i);
+				prefix = "";
 				if (dataItems.GetName(i).ToLower() == "conversationtopic")
 					continue;
 				if (dataItems.GetValue(i).ToLower() == "oltasknotstarted")
