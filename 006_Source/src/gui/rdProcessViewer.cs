@@ -48,7 +48,7 @@ namespace BrameRia.RedDog
 				catch (Exception ex)
 				{
 					AppState.WriteLog(base.Name + " " + ex.Message);
-					document.LoadXml(documentName + "<![CDATA[" + response + "]]></TheText></Text></_g10_body></root>");
+					document.LoadXml(documentName + "<![CDATA[" + response.Replace("]]>", "]]]]><![CDATA[>") + "]]></TheText></Text></_g10_body></root>");
 					record.Document = document;
 					record.IsValid = false;
 				}
