@@ -134,7 +134,7 @@ namespace DalbeLia.Importer
 				try
 				{
 					Try++;
-					byte[] downloadBuffer=browser.DownloadData(SrvCgi);
+					byte[] downloadBuffer=browser.DownloadData(SrvCgi+AdditionalGetParameter);
 					htmlText=System.Text.Encoding.UTF8.GetString(downloadBuffer);				
 				}
 				catch (Exception err) 
@@ -164,11 +164,15 @@ namespace DalbeLia.Importer
 			{
 				if (del==true)
 				{
+					if (overWrite && File.Exists(sor))
+					{
+						File.Delete(sor);
+					}
 					File.Move(sir,sor);
 				}
 				else
 				{
-					File.Copy(sir,sor);
+					File.Copy(sir,sor,overWrite);
 				}
 				return true;
 			}
