@@ -493,7 +493,7 @@ namespace BrameRia.RedDog.ViewContent_V2
                                 TabControl tabcontrol = new TabControl();
                                 int Tabcounter = 1;
 
-                                for (int i = 0; i <= dataItems.FieldCount; i++)
+                                for (int i = 1; i <= dataItems.FieldCount; i++)
                                 {
                                         if (dataItems.GetName(i).ToLower() == "slide")
                                         {
