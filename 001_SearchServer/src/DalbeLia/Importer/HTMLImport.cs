@@ -365,6 +365,7 @@ namespace DalbeLia.Importer
                 this.txtInfoTab.Text = HTMLFile;
                 this.txtInfoTab.Refresh();
                 HtmlConverter.Links.Clear();
+                ErrorSprungList.Clear();
 
                 string reqPost = "";
 
@@ -465,7 +466,6 @@ namespace DalbeLia.Importer
                     {
                         ImportConfig.ImportMsg.Append(ErrorSprungList.GetKey(con).ToString() + "\n" + ErrorSprungList.GetByIndex(con).ToString() + "\n");
                     }
-                    ErrorSprungList.Clear();
                  }
 				}
                 catch (Exception ex)
