@@ -378,8 +378,8 @@ namespace DalbeLia.Importer
                 EMailImportForm.processedFileCount += 1;
                 string fileName = ImportConfig.Attributes.GetByIndex(i).ToString();
 
-                string fileNameAtt = fileName.Substring(0, fileName.LastIndexOf(Path.DirectorySeparatorChar));
-                fileNameAtt = fileNameAtt.Substring(0, fileNameAtt.LastIndexOf(Path.DirectorySeparatorChar)) + "\\Attachment\\";
+                string fileNameAtt = fileName.Substring(0, Math.Max(0, fileName.LastIndexOf(Path.DirectorySeparatorChar)));
+                fileNameAtt = fileNameAtt.Substring(0, Math.Max(0, fileNameAtt.LastIndexOf(Path.DirectorySeparatorChar))) + "\\Attachment\\";
 
                 string str = "";
                 string str2 = "";
