@@ -366,7 +366,7 @@ namespace DalbeLia.Importer
 			ImportConfig.ImportMsg=null;
 			ImportConfig.ImportMsg=new System.Text.StringBuilder();
 
-			SleepSeconds=double.Parse(txtSleep.Text);
+			SleepSeconds=double.Parse(txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
 			rtBox.Text="";
 			ServerClient.PacketSize=int.Parse(txtPacketSize.Text);
 			timer.Start();

@@ -338,7 +338,7 @@ namespace DalbeLia.Importer
 			ServerClient.PostMethodCount=0;
             ImportConfig.ImportMsg=null;
             ImportConfig.ImportMsg = new System.Text.StringBuilder();
-            SleepSeconds = Double.Parse(txtSleep.Text);
+            SleepSeconds = Double.Parse(txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
 			this.rtBox.Text="";
             this.txtCounterAll.Text = "0";
 			

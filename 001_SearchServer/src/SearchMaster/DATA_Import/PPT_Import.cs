@@ -1008,7 +1008,7 @@ namespace DalbeLia.Importer
 			ServerClient.PostMethodCount=0;
 			ImportConfig.ImportMsg=null;
 			ImportConfig.ImportMsg=new System.Text.StringBuilder();
-			SleepSeconds=double.Parse(txtSleep.Text);
+			SleepSeconds=double.Parse(txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
 			
 			rtBox.Text="";
 			txtCounterAll.Text="0";

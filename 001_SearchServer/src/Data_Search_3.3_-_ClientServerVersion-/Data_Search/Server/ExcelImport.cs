@@ -608,7 +608,7 @@ namespace DalbeLia.Importer
       ImportConfig.IsVerbose=false;
       ServerClient.PostMethodCount=0;
       ImportConfig.ImportMsg=null;ImportConfig.ImportMsg=new System.Text.StringBuilder();
-      SleepSeconds=double.Parse(txtSleep.Text);
+      SleepSeconds=double.Parse(txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
       this.rtBox.Text="";this.txtCounterSend.Text="0";this.txtErrorCounter.Text="0";
       Refresh();
       ServerClient.PacketSize=int.Parse(this.txtPaketsize.Text);

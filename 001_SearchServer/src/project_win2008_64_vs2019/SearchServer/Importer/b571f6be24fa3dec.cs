@@ -308,7 +308,7 @@ namespace DalbeLia.Importer
 			ImportConfig.ImportMsg = null;
 			ImportConfig.ImportMsg = new System.Text.StringBuilder();	
 		
-			HtmlWwwImportForm.SleepSeconds = double.Parse(this.txtSleep.Text);
+			HtmlWwwImportForm.SleepSeconds = double.Parse(this.txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
 			this.rtBox.Text = "";
 			this.txtCounterAll.Text = "0";
 			this.Refresh();
