@@ -179,6 +179,9 @@ namespace BrameRia.WebWatcher
 
          while (pos1 > -1) {
             pos2 = hilf.IndexOf(">", pos1);
+            if (pos2 < 0) {
+               break;
+            }
             sh = hilf.Substring(pos1, pos2 - pos1);
             sh = sh.Replace("<meta ", "");
             if (sh.IndexOf("http-equiv") > -1) {
@@ -235,6 +238,9 @@ namespace BrameRia.WebWatcher
 
          while (pos1 > -1) {
             pos2 = hilf.IndexOf(">", pos1);
+            if (pos2 < 0) {
+               break;
+            }
             sh = hilf.Substring(pos1, pos2 - pos1);
             sh = sh.Replace("<frame ", "");
             if (sh.IndexOf("src") > -1) {
