@@ -514,7 +514,7 @@ namespace BrameRia.WebWatcher
 			if (txtPath.Text.ToLower().IndexOf ("file://")>-1)
 				isFileScheme=true;
 
-			if ((txtPath.Text.ToLower().IndexOf ("http://")<0)	&& (	!isFileScheme))
+			if ((txtPath.Text.ToLower().IndexOf ("http://")<0) && (txtPath.Text.ToLower().IndexOf ("https://")<0)	&& (	!isFileScheme))
 				site = "http://" + site;
 			
 			if (site.Substring (site.Length-1, 1)=="/")
