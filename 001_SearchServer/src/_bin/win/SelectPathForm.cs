@@ -536,7 +536,14 @@ namespace BrameRia.FileWatcher
         }
         private void SelectedPathBox_Leave(object sender, EventArgs e)
         {
-            SelectedPath = SelectedPathBox.Text;
+            try
+            {
+                SelectedPath = SelectedPathBox.Text;
+            }
+            catch (System.Exception ex)
+            {
+                AppSettings.WriteLog(Name + " " + ex.Message);
+            }
         }
         private void folderTree_VisibleChanged(object sender, EventArgs e)
         {
