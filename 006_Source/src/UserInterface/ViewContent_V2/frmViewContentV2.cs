@@ -123,7 +123,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 						rtxt.BackColor = Color.White;
 
 						string _bodytext = "";
-						_bodytext = dataItems.GetValue(i);
+						_bodytext = makeRtfFriendly(dataItems.GetValue(i));
 						_bodytext = csv.MakeRTFSafe(_bodytext, parts);
 						_bodytext = _bodytext.Replace("\n", "\\par ");
 						rtxt.Rtf = _bodytext;
@@ -156,7 +156,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 
 			RichTextBox rtxtb = new RichTextBox();
 			rtxtb.Name = "rtxt";
-			sval = csv.MakeRTFSafe(sval, parts);
+			sval = csv.MakeRTFSafe(makeRtfFriendly(sval), parts);
 			sval = sval.Replace("\n", "\\par ");
 			rtxtb.Rtf = sval;
 			rtxtb.BorderStyle = BorderStyle.None;
@@ -250,7 +250,7 @@ namespace BrameRia.RedDog.ViewContent_V2
 					rtxt.BackColor = Color.White;
 
 					string _bodytext = "";
-					_bodytext = dataItems.GetValue(i);
+					_bodytext = makeRtfFriendly(dataItems.GetValue(i));
 					_bodytext = csv.MakeRTFSafe(_bodytext, parts);
 					_bodytext = _bodytext.Replace("\n", "\\par ");
 					rtxt.Rtf = _bodytext;
