@@ -908,7 +908,6 @@ namespace DalbeLia.Importer
 		{
 			string strReturnString = strInputXML;
 			strReturnString = strReturnString.Replace("&nbsp;", " ");
-			strReturnString = strReturnString.Replace("&amp;", "&");
 			strReturnString = strReturnString.Replace("&apos;", "\'");
 			strReturnString = strReturnString.Replace("&quot;", "\"");
 			strReturnString = strReturnString.Replace("&auml;", "ä");
@@ -918,6 +917,7 @@ namespace DalbeLia.Importer
 			strReturnString = strReturnString.Replace("&Uuml;", "Ü");
 			strReturnString = strReturnString.Replace("&Ouml;", "Ö");
 			strReturnString = strReturnString.Replace("&szlig;", "ß");
+			strReturnString = strReturnString.Replace("&amp;", "&");
 			return strReturnString;
 		}
 		/// <summary>

@@ -427,7 +427,6 @@ namespace DalbeLia.SearchServer
 			string e1 = text;
 
 			e1 = e1.Replace("&nbsp;", " ");
-			e1 = e1.Replace("&amp;", "&");
 			e1 = e1.Replace("&apos;", "'");
 			e1 = e1.Replace("&quot;", "\""); 
 			e1 = e1.Replace("&gt;", ">");
@@ -439,6 +438,7 @@ namespace DalbeLia.SearchServer
 			e1 = e1.Replace("&Uuml;", "Ü"); 
 			e1 = e1.Replace("&Ouml;", "Ö");
 			e1 = e1.Replace("&szlig;", "ß"); 
+			e1 = e1.Replace("&amp;", "&");
 			return e1;
 		}
 
