@@ -372,10 +372,13 @@ namespace DalbeLia.SearchServer {
 					if((i = HttpGetArguments.IndexOfKey("_g10_showwholestruct")) > -1) {
 						ServerError.Instance.IsRecording = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
-					sb = CommandDispatcher.ExecuteCommand("fetchteaser " + args, iCountPara, GlobalSessionID);
+					try {
+						sb = CommandDispatcher.ExecuteCommand("fetchteaser " + args, iCountPara, GlobalSessionID);
+					} finally {
+						ServerError.Instance.IsRecording = OBZwS;
+					}
 					body = body + sb.ToString() + "\n";
 					routput = ServerError.BuildErrorXml();
-					ServerError.Instance.IsRecording = OBZwS;
 					break;
 				case 2:
 					//  getproperties
