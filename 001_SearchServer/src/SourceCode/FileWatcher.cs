@@ -190,7 +190,7 @@ namespace BrameRia.FileWatcher
                                     }
                                 }
 
-                                ImportItemFile(tempFile);
+                                if (!ImportItemFile(tempFile)) currentEntry.ImportedFiles.Remove(itemUnc);
                                 System.IO.File.Delete(tempFile + ".xtxt");
                                 System.IO.File.Delete(tempFile + ".xtxt.ipi");
 
@@ -361,13 +361,13 @@ namespace BrameRia.FileWatcher
                             writer.Write(info.ToString());
                             writer.Close();
 
-                            ImportItemFile(tempFile);
+                            bool uploaded = ImportItemFile(tempFile);
 
                             System.IO.File.Delete(tempFile + ".xtxt");
                             System.IO.File.Delete(tempFile + ".xtxt.ipi");
 
 
-                            if (currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
+                            if (uploaded && currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
                             {
                                 currentEntry.ImportedFiles.Add(itemUnc);
 
@@ -519,11 +519,11 @@ namespace BrameRia.FileWatcher
                         writer.Write(info.ToString());
                         writer.Close();
 
-                        ImportItemFile(tempFile);
+                        bool uploaded = ImportItemFile(tempFile);
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
-                        if (currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
+                        if (uploaded && currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
                         {
                             currentEntry.ImportedFiles.Add(itemUnc);
 
@@ -755,11 +755,11 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        ImportItemFile(tempFile);
+                        bool uploaded = ImportItemFile(tempFile);
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
-                        if (currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
+                        if (uploaded && currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
                         {
                             currentEntry.ImportedFiles.Add(itemUnc);
 
@@ -999,11 +999,11 @@ namespace BrameRia.FileWatcher
                             }
                         }
 
-                        ImportItemFile(tempFile);
+                        bool uploaded = ImportItemFile(tempFile);
 
                         System.IO.File.Delete(tempFile + ".xtxt");
                         System.IO.File.Delete(tempFile + ".xtxt.ipi");
-                        if (currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
+                        if (uploaded && currentEntry.ImportedFiles.IndexOf(itemUnc) < 0)
                         {
                             currentEntry.ImportedFiles.Add(itemUnc);
                             logBox.Text = logLine + "   .... importiert.\n" + logBox.Text;
@@ -1030,17 +1030,18 @@ namespace BrameRia.FileWatcher
         }
 
         // im Client (RedDog) geht der Eintrag wie die Dateien per FTP mit seiner .ipi zum Server
-        private void ImportItemFile(string tempFile)
+        private bool ImportItemFile(string tempFile)
         {
             if (serverConnection != Settings.ServerLink)
             {
-                serverConnection.UploadFileForImport(tempFile + ".xtxt", false, false);
-                serverConnection.UploadFileForImport(tempFile + ".xtxt.ipi", false, false);
+                return serverConnection.UploadFileForImport(tempFile + ".xtxt", false, false) == 0
+                    && serverConnection.UploadFileForImport(tempFile + ".xtxt.ipi", false, false) == 0;
             }
             else
             {
                 searchContext.ImportFile("", tempFile + ".xtxt.ipi", tempFile + ".xtxt", "", "");
             }
+            return true;
         }
     }
 }
