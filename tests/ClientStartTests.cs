@@ -180,6 +180,22 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
+		public void HitWithoutFileExtensionCanBeMarkedImportant()
+		{
+			CommandDispatcher.ExecuteCommand("insertdata <root><InsertData><InsertDefaultProps><ImportedFrom>" + SystemInformation.ComputerName + "</ImportedFrom>"
+				+ "<Directory>\\\\srv\\share</Directory><FileName>LIESMICH</FileName><FileUNC>\\\\srv\\share\\LIESMICH</FileUNC>"
+				+ "<LastWrite>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "</LastWrite><LastWriteUtc>" + DateTime.UtcNow.ToString("s") + "</LastWriteUtc>"
+				+ "</InsertDefaultProps><Text><TheText>Lieferschein ohne Endung</TheText></Text></InsertData></root>", 1, "g10_intern");
+			Start(true);
+			Search("lieferschein");
+			TreeControl tree = F<TreeControl>("itemTree");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Click(tree);
+
+			Assert.True(F<ButtonWithStyle>("primaryButton").Enabled);
+		}
+
+		[Fact]
 		public void SearchMethodOrFindsEitherWordAndOnlyWordsMatchingAllWithAnd()
 		{
 			Start(true);

@@ -107,6 +107,25 @@ namespace BrameRia.Tests
 			string fetched = Command("fetch " + handle, null, null);
 			Assert.Equal("Paul Meier", Tag("Sender", fetched));
 			Assert.Equal("Quarterly invoice overdue", Tag("Subject", fetched));
+
+			// a phrase with no sentence end after it
+			Assert.Equal(handle, Tag("_g10_Handles", Command("select * where '$quarterly invoice$'", null, null)));
+			// a teaser of a handle that is not in the index fails; later fetches stay without properties
+			Assert.Equal("9999", Tag("_g10_ErrorCode", Command("fetchteaser 999", null, null)));
+			Assert.DoesNotContain("<_g10_props>", Command("fetch " + handle, null, null));
+		}
+
+		[Fact]
+		public void DocumentInsertedAgainOnItsHandleIsFoundByItsNewWordsOnly()
+		{
+			string handle = Insert(Letter);
+			TestServer.Restart(root);
+
+			string updated = Insert("<root><InsertData><Letter hdl=\"" + handle + "\"><Subject>Quarterly invoice settled</Subject></Letter></InsertData></root>");
+
+			Assert.Equal(updated, Tag("_g10_Handles", Command("select * where settled", null, null)));
+			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where overdue", null, null)));
+			Assert.Equal("Quarterly invoice settled", Tag("Subject", Command("fetch " + updated, null, null)));
 		}
 
 		[Fact]
@@ -119,6 +138,9 @@ namespace BrameRia.Tests
 
 			Assert.Equal("2", Tag("_g10_HitCount", ranked));
 			Assert.Equal(letter + ";" + note, Tag("_g10_Handles", ranked));
+			Assert.Equal("2", Tag("_g10_HitCount", Command("rankselect * where invoice and meier and paul and quarterly and overdue and anna and berg and paid", null, null)));
+			// an excluding condition first, then a positive one
+			Assert.Equal("1 Hits " + letter + ";", CommandDispatcher.ExecuteCommand("select * where subject=!paid and invoice", 1, "g10_intern").ToString());
 		}
 
 		[Fact]

@@ -146,6 +146,28 @@ namespace BrameRia.Tests
 		}
 
 		[Fact]
+		public void CancelledRunSavesTheFilesImportedBeforeTheCancel()
+		{
+			File.WriteAllText(Path.Combine(watched, "a.txt"), "Zebra crossing at the corner");
+			File.WriteAllText(Path.Combine(watched, "b.txt"), "Giraffe feeding times");
+			ImportRegistry.AddEntry(watched, 0);
+			ImportRegistry.Save();
+			// Cancel pressed while the first file is imported: the run stops after it
+			AppSettings.isVerbose = true;
+
+			RefreshIndex();
+
+			ImportRegistry.Load();
+			Assert.Single(((ImportRegistry.WatchEntry)ImportRegistry.watchEntries[watched]).ImportedFiles);
+			// the server stopped without saving and started again with the database
+			Settings.ClearAll();
+			IndexBuilder.ResetIndexes();
+			Settings.DataFolder = root + "Data" + Path.DirectorySeparatorChar;
+			TestServer.Database("cmdLoadGM_Click");
+			Assert.Equal(1, Hits("zebra") + Hits("giraffe"));
+		}
+
+		[Fact]
 		public void MailOfTheOutlookStoreIsImportedAndFoundBySubject()
 		{
 			string inbox = root + "Store" + Path.DirectorySeparatorChar + "Personal" + Path.DirectorySeparatorChar + "Inbox";
@@ -184,6 +206,14 @@ namespace BrameRia.Tests
 			// deletebyarchiv finds the record by computer and file
 			Assert.Contains("deleted", CommandDispatcher.ExecuteCommand("deletebyarchiv PC1 C:\\Docs\\memo.txt", 1, "g10_intern").ToString());
 			Assert.Equal(0, Hits("walrus"));
+			// the same file fails again; the file after it in the queue is still imported
+			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc"), "binary");
+			File.WriteAllText(Path.Combine(import, "20240101120000plan.doc.ipi"), "ImportedFrom=PC1;\nFileName=plan.doc;\n");
+			File.WriteAllText(Path.Combine(import, "20240101120001memo.txt"), "Orca pod sighting");
+			File.WriteAllText(Path.Combine(import, "20240101120001memo.txt.ipi"), "ImportedFrom=PC1;\nType=Office;\nDirectory=C:\\Docs;\nFileName=memo2.txt;\nExtension=.txt;\n");
+			AutoImport();
+			Assert.Equal(1, Hits("orca"));
+			Assert.Empty(Directory.GetFiles(import));
 		}
 
 		[Fact]

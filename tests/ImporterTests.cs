@@ -100,6 +100,10 @@ namespace BrameRia.Tests
 			Assert.Equal(ServerClient.ExtractTag("NewHandle", ImportConfig.LastError), hits[0]);
 			Assert.Single(Select("airship"));
 			Assert.True(Archived(hits[0] + "_org.htm"));
+			// an anchor without its closing tag, and two empty links
+			string links = Write("html/links.htm", "<html><body><p>Canal lock <a href=\"\">one</a> <a href=\"\">two</a> <a href=\"map.htm\">open map</p></body></html>");
+			Assert.Equal("", ImportFile(links));
+			Assert.Single(Select("canal"));
 		}
 
 		[Fact]
@@ -129,13 +133,14 @@ namespace BrameRia.Tests
 		[Fact]
 		public void TextWithMarkupCharactersIsImportedAndArchived()
 		{
-			string note = Write("TXT/note.txt", "Ravioli & tortellini\nif a < b then eat\n");
+			string note = Write("TXT/note.txt", "Ravioli & tortellini\nif a < b then eat\nC++ and 1+1=2\n");
 
 			Assert.Equal("", ImportFile(note));
 
 			string[] hits = Select("tortellini");
 			Assert.Single(hits);
 			Assert.Contains("Ravioli &amp; tortellini", Fetch(hits[0]));
+			Assert.Contains("C++ and 1+1=2", Fetch(hits[0]));
 			Assert.True(Archived(hits[0] + "_org.txt"));
 		}
 
