@@ -11,7 +11,7 @@ using static BrameRia.Tests.TestServer;
 namespace BrameRia.Tests
 {
 	/// <summary>
-	/// The Office importers (issue 9) through their own forms, as the import console and the file importer call them,
+	/// The Office importers through their own forms, as the import console and the file importer call them,
 	/// against the engine started as MainConsoleForm does after the licence check. Excel, Word and the PowerPoint
 	/// program are the stand-ins in stubs/, which read the Open XML files the tests write.
 	/// </summary>

@@ -1,4 +1,4 @@
-// Missing class of the importers: the Word importer that the console's Word button opens (az.cs cmdWord_Click)
+// The Word importer that the console's Word button opens (az.cs cmdWord_Click)
 // and the file importer runs for ".doc" files (du.cs ImportFile: ImportFile, Close, Dispose). Word reads the
 // document (WordDocumentHelper: paragraphs as <Line>, tables as <dtable type="3">, as rows of tab-separated
 // cells while TableAsRows is set); each document goes to the server as one record of doctype 3 (insertdata),

@@ -1,4 +1,4 @@
-// Missing class of the Excel importer (ExcelImport.cs, ImportToDataSet): before the rows of a sheet go to the
+// The Excel importer's dataset settings (ExcelImport.cs, ImportToDataSet): before the rows of a sheet go to the
 // server as records, it shows the field list read from the header row (ExcelImportForm.FieldList) and asks for
 // the record tag that wraps each row (proposed: the sheet name). OK sets ExcelImportForm.recordTag; Cancel or
 // closing the window leaves it at "ABORT", which stops the import.
