@@ -153,7 +153,7 @@ namespace BrameRia.Tests
 			ImportRegistry.AddEntry(watched, 0);
 			ImportRegistry.Save();
 			// Cancel pressed while the first file is imported: the run stops after it
-			AppSettings.isVerbose = true;
+			AppSettings.isCancelled = true;
 
 			RefreshIndex();
 

@@ -122,7 +122,7 @@ namespace DalbeLia.SearchServer
 		public void BuildIndex()
 		{
 			StructNodes.ComputeDepths();
-			Settings.IsLoginRequired = false;
+			Settings.IsStructureDepthDirty = false;
 		}
 
 		private static SortedList ReadIpi(string ipiFile)

@@ -226,7 +226,7 @@ namespace DalbeLia.SearchServer
         public static bool IsNeuronsDirty = false;
         public static bool IsCacheDirty = false;
         public static bool IsSearchDirty = false;
-        public static bool IsLoginRequired = false;
+        public static bool IsStructureDepthDirty = false;
         public static bool IsSoundlistDirty = false;
         public static bool IsAutoImportPending = false;
         public static bool IsCompressionEnabled = true;

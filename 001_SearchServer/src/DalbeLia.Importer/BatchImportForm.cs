@@ -253,7 +253,7 @@ namespace DalbeLia.Importer
 		private void cmdBreak_Click(object sender, EventArgs e)
 		{
 			// Import abbrechen:
-			ImportConfig.IsVerbose=true;
+			ImportConfig.IsImportStopped=true;
 			}
 
 		private void cmdFiledia_Click(object sender, EventArgs e)
@@ -288,7 +288,7 @@ namespace DalbeLia.Importer
 			FailedRecordCount=0;
 			int ImportCounter=0;
 			ServerClient.GetMethodCount=0;
-			ImportConfig.IsVerbose=false;
+			ImportConfig.IsImportStopped=false;
 			ServerClient.PostMethodCount=0;
 			ImportConfig.ImportMsg=null;
 			ImportConfig.ImportMsg=new StringBuilder();
@@ -352,7 +352,7 @@ namespace DalbeLia.Importer
 					}
 					// allow GUI to do updates.
 					System.Windows.Forms.Application.DoEvents();
-					if (ImportConfig.IsVerbose)
+					if (ImportConfig.IsImportStopped)
 					{
 						break;
 					}

@@ -13,7 +13,7 @@ namespace BrameRia.FileWatcher
 		public static int currentIndex = 0;			// edition level (Settings.LogLevel): 3 and up lists all drives
 		public static int processedCount = 0;		// files imported by the current run
 		public static int errorCount = 0;			// files deleted from the index by the current run
-		public static bool isVerbose = false;		// the user stopped the import
+		public static bool isCancelled = false;		// the user stopped the import
 		public static SortedList fileIndex = new SortedList();	// drive -> drive type
 
 		public static void WriteLog(string text)

@@ -355,7 +355,7 @@ namespace BrameRia.FileWatcher
 
         private void CancelImport(object sender, System.EventArgs e)
         {
-            AppSettings.isVerbose = true;
+            AppSettings.isCancelled = true;
             Application.DoEvents();
             btnCancel.Enabled = false;
             ImportRegistry.Save();

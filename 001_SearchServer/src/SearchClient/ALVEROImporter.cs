@@ -324,7 +324,7 @@ namespace DalbeLia.Importer
 
 		private void cmdBreak_Click(object sender, System.EventArgs e)
 		{
-			ImportConfig.IsVerbose=true;
+			ImportConfig.IsImportStopped=true;
 		}
 
 		public string ImportTextAndGetResult(string fileName)
@@ -360,7 +360,7 @@ namespace DalbeLia.Importer
 
 			ServerClient.GetMethodCount=0;
 
-			ImportConfig.IsVerbose=false;
+			ImportConfig.IsImportStopped=false;
 			ServerClient.PostMethodCount=0;
 
 			ImportConfig.ImportMsg=null;
@@ -445,7 +445,7 @@ namespace DalbeLia.Importer
 						}
 
 						System.Windows.Forms.Application.DoEvents();
-						if(ImportConfig.IsVerbose)
+						if(ImportConfig.IsImportStopped)
 						{
 							break;
 						}

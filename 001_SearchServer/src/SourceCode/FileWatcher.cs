@@ -27,7 +27,7 @@ namespace BrameRia.FileWatcher
             for (int i = 1; i <= outlookItems.Count; i++)
             {
                 System.Windows.Forms.Application.DoEvents();
-                if (AppSettings.isVerbose)
+                if (AppSettings.isCancelled)
                 {
                     return;
                 }

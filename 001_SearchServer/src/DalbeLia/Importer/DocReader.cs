@@ -230,7 +230,7 @@ namespace DalbeLia.Importer
 
 		private void cmdBreak_Click(object sender, EventArgs e)
 		{
-			ImportConfig.IsVerbose = true;
+			ImportConfig.IsImportStopped = true;
 		}
 
 		// the file importer's call: one document, the default properties on; gives the failed records' text
@@ -259,7 +259,7 @@ namespace DalbeLia.Importer
 			this.Cursor = Cursors.WaitCursor;
 			ServerClient.GetMethodCount = 0;
 			ServerClient.PostMethodCount = 0;
-			ImportConfig.IsVerbose = false;
+			ImportConfig.IsImportStopped = false;
 			ImportConfig.ImportMsg = new System.Text.StringBuilder();
 			rtBox.Text = "";
 			txtCounterAll.Text = "0";
@@ -355,7 +355,7 @@ namespace DalbeLia.Importer
 						txtError.Refresh();
 					}
 					Application.DoEvents();
-					if (ImportConfig.IsVerbose)
+					if (ImportConfig.IsImportStopped)
 					{
 						break;
 					}

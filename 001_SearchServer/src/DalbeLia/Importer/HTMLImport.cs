@@ -299,7 +299,7 @@ namespace DalbeLia.Importer
 
 		private void cmdBreak_Click(object sender, System.EventArgs e)
  		{
-            ImportConfig.IsVerbose = true;
+            ImportConfig.IsImportStopped = true;
 		}
 
         public string ImportHtmlText(string htmlFile)
@@ -334,7 +334,7 @@ namespace DalbeLia.Importer
 			string HTMLFilem = "";
 
             ServerClient.GetMethodCount = 0;
-			ImportConfig.IsVerbose=false;
+			ImportConfig.IsImportStopped=false;
 			ServerClient.PostMethodCount=0;
             ImportConfig.ImportMsg=null;
             ImportConfig.ImportMsg = new System.Text.StringBuilder();
@@ -454,7 +454,7 @@ namespace DalbeLia.Importer
 
                     Application.DoEvents();
 
-                    if (ImportConfig.IsVerbose) 
+                    if (ImportConfig.IsImportStopped) 
                     {
                         break;
                     }

@@ -322,7 +322,7 @@ namespace DalbeLia.Importer
 
         private void stopButton_Click(object sender, System.EventArgs e)
         {
-            ImportConfig.IsVerbose = true;
+            ImportConfig.IsImportStopped = true;
         }
 
         public string ImportFileAndGetLog(string fileName)
@@ -353,7 +353,7 @@ namespace DalbeLia.Importer
             EMailImportForm.addedCount = 0; // Records read
             int ok2 = 0;    // Records read pro Datei
             ServerClient.GetMethodCount = 0;    // Request Get
-            ImportConfig.IsVerbose = false;    // Import cancled/interupted
+            ImportConfig.IsImportStopped = false;    // Import cancled/interupted
             ServerClient.PostMethodCount = 0;    // Request Post
             ImportConfig.ImportMsg = null;
             ImportConfig.ImportMsg = new System.Text.StringBuilder();
@@ -502,7 +502,7 @@ namespace DalbeLia.Importer
                         }
 
                         Application.DoEvents();
-                        if (ImportConfig.IsVerbose)
+                        if (ImportConfig.IsImportStopped)
                         {
                             break;
                         }

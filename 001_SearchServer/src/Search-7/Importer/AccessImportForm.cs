@@ -374,7 +374,7 @@ namespace DalbeLia.Importer {
             ServerClient.PacketSize = int.Parse(this.txtPaketsize.Text);
         }
         private void cmdBreak_Click(object sender, System.EventArgs e1) {
-            ImportConfig.IsVerbose = true;
+            ImportConfig.IsImportStopped = true;
         }
 
         public System.Data.DataTable GetTableList(System.Data.OleDb.OleDbConnection conn) {
@@ -702,7 +702,7 @@ namespace DalbeLia.Importer {
                 }
 
                 Application.DoEvents();
-                if(ImportConfig.IsVerbose == true) {
+                if(ImportConfig.IsImportStopped == true) {
                     break;
                 }
             }
@@ -877,7 +877,7 @@ namespace DalbeLia.Importer {
                 }
 
                 Application.DoEvents();
-                if(ImportConfig.IsVerbose == true) {
+                if(ImportConfig.IsImportStopped == true) {
                     break;
                 }
             }
@@ -961,7 +961,7 @@ namespace DalbeLia.Importer {
             FailedRecordCount = 0;
             RecordsAdded = 0;
             ServerClient.GetMethodCount = 0;
-            ImportConfig.IsVerbose = false;
+            ImportConfig.IsImportStopped = false;
             ServerClient.PostMethodCount = 0;
             ImportConfig.ImportMsg = null;
             ImportConfig.ImportMsg = new System.Text.StringBuilder();

@@ -53,7 +53,7 @@ namespace DalbeLia.Importer
         public static string LastError = "";
 
         public static bool IsCancelled = false;
-        public static bool IsVerbose = false;
+        public static bool IsImportStopped = false;
         public static bool IsAutoSave = true;
 
         public static System.Collections.SortedList Attributes = new System.Collections.SortedList();

@@ -352,7 +352,7 @@ namespace DalbeLia.Importer
 
 		private void cmdBreak_Click(object sender,EventArgs e)
 		{
-			ImportConfig.IsVerbose=true;
+			ImportConfig.IsImportStopped=true;
 		}
 
         private void ImportOverText()
@@ -639,7 +639,7 @@ namespace DalbeLia.Importer
                     System.Windows.Forms.Application.DoEvents();
 
                     #region after analyzing --> next file??
-                    if (ImportConfig.IsVerbose)
+                    if (ImportConfig.IsImportStopped)
                     {
                         break;
                     }
@@ -898,7 +898,7 @@ namespace DalbeLia.Importer
 	
 					System.Windows.Forms.Application.DoEvents();
 					
-					if(ImportConfig.IsVerbose)
+					if(ImportConfig.IsImportStopped)
 					{
 						break;
 					}
@@ -1004,7 +1004,7 @@ namespace DalbeLia.Importer
 			RecordCount=0;
 			this.Cursor=Cursors.WaitCursor;
 			ServerClient.GetMethodCount=0;
-			ImportConfig.IsVerbose=false;
+			ImportConfig.IsImportStopped=false;
 			ServerClient.PostMethodCount=0;
 			ImportConfig.ImportMsg=null;
 			ImportConfig.ImportMsg=new System.Text.StringBuilder();

@@ -120,7 +120,7 @@ namespace DalbeLia.SearchServer
                     ApplyRelationPair(nod.FirstChild, -1);
                 }
             }
-            Settings.IsLoginRequired = true;
+            Settings.IsStructureDepthDirty = true;
             return Res;
         }
 
@@ -247,7 +247,7 @@ namespace DalbeLia.SearchServer
                     RegisterStructNode(nod.FirstChild, -1);
                 }
             }
-            Settings.IsLoginRequired = true;
+            Settings.IsStructureDepthDirty = true;
             return Res;
         }
 
@@ -737,7 +737,7 @@ namespace DalbeLia.SearchServer
 
 
             PendingNeurons.Add(neuHandle, Neu);
-            Settings.IsLoginRequired = true;
+            Settings.IsStructureDepthDirty = true;
             Merkmale_ID = neuHandle;
 
             return Neu;
@@ -1250,7 +1250,7 @@ namespace DalbeLia.SearchServer
             }
 
 
-            Settings.IsLoginRequired = true;
+            Settings.IsStructureDepthDirty = true;
 
             if (xx == 2 || (xx == 0 && refrelations != false))
             {
@@ -1474,7 +1474,7 @@ namespace DalbeLia.SearchServer
                     }
                 }
             }
-            Settings.IsLoginRequired = true;
+            Settings.IsStructureDepthDirty = true;
             return Neu2;
         }
     }

@@ -369,7 +369,7 @@ namespace DalbeLia.Importer
 
     private void cmdBreak_Click(object sender, System.EventArgs e) 
     {
-      ImportConfig.IsVerbose=true;
+      ImportConfig.IsImportStopped=true;
     }
 
     private void ImportWithLink() 
@@ -550,7 +550,7 @@ namespace DalbeLia.Importer
             this.txtErrorCounter.Refresh();
           }
           Application.DoEvents();
-          if (ImportConfig.IsVerbose)break;
+          if (ImportConfig.IsImportStopped)break;
           RecordCount+=1;
           this.txtCounterSend.Text=RecordCount.ToString();
           this.txtCounterSend.Refresh();
@@ -605,7 +605,7 @@ namespace DalbeLia.Importer
       this.chkExport.Enabled=false;
       this.cmdExportFile.Enabled=false;
       ServerClient.GetMethodCount=0;
-      ImportConfig.IsVerbose=false;
+      ImportConfig.IsImportStopped=false;
       ServerClient.PostMethodCount=0;
       ImportConfig.ImportMsg=null;ImportConfig.ImportMsg=new System.Text.StringBuilder();
       SleepSeconds=double.Parse(txtSleep.Text, System.Globalization.CultureInfo.InvariantCulture);
@@ -693,7 +693,7 @@ namespace DalbeLia.Importer
         Excel.Sheets m_sheets = m_Wbk.Worksheets;
         for (int i = 1; i <= m_sheets.Count; i++)
         {
-          if (ImportConfig.IsVerbose)break;
+          if (ImportConfig.IsImportStopped)break;
           Excel._Worksheet m_sheet =(Excel.Worksheet)(m_sheets[i]);
           if (m_sheet==null)
           {
@@ -877,7 +877,7 @@ namespace DalbeLia.Importer
                     this.txtErrorCounter.Refresh();
                   }
                   Application.DoEvents();
-                  if (ImportConfig.IsVerbose)break;
+                  if (ImportConfig.IsImportStopped)break;
                   RecordCount+=1;
                   this.txtCounterSend.Text=RecordCount.ToString();
                   this.txtCounterSend.Refresh();
@@ -905,7 +905,7 @@ namespace DalbeLia.Importer
         {
           m_objWorkbook.Close(m_objFalse,m_objMissing,m_objMissing);
         }
-        if (ImportConfig.IsVerbose)break;
+        if (ImportConfig.IsImportStopped)break;
       }
       ImportConfig.ImportMsg.Append("\n--------------------------\nImport Results:\n");
       ImportConfig.ImportMsg.Append("Records added:"+RecordCount+"\n");
@@ -1082,7 +1082,7 @@ namespace DalbeLia.Importer
             this.txtErrorCounter.Refresh();
           }
           Application.DoEvents();
-          if (ImportConfig.IsVerbose)break;
+          if (ImportConfig.IsImportStopped)break;
           RecordCount+=1;
           this.txtCounterSend.Text=RecordCount.ToString();
           this.txtCounterSend.Refresh();

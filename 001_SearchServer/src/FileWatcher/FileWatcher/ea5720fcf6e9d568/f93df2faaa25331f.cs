@@ -247,8 +247,8 @@ namespace BrameRia.FileWatcher
                                             if ((j % 100) == 0) {
                                                 this.logBox.Text = "";
                                             }
-                                            if (AppSettings.isVerbose) {
-                                                AppSettings.isVerbose = false;
+                                            if (AppSettings.isCancelled) {
+                                                AppSettings.isCancelled = false;
                                                 this.logBox.Text = this.resourceManager.GetString("FirstImport.ImportInterrupted") + "\n";
                                                 this.currentEntry.LastFileCheck = DateTime.Now.ToUniversalTime();
                                                 this.currentEntry.CheckAfterStart = true;
@@ -367,8 +367,8 @@ namespace BrameRia.FileWatcher
                                 }
                                 this.fileProgress.Value = this.fileProgress.Minimum;
                                 bool imported = this.ImportOutlookFolder(outlookFolder, this.currentEntry.WatchType, this.currentEntry.ExploreSubStructure, isFirstImport);
-                                if (AppSettings.isVerbose) {
-                                    AppSettings.isVerbose = false;
+                                if (AppSettings.isCancelled) {
+                                    AppSettings.isCancelled = false;
                                     this.logBox.Text = this.resourceManager.GetString("FirstImport.ImportInterrupted") + "\n";
                                     this.currentEntry.LastFileCheck = DateTime.Now.ToUniversalTime();
                                     this.currentEntry.CheckAfterStart = true;
@@ -471,7 +471,7 @@ namespace BrameRia.FileWatcher
                 }
             }
 
-            if (interrupted || AppSettings.isVerbose) {
+            if (interrupted || AppSettings.isCancelled) {
                 this.searchContext.BuildIndex();
                 this.logBox.Text = this.resourceManager.GetString("FirstImport.Saving") + " .....\n" + this.logBox.Text;
                 this.logBox.Refresh();
@@ -482,7 +482,7 @@ namespace BrameRia.FileWatcher
             this.fileProgress.Maximum = 2;
             this.fileProgress.Value = 1;
             this.logLineCount = 0;
-            AppSettings.isVerbose = false;
+            AppSettings.isCancelled = false;
             this.fileProgress.Visible = false;
             this.overallProgress.Visible = false;
             this.Cursor = Cursors.Default;

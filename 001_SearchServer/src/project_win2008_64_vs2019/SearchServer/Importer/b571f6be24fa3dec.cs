@@ -276,7 +276,7 @@ namespace DalbeLia.Importer
 
 		private void cmdBreak_Click(object sender, System.EventArgs e)
 		{
-			ImportConfig.IsVerbose = true;
+			ImportConfig.IsImportStopped = true;
 		}
 
 
@@ -301,7 +301,7 @@ namespace DalbeLia.Importer
 
 			//Get method counter
 			ServerClient.GetMethodCount = 0;
-			ImportConfig.IsVerbose = false;
+			ImportConfig.IsImportStopped = false;
 			//Post method counter
 			ServerClient.PostMethodCount = 0;
 			//message for mailer

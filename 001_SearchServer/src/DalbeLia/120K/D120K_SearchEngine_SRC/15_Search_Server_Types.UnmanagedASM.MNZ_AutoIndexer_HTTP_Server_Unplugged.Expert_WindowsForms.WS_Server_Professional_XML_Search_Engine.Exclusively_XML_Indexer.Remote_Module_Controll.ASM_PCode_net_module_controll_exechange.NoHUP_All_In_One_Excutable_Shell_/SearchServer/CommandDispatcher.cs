@@ -505,10 +505,10 @@ namespace DalbeLia.SearchServer {
                     stringBuilder.Append(string.Concat("No possible command\n", TheCommand));
                     break;
             }
-            if (Settings.IsLoginRequired)
+            if (Settings.IsStructureDepthDirty)
             {
                 StructNodes.ComputeDepths();
-                Settings.IsLoginRequired = false;
+                Settings.IsStructureDepthDirty = false;
             }
             return stringBuilder;
         }
