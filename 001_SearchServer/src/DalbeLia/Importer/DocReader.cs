@@ -1,5 +1,5 @@
-// The Word importer that the console's Word button opens (az.cs cmdWord_Click)
-// and the file importer runs for ".doc" files (du.cs ImportFile: ImportFile, Close, Dispose). Word reads the
+// The Word importer that the console's Word button opens (ImportConsoleForm.cs cmdWord_Click)
+// and the file importer runs for ".doc" files (ImportProgressForm.cs ImportFile: ImportFile, Close, Dispose). Word reads the
 // document (WordDocumentHelper: paragraphs as <Line>, tables as <dtable type="3">, as rows of tab-separated
 // cells while TableAsRows is set); each document goes to the server as one record of doctype 3 (insertdata),
 // or into the XML batch file in export mode, as in the other Office importers.
