@@ -1,5 +1,5 @@
 // SearchForm: der Konstruktor, die Suche gegen den Server, die Trefferliste und die Handler, die
-// InitializeComponent (Sys_program/Frontend/Form/frmSearchDlgXP.cs) verdrahtet; geschrieben aus ihren Aufrufern.
+// InitializeComponent (SearchForm.Designer.cs) verdrahtet.
 using System;
 using System.Collections;
 using System.Drawing;
