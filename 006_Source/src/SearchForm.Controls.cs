@@ -32,7 +32,7 @@ namespace BrameRia.RedDog
 
 		private System.Resources.ResourceManager resources;
 
-		private int currentPage;
+		private int pageStart;
 
 		private int hitCount;
 
@@ -44,11 +44,11 @@ namespace BrameRia.RedDog
 
 		private string currentQuery2;
 
-		private int leftMargin;
+		private int hitsPerPage;
 
-		private int pageHeight;
+		private int pageEnd;
 
-		private double groupedPageDivisor;
+		private double savedPageSize;
 
 		private double scaleY;
 
@@ -68,7 +68,7 @@ namespace BrameRia.RedDog
 
 		private int displayedPage;
 
-		private int timeoutSeconds;
+		private int filteredHitCount;
 
 		private bool isPrinting;
 

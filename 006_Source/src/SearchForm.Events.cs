@@ -37,7 +37,7 @@ namespace BrameRia.RedDog
             AllResults.Clear();
             ResultLookup.Clear();
             hitCount = 0;
-            aez(true);
+            ResetFilterCounts(true);
             bookmarks.Clear();
             bool found = false;
             string command = "";
@@ -260,8 +260,8 @@ namespace BrameRia.RedDog
             {
                 displayCountLabel.Text = "0" + resources.GetString("frmSearchDlgXP.DisplayOf") + "0";
                 ApplyHitFilters();
-                aew();
-                ded9aadada00cc04();
+                FilterHits();
+                ShowPage();
             }
             else
             {

@@ -148,32 +148,32 @@ namespace BrameRia.RedDog
             {
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.Ten:
                     Results10Menu.Checked = true;
-                    leftMargin = 10;
+                    hitsPerPage = 10;
                     break;
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.TWENTYFIVE:
                     Results25Menu.Checked = true;
-                    leftMargin = 25;
+                    hitsPerPage = 25;
                     break;
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.FIFTY:
                     Results50Menu.Checked = true;
-                    leftMargin = 50;
+                    hitsPerPage = 50;
                     break;
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.ONEHUNDRED:
                     Results100Menu.Checked = true;
-                    leftMargin = 100;
+                    hitsPerPage = 100;
                     break;
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.TWOHUNDRED:
                     Results200Menu.Checked = true;
-                    leftMargin = 200;
+                    hitsPerPage = 200;
                     break;
                 case SearchDlg.SearchSettings.MenubarSettings.eResultCount.FIVEHUNDRED:
                     Results500Menu.Checked = true;
-                    leftMargin = 500;
+                    hitsPerPage = 500;
                     break;
 
                 default:
                     Results25Menu.Checked = true;
-                    leftMargin = 25;
+                    hitsPerPage = 25;
                     break;
             }
 

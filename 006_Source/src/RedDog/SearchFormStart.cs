@@ -249,15 +249,15 @@ namespace BrameRia.RedDog
 		// neue Trefferliste: Zähler der Filterfenster auf 0 und erste Seite
 		private void ShowResults()
 		{
-			aez(true);
+			ResetFilterCounts(true);
 		}
 
 		// zählt und filtert die Treffer und zeigt die Seite
 		private void UpdateResultCount()
 		{
-			aez(false);
-			aew();
-			ded9aadada00cc04();
+			ResetFilterCounts(false);
+			FilterHits();
+			ShowPage();
 		}
 
 		// nach einer Änderung der Filter: von der ersten Seite an neu
@@ -273,7 +273,7 @@ namespace BrameRia.RedDog
 		}
 
 		// Zähler der Filterfenster auf 0; newList: erste Seite
-		private void aez(bool newList)
+		private void ResetFilterCounts(bool newList)
 		{
 			FileTypeFilter.ClearFileTypeCounts();
 			ImportanceFilter.highCheckBox.Text = "0";
@@ -284,17 +284,17 @@ namespace BrameRia.RedDog
 					box.Text = "0";
 			if (!newList)
 				return;
-			currentPage = 1;
+			pageStart = 1;
 			displayedPage = 1;
-			pageHeight = leftMargin;
-			groupedPageDivisor = leftMargin;
+			pageEnd = hitsPerPage;
+			savedPageSize = hitsPerPage;
 		}
 
 		/// <summary>
 		/// Baut hitIndexes (die Treffer, die durch die Filter gehen) und pendingItems ("Handle;0" für den Betrachter)
 		/// und zählt sie in den Filterfenstern.
 		/// </summary>
-		private void aew()
+		private void FilterHits()
 		{
 			hitIndexes.Clear();
 			pendingItems.Clear();
@@ -322,7 +322,7 @@ namespace BrameRia.RedDog
 				hitIndexes.Add(index);
 				pendingItems.Add(record.WindowHandle.ToString() + ";0");
 			}
-			timeoutSeconds = hitIndexes.Count;
+			filteredHitCount = hitIndexes.Count;
 		}
 
 		// der Zeitraum, den das Zeitfenster wählt
@@ -353,8 +353,8 @@ namespace BrameRia.RedDog
 			}
 		}
 
-		// zeigt die Seite ab currentPage
-		private void ded9aadada00cc04()
+		// zeigt die Seite ab pageStart
+		private void ShowPage()
 		{
 			RenderResults();
 			if (searchEngine.ResultList.DesktopResultView == SearchDlg.SearchSettings.ResultListSettings.ResultView.COLLAPSE_ALL)
@@ -365,18 +365,18 @@ namespace BrameRia.RedDog
 
 		private void OnNextPageClick(object sender, EventArgs e)
 		{
-			currentPage += leftMargin;
-			pageHeight += leftMargin;
+			pageStart += hitsPerPage;
+			pageEnd += hitsPerPage;
 			displayedPage++;
-			ded9aadada00cc04();
+			ShowPage();
 		}
 
 		private void OnPreviousPageClick(object sender, EventArgs e)
 		{
-			currentPage -= leftMargin;
-			pageHeight -= leftMargin;
+			pageStart -= hitsPerPage;
+			pageEnd -= hitsPerPage;
 			displayedPage--;
-			ded9aadada00cc04();
+			ShowPage();
 		}
 
 		private void OnTreeMouseUp(object sender, MouseEventArgs e)
@@ -490,7 +490,7 @@ namespace BrameRia.RedDog
 		{
 			foreach (MenuCommand command in recentCommand.MenuCommands)
 				command.Checked = command == menu;
-			leftMargin = count;
+			hitsPerPage = count;
 			searchEngine.Menubar.ResultCount = searchEngine.ToResultCount(count);
 			RefreshResultTree();
 		}

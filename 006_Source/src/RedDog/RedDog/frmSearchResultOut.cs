@@ -34,15 +34,15 @@ namespace BrameRia.RedDog
 
 			double maxPages = 0;
 			if (!hasSavedResults){
-				maxPages = (double)timeoutSeconds/leftMargin;
+				maxPages = (double)filteredHitCount/hitsPerPage;
 			} else {
-				maxPages = timeoutSeconds/groupedPageDivisor;
+				maxPages = filteredHitCount/savedPageSize;
 			}
 			maxPages=Math.Ceiling(maxPages);
 
 			int intMaxpages=Convert.ToInt32(maxPages);
 
-			if (timeoutSeconds==0){
+			if (filteredHitCount==0){
 				footerLabel.Text=resources.GetString("frmSearchDlgXP.Page")+" 0 "+resources.GetString("frmSearchDlgXP.DisplayOf")+(intMaxpages).ToString();
 				displayCountLabel.Text =  "0" + resources.GetString("frmSearchDlgXP.DisplayOf") + "0" ; 
 			}
@@ -55,17 +55,17 @@ namespace BrameRia.RedDog
 
 			int calcTo;
 
-			if (timeoutSeconds<=pageHeight){
-				calcTo=timeoutSeconds;
+			if (filteredHitCount<=pageEnd){
+				calcTo=filteredHitCount;
 				footerButtonTwo.Enabled=false;
 			} else {
-				calcTo=pageHeight;
+				calcTo=pageEnd;
 				footerButtonTwo.Enabled=true;
 			}
-			if (currentPage<=1)
+			if (pageStart<=1)
 			{footerButtonOne.Enabled=false;}else {footerButtonOne.Enabled=true;}
 
-			for (count=currentPage-1;count<calcTo;count++){
+			for (count=pageStart-1;count<calcTo;count++){
 
 				int currentindex = Convert.ToInt32(hitIndexes[count]);
 
@@ -248,13 +248,13 @@ namespace BrameRia.RedDog
 
 					nodeAdd.Expand();
 
-					Node d71b8191ebdd8530 = GetDateNode(de_entry.Url);
-					d71b8191ebdd8530.Nodes.Add(nodeAdd);
-					d71b8191ebdd8530.Visible = true;
+					Node dateNode = GetDateNode(de_entry.Url);
+					dateNode.Nodes.Add(nodeAdd);
+					dateNode.Visible = true;
 
-					if (groupNodes.IndexOf(d71b8191ebdd8530) < 0)
+					if (groupNodes.IndexOf(dateNode) < 0)
 					{
-						groupNodes.Add(d71b8191ebdd8530);
+						groupNodes.Add(dateNode);
 					}
 				} else {	//This is mail or imap data
 					char delimiter1 = (char)27;
@@ -396,21 +396,21 @@ namespace BrameRia.RedDog
 
 					tmpNode.Collapse();
 
-					Node d71b8191ebdd8530 = GetEngineNode(de_entry.Sender,engineTags);
+					Node dateNode = GetEngineNode(de_entry.Sender,engineTags);
 
-					d71b8191ebdd8530.Nodes.Add(tmpNode);
-					d71b8191ebdd8530.Visible = true;
+					dateNode.Nodes.Add(tmpNode);
+					dateNode.Visible = true;
 
-					if (groupNodes.IndexOf(d71b8191ebdd8530) < 0)
+					if (groupNodes.IndexOf(dateNode) < 0)
 					{ 
-						groupNodes.Add(d71b8191ebdd8530);
+						groupNodes.Add(dateNode);
 					}
 				}
 				#endregion docEntry
 
 				int displayfrom = count + 1;
 
-				string pageText = currentPage.ToString() + resources.GetString("frmSearchDlgXP.DisplayTo") + displayfrom.ToString() + resources.GetString("frmSearchDlgXP.DisplayOf") + timeoutSeconds.ToString();
+				string pageText = pageStart.ToString() + resources.GetString("frmSearchDlgXP.DisplayTo") + displayfrom.ToString() + resources.GetString("frmSearchDlgXP.DisplayOf") + filteredHitCount.ToString();
 				if (!hasSavedResults && displayfrom > 0 && (AppState.StartIndex <= 3 || DatabaseFilter.SingleDbModeCheckBox.Checked))
 				{
 					pageText += resources.GetString("frmSearchDlgXP.DisplayIn") + outputFolder + resources.GetString("frmSearchDlgXP.DisplayFound");
