@@ -41,7 +41,7 @@ namespace DalbeLia.SearchServer
 		/// <summary>
 		/// versioninarchiv computer|file: the versions of the file in the archive with their handles.
 		/// </summary>
-		public static string btu(string computerAndFile)
+		public static string VersionsInArchiv(string computerAndFile)
 		{
 			StringBuilder result = new StringBuilder();
 			int position = ArchivList.IndexOfKey(computerAndFile.ToLower());
@@ -62,7 +62,7 @@ namespace DalbeLia.SearchServer
 		/// deletebyarchiv computer file: deletes the records of all versions of the file (withSubtree: with their sub records)
 		/// and takes the file out of the archive.
 		/// </summary>
-		public static string btt(string computer, string file, bool withSubtree, string sessionId)
+		public static string DeleteByArchiv(string computer, string file, bool withSubtree, string sessionId)
 		{
 			int position = ArchivList.IndexOfKey((computer + "|" + file).ToLower());
 			if (position < 0)

@@ -31,7 +31,7 @@ namespace DalbeLia.SearchServer {
 
         public static StringBuilder strCommand(string TheCommand, int Outputmode, out ArrayList arrList, string SessionID)
         {
-            if (CommandRegistry.csm == null)
+            if (CommandRegistry.DispatcherCommands == null)
             {
                 Hashtable hashtable = new Hashtable(90, 0.5f);
                 hashtable.Add("select", 0);
@@ -82,7 +82,7 @@ namespace DalbeLia.SearchServer {
                 hashtable.Add("opendb", 35);
                 hashtable.Add("change", 27);
                 hashtable.Add("insertrefresh", 43);
-                CommandRegistry.csm = hashtable;
+                CommandRegistry.DispatcherCommands = hashtable;
             }
             arrList = new ArrayList();
             StringBuilder stringBuilder = new StringBuilder();
@@ -106,9 +106,9 @@ namespace DalbeLia.SearchServer {
             }
             string commandName = commandWord.ToLower();
             int commandIndex = -1;
-            if (commandName != null && CommandRegistry.csm[commandName] != null)
+            if (commandName != null && CommandRegistry.DispatcherCommands[commandName] != null)
             {
-                commandIndex = (int)CommandRegistry.csm[commandName];
+                commandIndex = (int)CommandRegistry.DispatcherCommands[commandName];
             }
             switch (commandIndex)
             {
@@ -127,9 +127,9 @@ namespace DalbeLia.SearchServer {
                         arrList = ServerUtilities.SplitToInt64List(hitText, ';', true);
                         if (Settings.IsTrialMode)
                         {
-                            arrList = Settings.AuxiliaryData.che(arrList, Settings.LastSearchText, false);
+                            arrList = Settings.AuxiliaryData.FilterByFolders(arrList, Settings.LastSearchText, false);
                         }
-                        arrList = Settings.TimeIndexer.cgf(arrList);
+                        arrList = Settings.TimeIndexer.SortByTime(arrList);
                         long handle = -1L;
                         stringBuilder.Append(string.Concat(arrList.Count.ToString(), " Hits "));
                         for (int index = 0; index < arrList.Count; index++)
@@ -188,9 +188,9 @@ namespace DalbeLia.SearchServer {
                         string[] folders = arguments.Split(';');
                         for (int index = 0; index < folders.Length; index++)
                         {
-                            handles.AddRange(Settings.AuxiliaryData.e115022add7eea49(folders[index], true));
+                            handles.AddRange(Settings.AuxiliaryData.GetFolderHandles(folders[index], true));
                         }
-                        handles = Settings.TimeIndexer.cgf(handles);
+                        handles = Settings.TimeIndexer.SortByTime(handles);
                         stringBuilder = new StringBuilder();
                         stringBuilder.Append(string.Concat(handles.Count.ToString(), " Hits "));
                         long handle = -1L;
@@ -230,7 +230,7 @@ namespace DalbeLia.SearchServer {
                     break;
 
                 case 8:
-                    stringBuilder = Settings.AuxiliaryData.chf("", SessionNumber(SessionID));
+                    stringBuilder = Settings.AuxiliaryData.FindFolders("", SessionNumber(SessionID));
                     break;
 
                 case 9:
@@ -419,7 +419,7 @@ namespace DalbeLia.SearchServer {
 
                 case 33:
                     {
-                        string versionText = Archiv.btu(arguments);
+                        string versionText = Archiv.VersionsInArchiv(arguments);
                         stringBuilder.Append(versionText);
                         break;
                     }
@@ -444,7 +444,7 @@ namespace DalbeLia.SearchServer {
                                 }
                                 archiveName += parts[partIndex];
                             }
-                            archiveResult = Archiv.btt(parts[0], archiveName, true, SessionID);
+                            archiveResult = Archiv.DeleteByArchiv(parts[0], archiveName, true, SessionID);
                         }
                         else
                         {

@@ -7,11 +7,11 @@ namespace DalbeLia.SearchServer {
     public class CommandRegistry
     {
         // verbs of CommandDispatcher.strCommand
-        public static Hashtable csm = null;
+        public static Hashtable DispatcherCommands = null;
         // verbs of the HTTP requests (BridgeForm.HandleCommand)
         public static Hashtable Commands = null;
         // operators of a select condition (Neuronen.ParseSearchExpression)
-        public static Hashtable csq = null;
+        public static Hashtable Operators = null;
         // tags of the HTML importer (DalbeLia.Importer.HtmlConverter)
         public static Hashtable TagList = null;
     }

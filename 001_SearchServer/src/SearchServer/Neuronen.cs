@@ -242,7 +242,7 @@ namespace  DalbeLia.SearchServer
 						}
 						if (format == 1)
 						{
-							escaped = XmlEscaper.crh(masterMerkmal.Inhalt.ToString());
+							escaped = XmlEscaper.Escape(masterMerkmal.Inhalt.ToString());
 							if ( escaped.Length == 0 ) 
 							{result = result + "<" + aStruVarianten.VariantenAlias+ "/>";}
 							else
@@ -253,7 +253,7 @@ namespace  DalbeLia.SearchServer
 						}
 						if (format == 2)
 						{
-							string escapedValue = XmlEscaper.crh(masterMerkmal.Inhalt.ToString());
+							string escapedValue = XmlEscaper.Escape(masterMerkmal.Inhalt.ToString());
 							if ( escapedValue.Length == 0 ) 
 							{result = result + "<N" + master.mainstruct+ "_" + j.ToString() + "/>";}
 							else
@@ -338,7 +338,7 @@ namespace  DalbeLia.SearchServer
 							}
 							if (format == 1)
 							{
-								string escapedValue = XmlEscaper.crh(merkmal.Inhalt.ToString());
+								string escapedValue = XmlEscaper.Escape(merkmal.Inhalt.ToString());
 								if ( escapedValue.Length == 0 ) 
 									{result = result + "<" + variant.VariantenAlias+ "/>";}
 								else
@@ -349,7 +349,7 @@ namespace  DalbeLia.SearchServer
 							}
 							if (format == 2)
 							{
-								string escapedValue = XmlEscaper.crh(merkmal.Inhalt.ToString());
+								string escapedValue = XmlEscaper.Escape(merkmal.Inhalt.ToString());
 								if ( escapedValue.Length == 0 ) 
 									{result = result + "<N" + neuron.mainstruct+ "_" + i.ToString() + "/>";}
 								else
@@ -769,12 +769,12 @@ namespace  DalbeLia.SearchServer
 							if (format == 1)
 							{
 								result = result + "<" + variant.VariantenAlias+ ">"+ 
-									XmlEscaper.crh(merkmal.Inhalt.ToString()) + "</" + variant.VariantenAlias+ ">";
+									XmlEscaper.Escape(merkmal.Inhalt.ToString()) + "</" + variant.VariantenAlias+ ">";
 							}
 							if (format == 2)
 							{
 								result = result + "<N" + neuron.mainstruct+ "_"+ i.ToString() + ">"+ 
-									XmlEscaper.crh(merkmal.Inhalt.ToString()) + "</N" + neuron.mainstruct+ "_"+ i.ToString() +">";
+									XmlEscaper.Escape(merkmal.Inhalt.ToString()) + "</N" + neuron.mainstruct+ "_"+ i.ToString() +">";
 							}
 							if (format == 99)
 							{
@@ -1050,7 +1050,7 @@ namespace  DalbeLia.SearchServer
 
 		public static SortedList ParseSearchExpression(string targetSpec, string reserved, string expression, out bool listSearch)
 		{
-			if (CommandRegistry.csq == null)
+			if (CommandRegistry.Operators == null)
 			{
 				Hashtable operators = new Hashtable(22, 0.5F); 
 				operators.Add("=", 0);
@@ -1064,7 +1064,7 @@ namespace  DalbeLia.SearchServer
 				operators.Add("=from[", 8);
 				operators.Add("=in[", 9);
 				operators.Add("=out[", 10);
-				CommandRegistry.csq = operators;
+				CommandRegistry.Operators = operators;
 			}
 
 
@@ -1203,7 +1203,7 @@ namespace  DalbeLia.SearchServer
 					op = "=";
 				}
 
-				object opIndex = CommandRegistry.csq[op];
+				object opIndex = CommandRegistry.Operators[op];
 				if (opIndex != null)
 				{
 					switch ( (int)opIndex )

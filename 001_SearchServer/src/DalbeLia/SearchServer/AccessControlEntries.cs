@@ -51,13 +51,13 @@ namespace DalbeLia.SearchServer.ACEStructControl
 
 	/// <summary>
 	/// Prüft beim Start des Servers das System: Rechner in einer Domäne = Active Directory, sonst die lokalen
-	/// Konten über WMI; dazu das Outlook-Profil des Server-Benutzers. cqw ist der Bericht darüber.
+	/// Konten über WMI; dazu das Outlook-Profil des Server-Benutzers. SystemReport ist der Bericht darüber.
 	/// </summary>
 	public class AccessControlEntries
 	{
 		public AccessMethod TheSystemMode = AccessMethod.WmiNt;
 		public OutlookProfileKind TheServerMode = OutlookProfileKind.None;
-		public string cqw = "";
+		public string SystemReport = "";
 
 		public AccessControlEntries()
 		{
@@ -77,14 +77,14 @@ namespace DalbeLia.SearchServer.ACEStructControl
 				TheServerMode = OutlookProfileKind.OutlookProfile;
 			}
 
-			cqw = "===============================================\n";
-			cqw += "System check:\n";
-			cqw += "===============================================\n";
-			cqw += "Computer: " + Environment.MachineName + "\n";
-			cqw += "Domain: " + Environment.UserDomainName + "\n";
-			cqw += "User: " + Environment.UserName + "\n";
-			cqw += "Access method: " + TheSystemMode.ToString() + "\n";
-			cqw += "Outlook profile: " + TheServerMode.ToString() + "\n\n";
+			SystemReport = "===============================================\n";
+			SystemReport += "System check:\n";
+			SystemReport += "===============================================\n";
+			SystemReport += "Computer: " + Environment.MachineName + "\n";
+			SystemReport += "Domain: " + Environment.UserDomainName + "\n";
+			SystemReport += "User: " + Environment.UserName + "\n";
+			SystemReport += "Access method: " + TheSystemMode.ToString() + "\n";
+			SystemReport += "Outlook profile: " + TheServerMode.ToString() + "\n\n";
 		}
 	}
 }

@@ -943,20 +943,20 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			return false;
 		}
 
-		public bool CheckSessionAccess(int a416253e0559a767, object e)
+		public bool CheckSessionAccess(int sessionId, object e)
 		{
 			bool FRight = false;
 			if(TheSystemMode == AccessMethod.ActiveDirectory)
 			{
 				AccessControlList e1 = (AccessControlList)e;
-				int n = SessionTable.IndexOfKey(a416253e0559a767);
+				int n = SessionTable.IndexOfKey(sessionId);
 				AclResult TempUser = (AclResult)SessionTable.GetByIndex(n);
 				FRight = CheckAdAccess(TempUser.LSID,e1);
 			}
 			if(TheSystemMode == AccessMethod.WmiNt || TheSystemMode == AccessMethod.WmiNt1 || TheSystemMode == AccessMethod.WmiNt2)
 			{
 				ManagementBaseObject[] temp = (ManagementBaseObject[])e;
-				int n = SessionTable.IndexOfKey(a416253e0559a767);
+				int n = SessionTable.IndexOfKey(sessionId);
 				AclResult TempUser = (AclResult)SessionTable.GetByIndex(n);
 				FRight = CheckWmiAccess(TempUser.LSID,temp);
 			}
@@ -1187,21 +1187,21 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			return WZ3;
 		}
 
-		public bool LogonWithToken(string b693f12cd8e89729, string cc20fe7dea6887c9, string e, out int g)
+		public bool LogonWithToken(string userName, string domain, string e, out int g)
 		{
 			g = 0;
 			IntPtr s = new System.IntPtr(0);
 
 			s = IntPtr.Zero;
 
-			if(cc20fe7dea6887c9 == "")
+			if(domain == "")
 			{
-				cc20fe7dea6887c9 = System.Environment.MachineName.ToUpper();
+				domain = System.Environment.MachineName.ToUpper();
 			}
 			try
 			{
 				int L = -1;
-				if(System.Environment.MachineName == cc20fe7dea6887c9.ToUpper())
+				if(System.Environment.MachineName == domain.ToUpper())
 				{	//Der lokale Rechner = LOGON32_LOGON_INTERACTIVE
 					L = LOGON32_LOGON_INTERACTIVE;
 				}
@@ -1210,7 +1210,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					L = LOGON32_LOGON_NETWORK;
 				}
 			
-				bool t = new ManagementObjectSearcher("select * from Win32_UserAccount where Name='" + b693f12cd8e89729 + "' and Domain='" + cc20fe7dea6887c9 + "' and Password='" + e + "' and Disabled='False'").Get().Count > 0;
+				bool t = new ManagementObjectSearcher("select * from Win32_UserAccount where Name='" + userName + "' and Domain='" + domain + "' and Password='" + e + "' and Disabled='False'").Get().Count > 0;
 
 				if(!t)
 				{

@@ -561,7 +561,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 
 			AccessControlEntries entries = new AccessControlEntries();
 
-			rtfBox.Text = entries.cqw;
+			rtfBox.Text = entries.SystemReport;
 			btnLogin_Click(null, null);
 			btnUserAccess_Click(null, null);
 			CheckOutlook(null, null);
@@ -596,13 +596,13 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					outlookkey = ResolveStorePath(outlookkey,profileKind);
 					folders[i] = outlookkey;
 
-					if(outlookkey.cfw == true)
+					if(outlookkey.PstFound == true)
 					{
-						rtfBox.Text +="\nReg EntryID : "+outlookkey.a4503aa7206a0682+" (Length: "+outlookkey.a4503aa7206a0682.Length+")\n";
-						rtfBox.Text +="Folder : "+outlookkey.cfu+"\n";
-						rtfBox.Text +="Outlook PST Path : "+outlookkey.c911320419f1849c+"\n";
-						rtfBox.Text +="StoreID : "+outlookkey.cft+"\n";
-						directPath = outlookkey.c911320419f1849c;
+						rtfBox.Text +="\nReg EntryID : "+outlookkey.EntryID+" (Length: "+outlookkey.EntryID.Length+")\n";
+						rtfBox.Text +="Folder : "+outlookkey.FolderName+"\n";
+						rtfBox.Text +="Outlook PST Path : "+outlookkey.PstPath+"\n";
+						rtfBox.Text +="StoreID : "+outlookkey.StoreID+"\n";
+						directPath = outlookkey.PstPath;
 						directPath = directPath.Substring(2); // no Backslash
 						directPath = directPath.Substring(directPath.IndexOf("\\")+1);
 						directPath = directPath.Replace("$",":");
@@ -749,10 +749,10 @@ namespace DalbeLia.SearchServer.ACEStructControl
 				rtfBox.Text +="Entry found (1): "+folder.EntryID.ToString()+"\n";
 				rtfBox.Text +="StoreID (1): "+folder.StoreID.ToString()+"\n\n";
 				entry = new FolderEntry(folder.Name);
-				entry.a4503aa7206a0682 = folder.EntryID.ToString();
-				entry.cft = folder.StoreID.ToString();
-				entry.dbedff8a8bf879af = sid;
-				entry.cfx = domain;
+				entry.EntryID = folder.EntryID.ToString();
+				entry.StoreID = folder.StoreID.ToString();
+				entry.UserSid = sid;
+				entry.Domain = domain;
 				result.Add(entry);
 				folder = mapiFolders.GetNext();
 			}
@@ -787,7 +787,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			string entryIdKey = "";
 			string keyPath = "";
 
-			string sid = entry.dbedff8a8bf879af;
+			string sid = entry.UserSid;
 
 			if(profileKind == OutlookProfileKind.InternetSettings)
 			{
@@ -852,7 +852,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 						hex = hex + (storeValue.BinaryValue[y]).ToString("X2");
 					}
 
-					if(hex == entry.cft)
+					if(hex == entry.StoreID)
 					{
 						rtfBox.Text +="Entry found";
 						bool nameFound = false;
@@ -892,7 +892,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 						{
 							if(profileKind == OutlookProfileKind.OutlookProfile)
 							{
-								storePath = HexConverter.a264758fa952798b(storePath);
+								storePath = HexConverter.HexToText(storePath);
 							}
 							if(storePath[1] == ':')
 							{
@@ -903,9 +903,9 @@ namespace DalbeLia.SearchServer.ACEStructControl
 						{
 							rtfBox.Text +="Catch bei HexEncoding";
 						}
-						storePath = @"\\" + entry.cfx+"\\"+storePath;
-						entry.c911320419f1849c = storePath;
-						entry.cfw = true;
+						storePath = @"\\" + entry.Domain+"\\"+storePath;
+						entry.PstPath = storePath;
+						entry.PstFound = true;
 					
 						return entry;
 					}
@@ -1057,7 +1057,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 						RegistryValue value = (RegistryValue)values[v];
 						if(value.ValueType == 0)
 						{
-							decoded = HexConverter.a264758fa952798b(value.StringValue);
+							decoded = HexConverter.HexToText(value.StringValue);
 							if(showValues == true)
 							{
 								rtfBox.Text += value.Name+": >"+value.StringValue+"< ("+decoded+")\n";
@@ -1070,7 +1070,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 							{
 								vs = vs + ((value.BinaryValue[y]).ToString("X2"));
 							}
-							decoded = HexConverter.a264758fa952798b(vs);
+							decoded = HexConverter.HexToText(vs);
 							if(showValues == true)
 							{
 								rtfBox.Text += value.Name+": >"+vs+"< ("+decoded+")\n";

@@ -6,21 +6,20 @@ namespace DalbeLia.SearchServer.ACEStructControl
 {
 	/// <summary>
 	/// Ein oberster Outlook-Ordner (Informationsspeicher) des Testbildschirms und die PST-Datei dahinter.
-	/// Die Namen der Felder sind die, unter denen AccessCheckForm sie liest (vom Obfuscator vergeben).
 	/// </summary>
 	public class FolderEntry
 	{
-		public string cfu = "";					//Ordnername
-		public string a4503aa7206a0682 = "";	//EntryID des Ordners
-		public string cft = "";					//StoreID (hex)
-		public string dbedff8a8bf879af = "";	//SID des Benutzers
-		public string cfx = "";					//Domäne bzw. Rechner
-		public bool cfw = false;				//Pfad der PST-Datei gefunden
-		public string c911320419f1849c = "";	//Pfad der PST-Datei (\\Rechner\c$\...)
+		public string FolderName = "";	//Ordnername
+		public string EntryID = "";	//EntryID des Ordners
+		public string StoreID = "";	//StoreID (hex)
+		public string UserSid = "";	//SID des Benutzers
+		public string Domain = "";	//Domäne bzw. Rechner
+		public bool PstFound = false;	//Pfad der PST-Datei gefunden
+		public string PstPath = "";	//Pfad der PST-Datei (\\Rechner\c$\...)
 
 		public FolderEntry(string FolderName)
 		{
-			cfu = FolderName;
+			this.FolderName = FolderName;
 		}
 	}
 
@@ -30,7 +29,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 	public class HexConverter
 	{
 		//Hex-Text in Text, bis zur ersten 0; kein Hex-Text gibt ""
-		public static string a264758fa952798b(string Hex)
+		public static string HexToText(string Hex)
 		{
 			byte[] bytes = new byte[Hex.Length / 2];
 			for(int i = 0; i < bytes.Length; i++)

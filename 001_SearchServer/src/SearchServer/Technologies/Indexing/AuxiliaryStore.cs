@@ -76,7 +76,7 @@ namespace DalbeLia.SearchServer
 		/// <summary>
 		/// Keeps the hits that lie in one of the folders (separated by ';'), or below them with withSubfolders.
 		/// </summary>
-		public ArrayList che(ArrayList hits, string folders, bool withSubfolders)
+		public ArrayList FilterByFolders(ArrayList hits, string folders, bool withSubfolders)
 		{
 			ArrayList inFolders = new ArrayList();
 			string[] paths = folders.Split(';');
@@ -84,7 +84,7 @@ namespace DalbeLia.SearchServer
 			{
 				if (paths[i].Length > 0)
 				{
-					inFolders.AddRange(e115022add7eea49(paths[i], withSubfolders));
+					inFolders.AddRange(GetFolderHandles(paths[i], withSubfolders));
 				}
 			}
 			ArrayList result = new ArrayList();
@@ -101,7 +101,7 @@ namespace DalbeLia.SearchServer
 		/// <summary>
 		/// The handles (as long) of a folder, with withSubfolders also of the folders below it.
 		/// </summary>
-		public ArrayList e115022add7eea49(string folder, bool withSubfolders)
+		public ArrayList GetFolderHandles(string folder, bool withSubfolders)
 		{
 			SortedList found = new SortedList();
 			string path = folder.ToLower();
@@ -127,7 +127,7 @@ namespace DalbeLia.SearchServer
 		/// <summary>
 		/// The known folders that start with the filter (getuncpath).
 		/// </summary>
-		public StringBuilder chf(string filter, int session)
+		public StringBuilder FindFolders(string filter, int session)
 		{
 			StringBuilder result = new StringBuilder();
 			for (int i = 0; i < Entries.Count; i++)

@@ -78,7 +78,7 @@ namespace DalbeLia.SearchServer
 		/// <summary>
 		/// Orders the hits (handles as long) by their time, the newest first.
 		/// </summary>
-		public ArrayList cgf(ArrayList handles)
+		public ArrayList SortByTime(ArrayList handles)
 		{
 			handles.Sort(new NewestFirst(this));
 			return handles;

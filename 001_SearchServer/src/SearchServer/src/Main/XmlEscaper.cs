@@ -214,11 +214,6 @@ namespace DalbeLia.SearchServer
 			return ServerUtilities.EscapeXmlText(text);
 		}
 
-		public static string crh(string text)
-		{
-			return ServerUtilities.EscapeXmlText(text);
-		}
-
 		public static string ReplaceBackSpecialChars(string text)
 		{
 			return ServerUtilities.EscapeXmlText(text);
