@@ -245,10 +245,7 @@ namespace BrameRia.RedDog.ViewContent_V2
                         _tmpRtxt.BackColor = Color.White;
 
                         string _c = "";
-                        _c = dataItems.GetValue(_row);
-                        _c = _c.Replace(@"\", @"\\");
-                        _c = _c.Replace("{", "\\{");
-                        _c = _c.Replace("}", "\\}");
+                        _c = makeRtfFriendly(dataItems.GetValue(_row));
                         _c = _formatter.Highlight(_c, _fArray);
                         _c = _c.Replace("\n", @"\par ");
                         _tmpRtxt.Rtf = _c;
@@ -391,10 +388,7 @@ namespace BrameRia.RedDog.ViewContent_V2
                         _tmpRtxt.DetectUrls = true;
                         _tmpRtxt.BackColor = Color.White;
                         string _c = "";
-                        _c = dataItems.GetValue(_row);
-                        _c = _c.Replace(@"\", @"\\");
-                        _c = _c.Replace("{", "\\{");
-                        _c = _c.Replace("}", "\\}");
+                        _c = makeRtfFriendly(dataItems.GetValue(_row));
                         _c = _formatter.Highlight(_c, _fArray);
                         _c = _c.Replace("\n", @"\par ");
                         _tmpRtxt.Rtf = _c;
