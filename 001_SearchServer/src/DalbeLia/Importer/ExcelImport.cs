@@ -72,6 +72,18 @@ namespace DalbeLia.Importer
       base.Dispose( disposing );
     }
 
+    // The values of a used range; a range of one cell gives a single value, which becomes a 1x1 array here.
+    private static object[,] ValueArray(object value)
+    {
+      object[,] valueArray=value as object[,];
+      if (valueArray==null && value!=null)
+      {
+        valueArray=(object[,])Array.CreateInstance(typeof(object),new int[]{1,1},new int[]{1,1});
+        valueArray[1,1]=value;
+      }
+      return valueArray;
+    }
+
     #region Windows Form Designer generated code
     /// <summary>
     /// Required method for Designer support - do not modify
@@ -688,9 +700,7 @@ namespace DalbeLia.Importer
         m_objWorkbook.Activate(); 
         try
         {
-        Excel.Workbooks m_Wbks=xlsApp.Workbooks;
-        Excel._Workbook  m_Wbk = m_objWorkbook;
-        Excel.Sheets m_sheets = m_Wbk.Worksheets;
+        Excel.Sheets m_sheets = m_objWorkbook.Worksheets;
         for (int i = 1; i <= m_sheets.Count; i++)
         {
           if (ImportConfig.IsImportStopped)break;
@@ -704,13 +714,7 @@ namespace DalbeLia.Importer
 
           normalizedSheetName=sTableName.Replace(" ","_");
           Excel.Range m_usedRange = m_sheet.UsedRange;
-          object m_value=m_usedRange.Value2;
-          object[,] m_valueArray=m_value as object[,];
-          if (m_valueArray==null && m_value!=null)
-          {
-            m_valueArray=(object[,])Array.CreateInstance(typeof(object),new int[]{1,1},new int[]{1,1});
-            m_valueArray[1,1]=m_value;
-          }
+          object[,] m_valueArray=ValueArray(m_usedRange.Value2);
           if (m_valueArray!=null)
           {
             string sTempString="";
@@ -960,9 +964,7 @@ namespace DalbeLia.Importer
           m_objWorkbook.Activate(); 
           try
           {
-          Excel.Workbooks m_Wbks=xlsApp.Workbooks;
-          Excel._Workbook  m_Wbk = m_objWorkbook;
-          Excel.Sheets m_sheets = m_Wbk.Worksheets;
+          Excel.Sheets m_sheets = m_objWorkbook.Worksheets;
           HTMLout="<Excel type=\"4\">\n";
           for (int i = 1; i <= m_sheets.Count; i++)
           {
@@ -974,13 +976,7 @@ namespace DalbeLia.Importer
             string sTableName=HtmlConverter.EscapeHtml(m_sheet.Name);
             Console.WriteLine("Sheet: "+sTableName);
             Excel.Range m_usedRange = m_sheet.UsedRange;
-            object m_value=m_usedRange.Value2;
-            object[,] m_valueArray=m_value as object[,];
-            if (m_valueArray==null && m_value!=null)
-            {
-              m_valueArray=(object[,])Array.CreateInstance(typeof(object),new int[]{1,1},new int[]{1,1});
-              m_valueArray[1,1]=m_value;
-            }
+            object[,] m_valueArray=ValueArray(m_usedRange.Value2);
             if (m_valueArray!=null)
             {
               HTMLout+="<Sheet type=\"4\">";
