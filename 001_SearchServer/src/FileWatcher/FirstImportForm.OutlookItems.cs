@@ -47,8 +47,7 @@ namespace BrameRia.FileWatcher
                     if (doImport == false)
                     {
                         string id = mailItem.EntryID;
-                        string stamp = mailItem.ReceivedTime.ToString("yyyyMMddHHmmss");
-                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
+                        string key = ItemUnc(folderPath, id);
                         if (currentEntry.ImportedFiles.IndexOf(key) < 0)
                         {
                             WorkingList.Add(folderPath + " From:" + mailItem.SenderName + " Received:" + mailItem.ReceivedTime);
@@ -64,8 +63,7 @@ namespace BrameRia.FileWatcher
                         tempFile = Path.GetTempFileName();
                         File.Delete(tempFile);
                         string entryId = mailItem.EntryID;
-                        string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
-                        itemUnc = itemUnc + entryId;
+                        string itemUnc = ItemUnc(folderPath, entryId);
                         int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = mailItem.ReceivedTime.ToString("yyyyMMddHHmmss");
                         string attachmentBase = timeStamp + entryId + tempFile.Substring(slashIndex + 1);
@@ -238,9 +236,8 @@ namespace BrameRia.FileWatcher
 
                     if (doImport == false)
                     {
-                        string stamp = contactItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = contactItem.EntryID;
-                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
+                        string key = ItemUnc(folderPath, id);
                         if (currentEntry.ImportedFiles.IndexOf(key) >= 0)
                         {
                             if (currentEntry.LastFileCheck < contactItem.LastModificationTime.ToUniversalTime())
@@ -260,8 +257,7 @@ namespace BrameRia.FileWatcher
                         int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = contactItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = contactItem.EntryID;
-                        string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
-                        itemUnc = itemUnc + entryId;
+                        string itemUnc = ItemUnc(folderPath, entryId);
                         tempFile = tempFile.Substring(0, slashIndex + 1) + timeStamp + entryId + tempFile.Substring(slashIndex + 1);
 
                         int tmpIndex = tmpToDeleteList.IndexOf(itemUnc);
@@ -407,9 +403,8 @@ namespace BrameRia.FileWatcher
                     if (doImport == false)
                     {
 
-                        string stamp = noteItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = noteItem.EntryID;
-                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
+                        string key = ItemUnc(folderPath, id);
                         string subject = noteItem.Subject;
                         if (noteItem.Subject.Length > 20)
                         {
@@ -439,8 +434,7 @@ namespace BrameRia.FileWatcher
                         int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = noteItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = noteItem.EntryID;
-                        string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
-                        itemUnc = itemUnc + entryId;
+                        string itemUnc = ItemUnc(folderPath, entryId);
                         tempFile = tempFile.Substring(0, slashIndex + 1) + timeStamp + entryId + tempFile.Substring(slashIndex + 1);
                         int tmpIndex = tmpToDeleteList.IndexOf(itemUnc);
                         if (tmpIndex > -1)
@@ -554,9 +548,8 @@ namespace BrameRia.FileWatcher
                     if (doImport == false)
                     {
 
-                        string stamp = taskItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = taskItem.EntryID;
-                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
+                        string key = ItemUnc(folderPath, id);
                         string subject = taskItem.Subject;
                         if (taskItem.Subject.Length > 20)
                         {
@@ -585,8 +578,7 @@ namespace BrameRia.FileWatcher
                         int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = taskItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = taskItem.EntryID;
-                        string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
-                        itemUnc = itemUnc + entryId;
+                        string itemUnc = ItemUnc(folderPath, entryId);
                         string attachmentBase = timeStamp + entryId + tempFile.Substring(slashIndex + 1);
                         tempFile = tempFile.Substring(0, slashIndex + 1) + timeStamp + entryId + tempFile.Substring(slashIndex + 1);
 
@@ -789,9 +781,8 @@ namespace BrameRia.FileWatcher
                     if (doImport == false)
                     {
 
-                        string stamp = appointmentItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string id = appointmentItem.EntryID;
-                        string key = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + id;
+                        string key = ItemUnc(folderPath, id);
                         string subject = appointmentItem.Subject;
                         if (appointmentItem.Subject.Length > 20)
                         {
@@ -819,8 +810,7 @@ namespace BrameRia.FileWatcher
                         int slashIndex = tempFile.LastIndexOf(Path.DirectorySeparatorChar);
                         string timeStamp = appointmentItem.LastModificationTime.ToString("yyyyMMddHHmmss");
                         string entryId = appointmentItem.EntryID;
-                        string itemUnc = "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\";
-                        itemUnc = itemUnc + entryId;
+                        string itemUnc = ItemUnc(folderPath, entryId);
 
                         string attachmentBase = timeStamp + entryId + tempFile.Substring(slashIndex + 1);
                         tempFile = tempFile.Substring(0, slashIndex + 1) + timeStamp + entryId + tempFile.Substring(slashIndex + 1);
@@ -1027,6 +1017,12 @@ namespace BrameRia.FileWatcher
                     subFolder = subFolders.GetNext();
                 }
             }
+        }
+
+        // der Schlüssel, unter dem ein Outlook-Eintrag in ImportedFiles des Watch-Eintrags steht
+        private string ItemUnc(string folderPath, string entryId)
+        {
+            return "\\\\" + System.Windows.Forms.SystemInformation.ComputerName + "\\" + currentFolderId + "\\" + folderPath.Replace("/", "\\") + "\\" + entryId;
         }
 
         // im Client (RedDog) geht der Eintrag wie die Dateien per FTP mit seiner .ipi zum Server
