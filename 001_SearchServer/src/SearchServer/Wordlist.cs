@@ -126,13 +126,7 @@ namespace DalbeLia.SearchServer
                 }
                 else
                 {//Wort gefunden//
-                    try { ew = (EinWort)arrWords[ascii].GetByIndex(wordarrposition); }
-                    catch
-                    {
-                        long filepos = (long)arrWords[ascii].GetByIndex(wordarrposition);
-                        myFileStreamMemorySaver.Position = filepos;
-                        ew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
-                    }
+                    ew = EntryAt(arrWords[ascii], wordarrposition);
                     long part2 = AppendContent(contentpos);
                     ew.Diskpos.Add(part2);
                     ew.Counter = ew.Counter + 1;
@@ -162,12 +156,7 @@ namespace DalbeLia.SearchServer
             int wordarrposition = arrWords[ascii].IndexOfKey(current_word);
             if (wordarrposition > -1)
             {//Wort gefunden//
-                try { ew = (EinWort)arrWords[ascii].GetByIndex(wordarrposition); }
-                catch
-                {
-                    myFileStreamMemorySaver.Position = (long)arrWords[ascii].GetByIndex(wordarrposition);
-                    ew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
-                }
+                ew = EntryAt(arrWords[ascii], wordarrposition);
                         if (ew.Content != null) { ew.Content.Replace(contentpos, ""); }
                 ew.Counter = ew.Counter - 1;
                 arrWords[ascii].SetByIndex(wordarrposition, ew);
@@ -360,6 +349,17 @@ namespace DalbeLia.SearchServer
             }
         return returnobj;
     }
+        // A word's entry; a list loaded with compression holds the entry's position in the memory saver file instead.
+        private static EinWort EntryAt(SortedList bucket, int index)
+        {
+            try { return (EinWort)bucket.GetByIndex(index); }
+            catch
+            {
+                myFileStreamMemorySaver.Position = (long)bucket.GetByIndex(index);
+                return (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
+            }
+        }
+
         public string GetContent(string word)
         {
             EinWort tempewort;
@@ -462,13 +462,7 @@ namespace DalbeLia.SearchServer
                         returner.Add(hitPrefix);
                         if (contenttyp == "=%" || Settings.IsBackupDue)
                         {
-                            EinWort tempew;
-                            try { tempew = (EinWort)arrWords[ascii].GetByIndex(x); }
-                            catch
-                            {
-                                myFileStreamMemorySaver.Position = (long)arrWords[ascii].GetByIndex(x);
-                                tempew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
-                            }
+                            EinWort tempew = EntryAt(arrWords[ascii], x);
                             string tempree = tempew.Synonym;
                             string[] synonyms = tempree.Split(new char[] { ';' });
                             for (int r = 0; r < synonyms.Length; r++)
@@ -512,13 +506,7 @@ namespace DalbeLia.SearchServer
                 // Synonyme auflösen 2004-12-23
                 if ((contenttyp == "=%" || Settings.IsBackupDue) && position > -1)
                 {
-                    EinWort tempew;
-                    try { tempew = (EinWort)arrWords[ascii].GetByIndex(position); }
-                    catch
-                    {
-                        myFileStreamMemorySaver.Position = (long)arrWords[ascii].GetByIndex(position);
-                        tempew = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
-                    }
+                    EinWort tempew = EntryAt(arrWords[ascii], position);
                     string tempree = tempew.Synonym;
                     string[] synonyms = tempree.Split(new char[] { ';' });
                     for (int i = 0; i < synonyms.Length; i++)
@@ -1268,14 +1256,7 @@ namespace DalbeLia.SearchServer
                 {
                     for (int r = 0; r < arrWords[x].Count; r++)
                     {
-                        EinWort tempword;
-                        try { tempword = (EinWort)arrWords[x].GetByIndex(r); }
-                        catch
-                        {
-                            // a list loaded with compression holds the word's position in the memory saver file
-                            myFileStreamMemorySaver.Position = (long)arrWords[x].GetByIndex(r);
-                            tempword = (EinWort)deserializerMemorySaver.Deserialize(myFileStreamMemorySaver);
-                        }
+                        EinWort tempword = EntryAt(arrWords[x], r);
                         tempword.Content = new StringBuilder();
                         tempword.Content.Append(ReadContent(tempword.Diskpos));
                         arrWords[x].SetByIndex(r, tempword);
