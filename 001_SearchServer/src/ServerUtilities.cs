@@ -173,7 +173,6 @@ namespace DalbeLia.SearchServer
 				{
 					// remove the ending karritage return and nev line 
 					line = line.Trim();
-					line = line.TrimEnd('\r', '\n');
 
 					string[] parts = line.Split(new Char [] {'='});
 

@@ -108,7 +108,7 @@ namespace DalbeLia.SearchServer
 			for (int i = 0; i < Entries.Count; i++)
 			{
 				string key = ((string)Entries.GetKey(i)).ToLower();
-				if (key == path || (withSubfolders && key.StartsWith(path) && key.Length > path.Length && (path.EndsWith("\\") || path.EndsWith("/") || key[path.Length] == '\\' || key[path.Length] == '/')))
+				if (key == path || (withSubfolders && key.StartsWith(path) && (path.EndsWith("\\") || path.EndsWith("/") || key[path.Length] == '\\' || key[path.Length] == '/')))
 				{
 					ArrayList handles = (ArrayList)Entries.GetByIndex(i);
 					for (int h = 0; h < handles.Count; h++)
