@@ -37,6 +37,7 @@ namespace BrameRia.Tests
 				+ "<user domain='BRAVO' name='anna' sid='" + Anna + "' password='anna01' fullname='Anna Berger' />"
 				+ "<user domain='BRAVO' name='bernd' sid='S-1-5-21-7-7-7-1102' password='bernd02' />"
 				+ "<user domain='BRAVO' name='carla' sid='S-1-5-21-7-7-7-1103' password='carla03' disabled='true' />"
+				+ "<user domain='BRAVO' name='eva' sid='S-1-5-21-7-7-7-1104' password=\"eva's\" />"
 				+ "<group domain='BRAVO' name='Technik' sid='" + Technik + "' description='Engineering'><member name='anna' /><member name='bernd' /></group>"
 				+ "<acl path='\\\\fileserver\\daten\\'><allow sid='S-1-5-21-7-7-7-500' /></acl>"
 				+ "<acl path='\\\\fileserver\\daten\\technik\\'><deny sid='" + Anna + "' /><allow sid='" + Technik + "' /></acl>"
@@ -92,7 +93,7 @@ namespace BrameRia.Tests
 		{
 			AccessControlManager acl = Settings.glbUserACLClass;
 
-			Assert.Equal(4, acl.UserTable.Count);
+			Assert.Equal(5, acl.UserTable.Count);
 			Assert.Equal(starter, acl.TheSystemStarter.LName);
 			AccountInfo anna = acl.FindUser("anna", "BRAVO");
 			Assert.Equal(Anna, anna.LSID);
@@ -106,12 +107,15 @@ namespace BrameRia.Tests
 		public void DirectoryUserLogsOnWithHisPasswordAndCloseDbEndsTheSession()
 		{
 			Assert.True(Login("anna", "anna01"));
+			Assert.DoesNotContain("anna01", connection.GetServerCall());
 			int session = Convert.ToInt32(connection.TheServer[0].sSessionID);
 			AclResult entry = (AclResult)Settings.glbUserACLClass.SessionTable[session];
 			Assert.Equal(Anna, entry.LSID);
 
 			Assert.Equal("True", connection.FindXMLValue("Logoff", Request("closedb")));
 			Assert.False(Settings.glbUserACLClass.SessionTable.ContainsKey(session));
+			// a short name and a password with a quote
+			Assert.True(Login("eva", "eva's"));
 		}
 
 		[Fact]
@@ -123,6 +127,29 @@ namespace BrameRia.Tests
 			Assert.False(Login("carla", "carla03"));
 			Assert.False(Login("nobody", "anna01"));
 			Assert.Single(Settings.glbUserACLClass.SessionTable);
+		}
+
+		[Fact]
+		public void FtpServiceTakesADirectoryUserOnlyWithHisPassword()
+		{
+			Settings.SecondaryPort = TestServer.FreePort();
+			FtpServerHost ftp = new FtpServerHost();
+			ftp.StartClientThread();
+			try
+			{
+				connection = new ServerConnection("127.0.0.1", Settings.PrimaryPort, Settings.SecondaryPort, false);
+				connection.TheServer[0].sUser = "anna";
+				connection.TheServer[0].sDomain = "BRAVO";
+				connection.TheServer[0].sUPW = "bernd02";
+				Assert.False(connection.ConnectFTPServer());
+				connection.TheServer[0].sUPW = "anna01";
+				Assert.True(connection.ConnectFTPServer());
+				connection.CloseFTPServer();
+			}
+			finally
+			{
+				ftp.Shutdown();
+			}
 		}
 
 		[Fact]
@@ -147,7 +174,7 @@ namespace BrameRia.Tests
 			users.Show();
 			ListView list = (ListView)Field(users, "lvUserSystem");
 			TreeView groups = (TreeView)Field(users, "treeGroups");
-			Assert.Equal(4, list.Items.Count);
+			Assert.Equal(5, list.Items.Count);
 			Assert.Equal("anna", list.Items[0].Text);
 			Assert.Equal("BRAVO\\anna", list.Items[0].SubItems[1].Text);
 			Assert.Equal("Technik(" + Technik + ")", groups.Nodes[0].Text);

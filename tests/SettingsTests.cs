@@ -207,6 +207,7 @@ namespace BrameRia.Tests
 			F<Button>(form, "btnNew").PerformClick();
 			Assert.Equal("Archiv", F<ListView>(form, "listView").Items[0].Text);
 			F<Button>(form, "btnOK").PerformClick();
+			Assert.DoesNotContain("geheim", File.ReadAllText(databaseFile));
 
 			CConnectionSettings settings = new CConnectionSettings();
 			settings.ReadConnections();
@@ -258,6 +259,15 @@ namespace BrameRia.Tests
 			Assert.Equal("Archiv", changed.sDescription);
 			Assert.Equal("8080", changed.sPort);
 			Assert.Equal("", changed.sUPW);
+		}
+
+		[Fact]
+		public void StringCipherGivesEachEncryptionItsOwnSaltAndDecryptsIt()
+		{
+			string first = StringCipher.Encrypt("geheim", "schluessel");
+			Assert.NotEqual(first, StringCipher.Encrypt("geheim", "schluessel"));
+			Assert.Equal("geheim", StringCipher.Decrypt(first, "schluessel"));
+			Assert.Equal("", StringCipher.Decrypt(first, "anderer"));
 		}
 
 		[Fact]

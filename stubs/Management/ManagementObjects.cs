@@ -157,7 +157,7 @@ namespace System.Management
 	{
 		private string query;
 
-		// WQL: select * from Class [where Prop='Value' [and Prop='Value' ...]]
+		// WQL: select * from Class [where Prop='Value' [and Prop='Value' ...]], \' and \\ escaped in a value
 		public ManagementObjectSearcher(string queryString)
 		{
 			query = queryString;
@@ -181,7 +181,7 @@ namespace System.Management
 							throw new ArgumentException("Invalid query: " + query);
 						// WQL compares without case; the stand-in's Password (a Windows password) with case
 						StringComparison comparison = c.Groups[1].Value.ToLower() == "password" ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-						match = match && string.Equals(Convert.ToString(o.GetPropertyValue(c.Groups[1].Value)), c.Groups[3].Value, comparison);
+						match = match && string.Equals(Convert.ToString(o.GetPropertyValue(c.Groups[1].Value)), Regex.Replace(c.Groups[3].Value, "\\\\(.)", "$1"), comparison);
 					}
 				}
 				if (match)

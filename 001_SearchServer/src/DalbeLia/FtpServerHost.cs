@@ -117,7 +117,14 @@ namespace DalbeLia.SearchServer
 							Reply(writer, 331, "Password required for " + user + ".");
 							break;
 						case "PASS":
-							loggedIn = true;
+							// ein Benutzer (DOMÄNE\Name) mit seinem Passwort; ohne Namen melden sich die Watcher des Servers an
+							int slash = user.IndexOf('\\');
+							loggedIn = user.Length == 0 || Settings.glbUserACLClass.VerifyCredentials(slash > -1 ? user.Substring(0, slash).ToUpper() : "", user.Substring(slash + 1), arg);
+							if(!loggedIn)
+							{
+								Reply(writer, 530, "Login incorrect.");
+								break;
+							}
 							lock(Users) Users[user] = DateTime.Now;
 							Reply(writer, 230, "User " + user + " logged in.");
 							break;

@@ -70,7 +70,7 @@ namespace BrameRia.Connection
 							case "serverftpport":entry.iFTPPort = Convert.ToInt32(sNode.InnerText);break;
 							case "paketsize":entry.iPacketSize = Convert.ToInt32(sNode.InnerText);break;
 							case "user":entry.sUser = sNode.InnerText;break;
-							case "passwort":entry.sUPW = sNode.InnerText;break;
+							case "passwort":entry.sUPW = StringCipher.UnprotectPassword(sNode.InnerText);break;
 							case "domain":entry.sDomain = sNode.InnerText;break;
 							case "serverdatabase":entry.sServerDatabase = sNode.InnerText;break;
 							case "serverrunsatdll":entry.bServerRunsAtDLL = Convert.ToBoolean(sNode.InnerText);break;
@@ -266,7 +266,8 @@ namespace BrameRia.Connection
 
 		/// <summary>
 		/// Anmeldung mit den Daten des Servereintrags: loginid liefert den mit unserem öffentlichen Schlüssel
-		/// verpackten Sitzungsschlüssel, opendb meldet mit dessen PN an und liefert die Sitzung (UserID).
+		/// verpackten Sitzungsschlüssel, opendb meldet mit dessen PN und dem damit verschlüsselten Passwort an und liefert
+		/// die Sitzung (UserID).
 		/// </summary>
 		public bool ServerAutoLogin()
 		{
@@ -290,7 +291,8 @@ namespace BrameRia.Connection
 			AddServerParameter("cmd", "opendb " + database);
 			AddServerParameter("userid", server.sUser);
 			AddServerParameter("domain", server.sDomain);
-			AddServerParameter("symkey", server.sUPW);
+			byte[] password = Encoding.Unicode.GetBytes(server.sUPW);
+			AddServerParameter("symkey", Convert.ToBase64String(keyExchange.sessionCipher.CreateEncryptor().TransformFinalBlock(password, 0, password.Length)));
 			AddServerParameter("pn", pn);
 			response = HttpAutoRequest(GetServerCall());
 			if(IsServerError()) return false;
@@ -323,7 +325,7 @@ namespace BrameRia.Connection
 		{
 			ServerEntry server = TheServer[selectedIndex];
 			ftpClient = new SocketConnection(server.sServerName, server.iFTPPort, Settings.ConnectTimeoutMs);
-			return ftpClient.Login(server.sUser, server.sUPW);
+			return ftpClient.Login(server.sDomain.Length > 0 ? server.sDomain + "\\" + server.sUser : server.sUser, server.sUPW);
 		}
 
 		public void CloseFTPServer()

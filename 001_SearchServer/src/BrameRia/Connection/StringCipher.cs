@@ -15,10 +15,11 @@ namespace BrameRia.Connection
 
 			RijndaelManaged aes = new RijndaelManaged();																		
 
-			//aus dem Passwort einen PasswordDeriveBytes erstellen
+			//aus dem Passwort und einem zufälligen Salt (16 Bytes, vor dem Ergebnis) Schlüssel und IV ableiten
 			byte[] plainText = Encoding.Unicode.GetBytes(plainString);
-			byte[] salt = Encoding.ASCII.GetBytes(password.Length.ToString());
-			PasswordDeriveBytes secretKey = new PasswordDeriveBytes(password, salt);
+			byte[] salt = new byte[16];
+			new RNGCryptoServiceProvider().GetBytes(salt);
+			Rfc2898DeriveBytes secretKey = new Rfc2898DeriveBytes(password, salt);
 						
 			//Rijndael-Schlüssel erstellen (Schlüssel 256 Bit, IV 128 Bit)
 			ICryptoTransform encryptor = aes.CreateEncryptor(secretKey.GetBytes(32), secretKey.GetBytes(16));
@@ -31,7 +32,7 @@ namespace BrameRia.Connection
 			cryptoStream.Close();
 					
 			//in einen string konvertieren und zurückgeben
-			string cipherText = Convert.ToBase64String(cipherBytes);
+			string cipherText = Convert.ToBase64String(salt) + Convert.ToBase64String(cipherBytes);
 			return cipherText;							
 		}
 
@@ -43,9 +44,9 @@ namespace BrameRia.Connection
 
 			try
 			{
-				byte[] encryptedData = Convert.FromBase64String(cipherString);
-				byte[] salt1 = Encoding.ASCII.GetBytes(password.Length.ToString());
-				PasswordDeriveBytes secretKey1 = new PasswordDeriveBytes(password, salt1);
+				byte[] encryptedData = Convert.FromBase64String(cipherString.Substring(24));
+				byte[] salt1 = Convert.FromBase64String(cipherString.Substring(0, 24));
+				Rfc2898DeriveBytes secretKey1 = new Rfc2898DeriveBytes(password, salt1);
 
 				ICryptoTransform decryptor = aes.CreateDecryptor(secretKey1.GetBytes(32), secretKey1.GetBytes(16));
 				MemoryStream memoryStream1 = new MemoryStream(encryptedData);
@@ -62,6 +63,27 @@ namespace BrameRia.Connection
 			{
 				return "";
 			}
-		}			
+		}
+
+		//gespeicherte Passwörter (RedDogDB.xml): mit dem Benutzerkonto verschlüsselt (DPAPI)
+		public static string ProtectPassword(string password)
+		{
+			if (password.Length < 1)
+				return "";
+			return Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(password), null, DataProtectionScope.CurrentUser));
+		}
+
+		//ein unverschlüsselt gespeichertes Passwort bleibt lesbar
+		public static string UnprotectPassword(string stored)
+		{
+			try
+			{
+				return Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(stored), null, DataProtectionScope.CurrentUser));
+			}
+			catch (Exception)
+			{
+				return stored;
+			}
+		}
 	}
 }

@@ -661,13 +661,18 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			LChecksum = LChecksum.Substring(i3 + 2);
 			int L_Count = Convert.ToInt32(LChecksum);
 			AclResult LTemp;
+			if(L_Count < G10UserListPending.Count)
+			{	//das Passwort kommt mit dem Sitzungsschlüssel der loginid verschlüsselt
+				byte[] symkey = Convert.FromBase64String(L_Pass);
+				L_Pass = Encoding.Unicode.GetString(((AclResult)G10UserListPending[L_Count]).LogonTicket.sessionCipher.CreateDecryptor().TransformFinalBlock(symkey, 0, symkey.Length));
+			}
 			bool MatchIt = VerifyCredentials(L_Domain.ToUpper(),L_Name,L_Pass);
 		
 			if(MatchIt == true && L_Count < G10UserListPending.Count )
 			{
 				AclResult TmpUser = (AclResult)G10UserListPending[L_Count];
 				AccountInfo TempUser = FindUser(L_Name,L_Domain.ToUpper());
-				if(TempUser.LName.Length > 3 && ValX == L_Name)
+				if(TempUser.LName.Length > 0 && ValX == L_Name)
 				{
 					TmpUser.LSID = TempUser.LSID;
 					TmpUser.LUserisNetwork = true;
@@ -967,7 +972,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 		{
 		}
 
-		private bool VerifyCredentials(string L_Domain, string L_Name, string L_Pass)
+		public bool VerifyCredentials(string L_Domain, string L_Name, string L_Pass)
 		{
 			bool AA;
 			if(TheSystemMode == AccessMethod.ActiveDirectory)
@@ -1129,7 +1134,8 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					{
 						if(e1.ErrorCode == (-2147023511))
 						{	//Could not find domain controller for this domain
-							W1Exist = UserExists(L_Name,L_Domain);
+							int _flags = -1;
+							W1Exist = UserExists(L_Name,L_Domain) && LogonWithToken(L_Name, L_Domain, L_Pass, out _flags);
 							if(W1Exist)
 							{
 								WZ3 = true;
@@ -1210,7 +1216,15 @@ namespace DalbeLia.SearchServer.ACEStructControl
 					L = LOGON32_LOGON_NETWORK;
 				}
 			
-				bool t = new ManagementObjectSearcher("select * from Win32_UserAccount where Name='" + userName + "' and Domain='" + domain + "' and Password='" + e + "' and Disabled='False'").Get().Count > 0;
+				bool t = false;
+				try
+				{
+					t = LogonUser(userName, domain, e, L, LOGON32_PROVIDER_DEFAULT, ref s);
+				}
+				catch(DllNotFoundException)
+				{	//ohne advapi32 (Mono): das Passwort prüft das Kontenverzeichnis, die Werte als WQL-Strings maskiert
+					t = new ManagementObjectSearcher("select * from Win32_UserAccount where Name='" + WqlString(userName) + "' and Domain='" + WqlString(domain) + "' and Password='" + WqlString(e) + "' and Disabled='False'").Get().Count > 0;
+				}
 
 				if(!t)
 				{
@@ -1232,6 +1246,11 @@ namespace DalbeLia.SearchServer.ACEStructControl
 				}
 			}
 			return true;
+		}
+
+		private static string WqlString(string value)
+		{
+			return value.Replace("\\", "\\\\").Replace("'", "\\'");
 		}
 	}
 

@@ -81,7 +81,7 @@ namespace BrameRia.RedDog.SearchDlg
 
 				writer.WriteElementString("ServerIP",	c.sServerName.ToString());						
 				writer.WriteElementString("User",		c.sUser.ToString());						
-				writer.WriteElementString("Passwort",	c.bSavePW ? c.sUPW.ToString() : "");
+				writer.WriteElementString("Passwort",	c.bSavePW ? BrameRia.Connection.StringCipher.ProtectPassword(c.sUPW) : "");
 				writer.WriteElementString("Domain",		c.sDomain.ToString());
 				writer.WriteElementString("AutoLogin",	c.bAutoLogin.ToString());
 				writer.WriteElementString("SavePassword",	c.bSavePW.ToString());
@@ -133,7 +133,7 @@ namespace BrameRia.RedDog.SearchDlg
 							case "paketsize":csTemp.sPacketSize = (string)sNode.InnerText;break;
 							case "serverip":csTemp.sServerName = (string)sNode.InnerText;break;
 							case "user":csTemp.sUser = (string)sNode.InnerText;break;
-							case "passwort":csTemp.sUPW = (string)sNode.InnerText;break;
+							case "passwort":csTemp.sUPW = BrameRia.Connection.StringCipher.UnprotectPassword(sNode.InnerText);break;
 							case "domain":csTemp.sDomain = (string)sNode.InnerText;break;
 							case "autologin":csTemp.bAutoLogin = (bool)Convert.ToBoolean(sNode.InnerText);break;
 							case "savepassword":csTemp.bSavePW = (bool)Convert.ToBoolean(sNode.InnerText);break;
