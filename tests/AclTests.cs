@@ -189,7 +189,15 @@ namespace BrameRia.Tests
 			typeof(AccessCheckForm).GetMethod("btnLogin_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { null, EventArgs.Empty });
 			Assert.Equal(Anna, Field(check, "lblSID").Text);
 			Assert.Contains("Member of: " + Technik, Field(check, "rtfBox").Text);
+			// log off, then a wrong password: refused, and Login stays open for another try
+			typeof(AccessCheckForm).GetMethod("btnLogoff_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { null, EventArgs.Empty });
+			Field(check, "txtPassword").Text = "falsch";
+			typeof(AccessCheckForm).GetMethod("btnLogin_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { null, EventArgs.Empty });
+			Assert.False(Field(check, "btnAclTest").Enabled);
+			Assert.True(Field(check, "btnLogin").Enabled);
 			check.Close();
+			// the ACL test of a path whose key is an Outlook EntryID (48 hex digits), with no Outlook profile
+			Assert.False(Settings.glbUserACLClass.CheckAccess(Anna, "\\\\host\\" + new string('A', 48) + "\\Inbox", "BRAVO"));
 		}
 	}
 }

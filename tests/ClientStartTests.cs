@@ -291,6 +291,12 @@ namespace BrameRia.Tests
 			SearchSettings saved = new SearchSettings();
 			saved.Load();
 			Assert.Equal("angebot", saved.Statements.LastRequest);
+			// a saved time range of one year comes back at the next start
+			saved.Filters.TimeDayRange = SearchSettings.FilterSettings.eTimeDayRange.ONE_YEAR;
+			saved.Save();
+			form = new BrameRia.RedDog.SearchForm("de");
+			form.Show();
+			Assert.True(F<TimeFilterForm>("TimeFilter").lastYearRadio.Checked);
 		}
 	}
 }

@@ -150,6 +150,10 @@ namespace BrameRia.Tests
 			AppState.Connection.AddServerParameter("cmd", "getfrompath " + path);
 			string hits = AppState.Connection.HttpAutoRequest(AppState.Connection.GetServerCall());
 			Assert.StartsWith(handle + ":", XmlText.ExtractXmlElement("_g10_Handles", hits));
+			// the next page of one hit, past the last hit
+			AppState.Connection.AddServerParameter("_g10_hdlstart", "2");
+			AppState.Connection.AddServerParameter("_g10_hdlrange", "1");
+			Assert.Equal("0", XmlText.ExtractXmlElement("_g10_ErrorCode", AppState.Connection.HttpAutoRequest(AppState.Connection.GetServerCall())));
 
 			// the main window's path pane: "Inhalt der markierten Ordner zeigen" twice in a row lists the folder's document
 			AppState.PendingItems.Clear();

@@ -126,6 +126,8 @@ namespace BrameRia.Tests
 			Assert.Equal(updated, Tag("_g10_Handles", Command("select * where settled", null, null)));
 			Assert.Equal("0", Tag("_g10_HitCount", Command("select * where overdue", null, null)));
 			Assert.Equal("Quarterly invoice settled", Tag("Subject", Command("fetch " + updated, null, null)));
+			// on a handle of another structure: the insert's error reaches the client
+			Assert.Equal("834", Tag("_g10_ErrorCode", Command("insert", "xml", "<root><InsertData><Memo hdl=\"" + updated + "\"><Text>Note</Text></Memo></InsertData></root>")));
 		}
 
 		[Fact]
@@ -141,6 +143,29 @@ namespace BrameRia.Tests
 			Assert.Equal("2", Tag("_g10_HitCount", Command("rankselect * where invoice and meier and paul and quarterly and overdue and anna and berg and paid", null, null)));
 			// an excluding condition first, then a positive one
 			Assert.Equal("1 Hits " + letter + ";", CommandDispatcher.ExecuteCommand("select * where subject=!paid and invoice", 1, "g10_intern").ToString());
+		}
+
+		[Fact]
+		public void SelectGivesThePageFromItsStartAndAFailedSelectLeavesNoOptionsBehind()
+		{
+			string first = Insert(Letter);
+			Insert(Note);
+			Insert(Letter);
+			SortedList arguments = new SortedList();
+			arguments.Add("cmd", "select * where invoice");
+			arguments.Add("_g10_hdlstart", "3");
+			string last = bridge.HandleCommand(arguments, "");
+			Assert.Equal("0", Tag("_g10_ErrorCode", last));
+			Assert.Equal(first, Tag("_g10_Handles", last));
+
+			arguments["_g10_hdlstart"] = "x";
+			arguments.Add("_g10_withstruct", "true");
+			arguments.Add("_g10_highlightlist", "true");
+			Assert.Equal("9999", Tag("_g10_ErrorCode", bridge.HandleCommand(arguments, "")));
+			string plain = Command("select * where invoice", null, null);
+			Assert.DoesNotContain(":", Tag("_g10_Handles", plain));
+			Assert.Null(Tag("_g10_HighLightList", plain));
+			Assert.Equal("0", Tag("_g10_ErrorCode", Command("buildcouplefields", null, null)));
 		}
 
 		[Fact]
@@ -266,9 +291,20 @@ namespace BrameRia.Tests
 				// a select without where, or without its condition: the engine's own error
 				Assert.Equal("151", Tag("_g10_ErrorCode", client.DownloadString(url + "?cmd=select")));
 				Assert.Equal("152", Tag("_g10_ErrorCode", client.DownloadString(url + "?cmd=" + Uri.EscapeDataString("select * where"))));
+
+				// a client that never ends its header holds the service only until its read times out
+				Settings.ConnectTimeoutMs = 1000;
+				System.Net.Sockets.TcpClient stalled = new System.Net.Sockets.TcpClient("127.0.0.1", Settings.PrimaryPort);
+				byte[] partial = Encoding.ASCII.GetBytes("GET /g10_wsc.htm?cmd=isalive HTTP/1.0\r\n");
+				stalled.GetStream().Write(partial, 0, partial.Length);
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url + "?cmd=isalive");
+				request.Timeout = 20000;
+				request.GetResponse().Close();
+				stalled.Close();
 			}
 			finally
 			{
+				Settings.ConnectTimeoutMs = 120000;
 				service.thWatcher.Abort();
 			}
 		}

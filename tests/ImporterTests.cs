@@ -202,6 +202,10 @@ namespace BrameRia.Tests
 			Assert.Contains("The file " + root + "docs/broken.xml generated an error", log);
 			Assert.Contains("note.txt imported", log);
 			Assert.Single(Select("anchor"));
+			// a text file that another program holds open: its importer reports the failure
+			string locked = Write("docs/locked.txt", "Anchor rope");
+			using (new FileStream(locked, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+				Assert.NotEqual("", new TxtImportForm().ImportTextAndGetResult(locked));
 		}
 
 		[Fact]
@@ -238,6 +242,7 @@ namespace BrameRia.Tests
 
 			Assert.True(ServerClient.OpenDatabase("127.0.0.1", "2401", "otherdb"));
 			Assert.Equal(15, ServerClient.ErrorNumber);
+			Assert.DoesNotContain("<", ServerClient.ErrorDescription);
 			Assert.Equal("testdb", ServerClient.DatabaseName);
 		}
 

@@ -73,9 +73,13 @@ namespace BrameRia.Tests
 			Xlsx(file, "Kunden", new string[][] {
 				new string[] { "Name", "Ort", "Strasse", "Telefon", "Nummer" },
 				new string[] { "Bergmann", "Zwickau", "Hauptstrasse", "0375", "17" },
-				new string[] { "Hoffmann", "Rostock", "Marktplatz", "0381", "18" } });
+				new string[0],
+				new string[] { "Hoffmann", "Rostock", "Marktplatz", "0381", "18" },
+				new string[0],
+				new string[] { "Wagner", "Leipzig", "Ringstrasse", "0341", "19" } });
 
 			Assert.Equal("", ImportRowsAsRecords(file, "cmdOK"));
+			Assert.StartsWith("1 Hits ", Select("leipzig"));
 
 			string first = Select("zwickau");
 			string second = Select("rostock");

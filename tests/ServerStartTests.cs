@@ -228,6 +228,19 @@ namespace BrameRia.Tests
 				Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is BridgeForm && form.Visible);
 			}
 
+			// without the HTTP service (its option off) they show nothing
+			FieldInfo watcher = typeof(MainConsoleForm).GetField("watcherServer", Private);
+			object service = watcher.GetValue(console);
+			watcher.SetValue(console, null);
+			Call("mnu_Bridge_Click", null, EventArgs.Empty);
+			Call("mniShowWebServer_Click", null, EventArgs.Empty);
+			Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is BridgeForm && form.Visible);
+			watcher.SetValue(console, service);
+
+			// Open after a start with /auto, which disposed the database dialog
+			console.StartupForm.Dispose();
+			Call("mniOpen_Click", null, EventArgs.Empty);
+
 			// tray: Open Console
 			console.Hide();
 			Call("mniOpenConsol_Click", null, EventArgs.Empty);

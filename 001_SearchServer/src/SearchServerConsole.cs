@@ -1577,6 +1577,8 @@ namespace DalbeLia.SearchServer
 
 		private void mnu_Bridge_Click(object sender, System.EventArgs e)
 		{
+			if(watcherServer == null)
+				return;
 			if(mnu_Bridge.Checked)
 			{
 				watcherServer.StopBridge();
@@ -1593,7 +1595,8 @@ namespace DalbeLia.SearchServer
 
 		private void mniOpen_Click(object sender, System.EventArgs e)
 		{
-			this.StartupForm.ShowDialog();
+			if(this.StartupForm.IsDisposed == false)
+				this.StartupForm.ShowDialog();
 			if(watcherServer == null)
 			{
 				watcherServer = new XmlEscaper(false);
@@ -2082,6 +2085,8 @@ namespace DalbeLia.SearchServer
 
 		private void mniShowWebServer_Click(object sender, System.EventArgs e)
 		{
+			if(watcherServer == null)
+				return;
 			if(mnu_Bridge.Checked)
 			{
 				watcherServer.StopBridge();

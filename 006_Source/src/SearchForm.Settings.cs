@@ -276,7 +276,7 @@ namespace BrameRia.RedDog
                     TimeFilter.lastMonthRadio.Checked = true;
                     break;
                 case SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.ONE_YEAR:
-                    TimeFilter.lastMonthRadio.Checked = true;
+                    TimeFilter.lastYearRadio.Checked = true;
                     break;
                 case SearchDlg.SearchSettings.FilterSettings.eTimeDayRange.SINGLE_DAY:
                     TimeFilter.userDayRadio.Checked = true;

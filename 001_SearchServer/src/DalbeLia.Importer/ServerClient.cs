@@ -50,9 +50,9 @@ namespace DalbeLia.Importer
 				return;
 			}
 			ErrorNumber=int.Parse(ExtractTag("_g10_ErrorCode", SrvResponseHtml));
-			ErrorDescription=ExtractTag("g10_ErrorDescription", SrvResponseHtml);
-			ErrorSolution=ExtractTag("g10_ErrorSolution", SrvResponseHtml);
-			ErrorPrivateSolution=ExtractTag("g10_ErrorPrivateSolution", SrvResponseHtml);
+			ErrorDescription=ExtractTag("_g10_ErrorDescription", SrvResponseHtml);
+			ErrorSolution=ExtractTag("_g10_ErrorSolution", SrvResponseHtml);
+			ErrorPrivateSolution=ExtractTag("_g10_ErrorPrivateSolution", SrvResponseHtml);
 		}
 		public static void SetError(int ErrorNumber, string ErrorDescription)
 		{
@@ -234,7 +234,7 @@ namespace DalbeLia.Importer
 				index=xmlTag.IndexOf("</"+ TagName + ">");
 				xmlTag=xmlTag.Substring(0, index);
 			}
-			return xmlTag;
+			return index > -1 ? xmlTag : "";
 
 		}
 

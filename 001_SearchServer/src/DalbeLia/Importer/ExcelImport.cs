@@ -839,6 +839,7 @@ namespace DalbeLia.Importer
                 sBigstring+=ImportConfig.InsertDataEnd+ImportConfig.XmlFooter;
                 if (bIndicator==true)
                 {
+                  ErrCounter=0;
                   iSendCounterOut+=1;
                   bool bXmlOk=HtmlConverter.IsValidXml(sBigstring);
                   if(bXmlOk==false)
@@ -1093,6 +1094,7 @@ namespace DalbeLia.Importer
         {
           Console.WriteLine("Oooops. Caught an exception:\n{0}",ex.Message);
           ImportConfig.ImportMsg.Append(String.Format("Oooops. Caught an exception:\n{0}",ex.Message));
+          htErrorMessage.Add("File:"+FileNameIn+"\n"+ex.Message,"");
         }
       }
       ImportConfig.ImportMsg.Append("\n--------------------------\nImport Results:\n");

@@ -441,6 +441,7 @@ namespace DalbeLia.Importer
 			
 			int nodenrTo = FindNodeIndex(RelNodeTo);
 			int varnrTo = FindVariantIndex(nodenrTo, RelVariantTo);
+			if (varnr < 0 || varnrTo < 0) return;
 
 			AddForeignKey(nodenr, varnr, nodenrTo + "." + varnrTo);
 			AddReverseKey(nodenrTo, varnrTo, nodenr + "." + varnr);
@@ -461,6 +462,9 @@ namespace DalbeLia.Importer
 
 			if (WhichNodeNameInTovariolesAreLoadable=="")
 				return -1;
+
+			if (nodenr < 0)
+				return -2;
 
 			StructNode tns = (StructNode)arrStruc[nodenr];		// if not * or empty 
 			for (int i=0; i < tns.StructVariantD.Count; i++)

@@ -800,8 +800,8 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			{
 				string FoundPort = TempE;
 				System.Globalization.NumberStyles aeb = System.Globalization.NumberStyles.HexNumber;
-				double TempNumPort = 0.0;
-				if(Double.TryParse(FoundPort.ToString(),aeb,null,out TempNumPort))
+				System.Numerics.BigInteger TempNumPort;
+				if(System.Numerics.BigInteger.TryParse(FoundPort.ToString(),aeb,null,out TempNumPort))
 				{
 					AclResult XUser = (AclResult)Settings.glbUserACLClass.SessionTable.GetByIndex(0);
 					string xxSID = XUser.LSID;

@@ -390,6 +390,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			tabResult.SelectedIndex = 0;
 			accessMethod = AccessMethod.Unknwown;
+			loggedIn = false;
 			btnLogin.Enabled = false;
 
 			rtfBox.Text = "===============================================\n";
@@ -466,6 +467,7 @@ namespace DalbeLia.SearchServer.ACEStructControl
 			if(loggedIn == false)
 			{
 				rtfBox.Text +=string.Intern(BrameRia.Connection.LocalizedText.cc381ffa3ede662f("Zugriff ohne gültige Anmeldung nicht möglich !", 1322641763));
+				btnLogin.Enabled = true;
 			}
 			else
 			{
@@ -1238,8 +1240,8 @@ namespace DalbeLia.SearchServer.ACEStructControl
 						| System.Globalization.NumberStyles.AllowTrailingWhite
 						| System.Globalization.NumberStyles.AllowLeadingWhite;
 
-					double d=0.0;
-					if(Double.TryParse(strNum, res, null, out d))
+					System.Numerics.BigInteger d;
+					if(System.Numerics.BigInteger.TryParse(strNum, res, null, out d))
 					{
 						ipaddress = true;
 					}

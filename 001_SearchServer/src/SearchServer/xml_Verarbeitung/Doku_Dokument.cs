@@ -912,7 +912,7 @@ namespace DalbeLia.SearchServer
             int newhandle = 0;
             XmlDocument xDoc;
             bool docok = false;
-            ServerError.ClearError();
+            if (xd == null) ServerError.ClearError();
             if (xd == null)
             {
                 xDoc = new XmlDocument();
@@ -1303,7 +1303,7 @@ namespace DalbeLia.SearchServer
 
             XmlDocument xDoc;
             bool docok = false;
-            ServerError.ClearError();
+            if (xd == null) ServerError.ClearError();
 
             if (xd == null)
             {

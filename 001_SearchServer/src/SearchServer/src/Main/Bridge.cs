@@ -357,14 +357,17 @@ namespace DalbeLia.SearchServer {
 					if((i = HttpGetArguments.IndexOfKey("_g10_masterdoublemode")) > -1) {
 						Settings.IsUnicodeText = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
+					try {
 					sb = CommandDispatcher.ExecuteCommand("fetch " + args, iCountPara, GlobalSessionID);
 					body = body + sb.ToString() + "\n";
 
 					routput = ServerError.BuildErrorXml();
 
+					} finally {
 					ServerError.Instance.IsRecording = OBZwS;
 					Settings.IsPdfMode = OBSP; Settings.IsDebugMode = OBSS;
 					Settings.IsLanguageSwitched = ODM; Settings.IsUnicodeText = OMDM;
+					}
 					break;
 				case 1:
 					//  fetchteaser
@@ -425,6 +428,7 @@ namespace DalbeLia.SearchServer {
 						Settings.LastSearchText = HttpGetArguments.GetByIndex(i).ToString();
 					}
 
+					try {
 					sb = CommandDispatcher.ExecuteCommand("select " + args, iCountPara, GlobalSessionID);
 
 					routput = ServerError.BuildErrorXml();
@@ -453,8 +457,8 @@ namespace DalbeLia.SearchServer {
 						hits = sb.ToString().Substring(t + 6);
 						mhits = hits.Split(';');
 
-						if(iCount > (mhits.Length - 1)) {
-							iCount = mhits.Length - 1;
+						if(iCount > (mhits.Length - assoselectstart)) {
+							iCount = mhits.Length - assoselectstart;
 						}
 
 						Neuronen.FatherEntry s;
@@ -480,9 +484,11 @@ namespace DalbeLia.SearchServer {
 						body = body + ID.ToString();
 						header += "<_g10_HandleRange>" + iCount + "</_g10_HandleRange>\n" + "<_g10_HandleStartPos>" + assoselectstart + "</_g10_HandleStartPos>\n";
 					}
+					} finally {
 					Settings.IsHighlightDirty = OHL;
 					Settings.IsBackupDue = OUS; Settings.IsRestartNeeded = OWS;
 					Settings.IsExportRunning = OWT; Settings.IsTrialMode = OSWP;
+					}
 					break;
 				case 5:
 					//  rankselect
@@ -508,6 +514,7 @@ namespace DalbeLia.SearchServer {
 					if((i = HttpGetArguments.IndexOfKey("_g10_withstruct")) > -1) {
 						Settings.IsRestartNeeded = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
+					try {
 					sb = CommandDispatcher.ExecuteCommand("rankselect " + args, iCountPara, GlobalSessionID);
 					routput = ServerError.BuildErrorXml();
 					if(!ServerError.HasError()) {
@@ -539,9 +546,11 @@ namespace DalbeLia.SearchServer {
 						}
 					}
 
+					} finally {
 					ServerError.DefaultLimit = OXS; ServerError.PageSize = OYS;
 					Settings.IsHighlightDirty = ORHL;
 					Settings.IsRestartNeeded = ORWS;
+					}
 					break;
 				case 6:
 					//  asso
@@ -566,6 +575,7 @@ namespace DalbeLia.SearchServer {
 						ServerError.MaxWildcards = Int32.Parse(HttpGetArguments.GetByIndex(j).ToString());
 					}
 
+					try {
 					sb = CommandDispatcher.ExecuteCommand("asso " + args, iCountPara, GlobalSessionID);
 					routput = ServerError.BuildErrorXml();
 
@@ -582,8 +592,10 @@ namespace DalbeLia.SearchServer {
 						body = body + "<word value=\""+ iCount +"\">" + XmlEscaper.Escape(mhits[j]) + "</word>\n";
 					}
 					body = body + "</_g10_Words>\n";
+					} finally {
 					ServerError.Instance.AllowRetry = OBJP;
 					ServerError.MaxWildcards = OBJA;
+					}
 					break;
 				case 7:
 					//  wordlist  
@@ -627,7 +639,7 @@ namespace DalbeLia.SearchServer {
 					} else {
 						ID = new StringBuilder();
 						mhits = part2.Split(';');
-						for(j = assoselectstart - 1; j < assoselectstart + iCount - 1; j++) {
+						for(j = assoselectstart - 1; j < assoselectstart + iCount - 1 && j < mhits.Length; j++) {
 							if (j == assoselectstart - 1) {
 								ID.Append(mhits[j]);
 							} else {
@@ -653,11 +665,14 @@ namespace DalbeLia.SearchServer {
 					if((i = HttpGetArguments.IndexOfKey("_g10_bitshowlinklist")) > -1) {
 						Settings.IsCopyOnImport = Boolean.Parse(HttpGetArguments.GetByIndex(i).ToString());
 					}
+					try {
 					if(ServerError.HasError() == false) {
 						sb = CommandDispatcher.ExecuteCommand("buildinfotree " + args, iCountPara, GlobalSessionID);
 						body = body + sb.ToString();
 					}
+					} finally {
 					Settings.IsCopyOnImport = OBSLL;
+					}
 					break;
 				case 11:
 					//  buildcouplefields
@@ -665,6 +680,7 @@ namespace DalbeLia.SearchServer {
 						sb = CommandDispatcher.ExecuteCommand("buildcouplefields " + args, iCountPara, GlobalSessionID);
 						body = body + sb.ToString();
 					}
+					routput = ServerError.BuildErrorXml();
 					break;
 				case 12:
 					//  setdoubles

@@ -81,6 +81,7 @@ namespace DalbeLia.SearchServer
 				while (Settings.IsServerListening)
 				{
 					TcpClient client = listener.AcceptTcpClient();
+					client.ReceiveTimeout = Settings.ConnectTimeoutMs;
 					th = new Thread(new ParameterizedThreadStart(Serve));
 					th.IsBackground = true;
 					th.Start(client);
