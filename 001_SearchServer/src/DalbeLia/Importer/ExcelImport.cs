@@ -1094,7 +1094,7 @@ namespace DalbeLia.Importer
         {
           Console.WriteLine("Oooops. Caught an exception:\n{0}",ex.Message);
           ImportConfig.ImportMsg.Append(String.Format("Oooops. Caught an exception:\n{0}",ex.Message));
-          htErrorMessage.Add("File:"+FileNameIn+"\n"+ex.Message,"");
+          htErrorMessage["File:"+FileNameIn+"\n"+ex.Message]="";
         }
       }
       ImportConfig.ImportMsg.Append("\n--------------------------\nImport Results:\n");

@@ -472,7 +472,7 @@ namespace DalbeLia.Importer
 				{
 					Console.WriteLine("\nOooops. Caught an exception:\n{0}", ex.Message);
 					ImportConfig.ImportMsg.Append(String.Format("\nOooops. Caught an exception:\n{0}\nStepPos:{1}\nStepText:{2}\n", ex.Message, ImportConfig.DocumentType, ImportConfig.ImportTargetName));
-					ErrorSprungList.Add("File:" + HTMLFile + "\n" + ex.Message, "");
+					ErrorSprungList["File:" + HTMLFile + "\n" + ex.Message] = "";
 				}
             }
 

@@ -464,7 +464,7 @@ namespace DalbeLia.Importer
 				{
 					Console.WriteLine("Oooops. Caught an exception:\n{0}", ex.Message);
 					ImportConfig.ImportMsg.Append(string.Format("Oooops. Caught an exception:\n{0}", ex.Message));
-					errorList.Add("File:" + ScanFileName + "\n" + ex.Message, "");
+					errorList["File:" + ScanFileName + "\n" + ex.Message] = "";
 				}
 			}
 
