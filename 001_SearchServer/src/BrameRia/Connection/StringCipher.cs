@@ -63,7 +63,7 @@ namespace BrameRia.Connection
 			{
 				return "";
 			}
-		}
+		}			
 
 		//gespeicherte Passwörter (RedDogDB.xml): mit dem Benutzerkonto verschlüsselt (DPAPI)
 		public static string ProtectPassword(string password)
