@@ -190,9 +190,9 @@ namespace BrameRia.Tests
 			Assert.Equal(Anna, Field(check, "lblSID").Text);
 			Assert.Contains("Member of: " + Technik, Field(check, "rtfBox").Text);
 			// log off, then a wrong password: refused, and Login stays open for another try
-			typeof(AccessCheckForm).GetMethod("btnLogoff_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { null, EventArgs.Empty });
+			Call(check, "btnLogoff_Click");
 			Field(check, "txtPassword").Text = "falsch";
-			typeof(AccessCheckForm).GetMethod("btnLogin_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { null, EventArgs.Empty });
+			Call(check, "btnLogin_Click");
 			Assert.False(Field(check, "btnAclTest").Enabled);
 			Assert.True(Field(check, "btnLogin").Enabled);
 			check.Close();

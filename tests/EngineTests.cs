@@ -271,6 +271,7 @@ namespace BrameRia.Tests
 		{
 			string handle = Insert(Letter);
 			XmlEscaper service = TestServer.StartService();
+			int timeout = Settings.ConnectTimeoutMs;
 			try
 			{
 				string url = "http://127.0.0.1:" + Settings.PrimaryPort + "/g10_wsc.htm";
@@ -304,7 +305,7 @@ namespace BrameRia.Tests
 			}
 			finally
 			{
-				Settings.ConnectTimeoutMs = 120000;
+				Settings.ConnectTimeoutMs = timeout;
 				service.thWatcher.Abort();
 			}
 		}
